@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// Unparents the tail segments and links each one to the previous segment with a line.
+/// </summary>
+public class AIShockChain : MonoBehaviour {
+	public GameObject[] tails;
+	public Material lineMaterial;
+	public Color lineColor;
+	
+	public void Start () {
+		int nextLine;
+		LineRenderer l = null;
+		nextLine = 0;
+
+		foreach ( GameObject t in tails ) {
+			t.transform.parent = null;
+			
+			t.GetComponent<AIShockChainDestroy>().SetMyAI( gameObject.GetComponent<AIShockChain>() );
+			t.GetComponent<AIShockChainDestroy>().SetMyIndex( nextLine );
+			// Segment 0 is the head, so it has no line of its own.
+			if ( nextLine > 0 ) {
+				t.AddComponent<LineRenderer>();
+				l = t.GetComponent<LineRenderer>();
+				l.material = lineMaterial;
+				l.material.SetColor("_TintColor", lineColor );
+			}
+			nextLine++;
+		}
+	}
+	
+	public void Update () {
+		int nextLine;
+		LineRenderer l = null;
+		bool isActive;
+		isActive = false;
+		nextLine = 0;
+
+		foreach ( GameObject t in tails ) {
+			if ( nextLine > 0 && t != null ) {
+				isActive = true;
+				l = t.GetComponent<LineRenderer>();
+
+				// A line is hidden once its predecessor is destroyed.
+				if ( tails[nextLine-1] != null ) {
+					l.SetPosition( 0, t.transform.position );
+					l.SetPosition( 1, tails[nextLine-1].transform.position );
+				} else {
+					l.enabled = false;
+				}
+			}
+			nextLine++;
+		}
+		// The chain deactivates after every segment except the head is gone.
+		if ( !isActive )
+			gameObject.SetActiveRecursively(false);
+	}
+	
+	/// <summary>
+	/// Stops the following behaviour of every segment behind the given index.
+	/// </summary>
+	public void MoveChain ( int index ) {
+		int nextLine;
+		nextLine = 0;
+
+		foreach ( GameObject tail in tails ) {
+			if ( nextLine > index && tail ) {
+				tail.GetComponent<AIShockChainFollow>().SetMoving( false );
+			}
+			nextLine++;
+		}
+	}	
+}

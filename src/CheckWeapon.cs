@@ -1,0 +1,145 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Lesson 3 watcher: needs three weapon switches, counted from a key press on desktop or a touch on
+/// a screen region on mobile.
+/// </summary>
+public class CheckWeapon : MonoBehaviour {
+
+	bool once;
+	ButtonSphereMobile buttonSphereMobile;
+	DadosSys mySys;
+	Touch touch1;
+	int change;
+	
+	public void  ConfigMe (){
+
+		mySys = (DadosSys)GameObject.Find("Sistema").GetComponent(typeof(DadosSys));
+
+		if(mySys.IsMobileVersion())
+			buttonSphereMobile = (ButtonSphereMobile)GameObject.Find("ControlMobile").GetComponent(typeof(ButtonSphereMobile));
+
+		once = false;
+		change = 0;
+		UpdateMsg();
+		((GUItutorial)this.gameObject.GetComponent(typeof(GUItutorial))).setTop(30);
+	}
+
+	
+	public void  UpdateMsg (){
+		string texto = null;
+		
+		EnumLanguage mLang = mySys.GetLanguage();
+		if(mLang == EnumLanguage.portugueseBRAZIL){
+			texto = GetText("ptbrLesson3");
+		}else{
+			texto = GetText("engLesson3");
+		}		
+		((GUItutorial)this.gameObject.GetComponent(typeof(GUItutorial))).setTexto(texto);
+	}
+		
+		
+	public void  Update (){
+		
+		// mySys doubles as the "configured" flag, so setup runs on the first Update.
+		if(!mySys) ConfigMe();
+        // While paused no input is counted.
+        if (Time.timeScale == 0 ) return;
+		if(mySys.IsMobileVersion()){
+			// Only a single-finger touch is considered, so multitouch gestures never count as a
+			// switch.
+			if(Input.touchCount == 1){
+				touch1 = Input.touches[0];
+				if(touch1.phase == TouchPhase.Began || touch1.phase == TouchPhase.Moved){
+					Vector3 vt = new Vector3();
+					vt = buttonSphereMobile.GetSparkPosition(touch1.position);
+					
+					if(touch1.phase == TouchPhase.Began)
+						if(!(vt.x <= 0.5f || vt.x >= 0.7f || vt.y >= 0.4f )){
+							change++;
+							// Capped at 3 so the "DONE: n / 3" text never exceeds the goal.
+							if(change>3) change = 3;
+							UpdateMsg();
+						}
+				}
+			}
+		}else{
+			if(Input.GetButtonDown("Weapon")){
+				change++;
+				if(change>3) change = 3;
+				UpdateMsg();
+			}	
+		}
+		
+		// once keeps the completion coroutine from restarting while change stays at 3.
+		if(change == 3 && !once){
+			once = true;
+			StartCoroutine(completeQuest());
+		}
+	}
+	
+	public IEnumerator  completeQuest (){
+		string txtr = null;
+		yield return new WaitForSeconds(3);
+		
+		EnumLanguage mLang = mySys.GetLanguage();
+		if(mLang == EnumLanguage.portugueseBRAZIL){
+			txtr = GetText("ptbrComplete3");
+		}else{
+			txtr = GetText("engComplete3");
+		}
+		
+		((TutorialFactory)GameObject.Find("TutorialFactory").GetComponent(typeof(TutorialFactory))).MakeQuest();
+		Destroy(this.gameObject);
+	}
+	public string  GetText ( string str  ){
+		string outTxt = null;
+		
+		if(!mySys.IsMobileVersion()){
+			switch(str){
+				case "engLesson3":
+					outTxt = "LESSON 3 - SELECT WEAPON\n" + 
+						"PUSH the Spacebar to\n" + 
+						"change your weapon!\n" + 
+						"DONE: " + change + " / 3";
+					break;
+				case "ptbrLesson3":
+					outTxt = "OBJETIVO 3 - SELECIONAR ARMA\n" + 
+						"Pressione a barra de espaço\n" + 
+						"para selecionar a arma!\n" +
+						"CONCLUIDO: " + change + " / 3";
+					break;
+				case "engComplete3":
+					outTxt = "Good job pilot!";
+					break;
+				case "ptbrComplete3":
+					outTxt = "Bom Trabalho piloto!";
+					break;
+			}
+		}else{
+			switch(str){
+				case "engLesson3":
+					outTxt = "LESSON 3 - SELECT WEAPON\n" + 
+						"Touch Weapon Select button\n" +
+						"to change your weapon!\n" +
+						"DONE: " + change + " / 3";
+					break;
+				case "ptbrLesson3":
+					outTxt = "OBJETIVO 3 - SELECIONAR ARMA\n" + 
+						"Toque no botão Weapon Select\n" + 
+						"para selecionar a arma!\n" +
+						"CONCLUÍDO: " + change + " / 3";
+					break;
+				case "engComplete3":
+					outTxt = "Good job pilot!";
+					break;
+				case "ptbrComplete3":
+					outTxt = "Bom Trabalho piloto!";
+					break;
+			}			
+		}
+		
+		return outTxt;
+	}
+}

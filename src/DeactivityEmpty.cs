@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DeactivityEmpty : MonoBehaviour {
+
+
+	/// <summary>
+	/// Turns itself off once its last child is gone.
+	/// </summary>
+	public virtual void Update () {
+		var l = transform.childCount;
+		if(l==0) gameObject.SetActiveRecursively(false);
+	}
+}

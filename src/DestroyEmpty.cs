@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyEmpty : MonoBehaviour {
+
+	/// <summary>
+	/// Destroys itself once its last child is gone.
+	/// </summary>
+	public virtual void Update () {
+		var l = transform.childCount;
+		if(l==0) Destroy(gameObject);
+	}
+}

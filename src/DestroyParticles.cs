@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DestroyParticles : MonoBehaviour {
+
+	public virtual void LateUpdate () {
+		
+		// Runs only when a particle system is attached; the object is removed when the count
+		// reaches 0.
+		if(particleSystem != null) {
+			var l = particleSystem.particleCount;
+			if (l == 0) Destroy(gameObject);
+		}
+	}
+}

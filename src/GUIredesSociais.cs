@@ -1,0 +1,188 @@
+using System;
+using System.Collections;
+using System.Runtime;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Social-links menu: shows network points or a full-version note, and opens the external pages.
+/// </summary>
+[Serializable]
+public class GUIredesSociais : MonoBehaviour
+{
+	private float followerFace
+	;
+
+	private float followerTwit
+	;
+
+	private float networkPointsMax
+	;
+
+	private float networkPointsBarLeght
+	;
+
+	private LoadLevel myLoadLevel
+	;
+
+	private DadosSys mySys
+	;
+
+	private bool backOnce
+	;
+
+	private bool showMe
+	;
+
+	public GUISkin menus
+	;
+
+	public virtual void Start()
+	{
+		myLoadLevel = (LoadLevel)GameObject.Find("FaseDados").GetComponent(
+			typeof(LoadLevel));
+		mySys = (DadosSys)GameObject.Find("Sistema").GetComponent(typeof(DadosSys));
+		networkPointsMax = 2000f;
+		backOnce = false;
+		showMe = false;
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.skin = menus;
+		if (mySys.IsFullVersion())
+		{
+			GUI.Box(new Rect(Screen.width * 0.5f - 200f, (float)5, (float)400, (float)125), GetText("npf"));
+		}
+		else
+		{
+			GUI.Box(new Rect(Screen.width * 0.5f - 200f, (float)5, (float)400, (float)125), GetText("np"));
+		}
+		// Until SetShowMe(true) is called the screen shows a connecting message and offers no back
+		// button.
+		if (showMe)
+		{
+			if (mySys.IsFullVersion())
+			{
+				GUI.Box(new Rect(Screen.width * 0.5f - 145f, (float)Screen.height * 0.43f, (float)300, (float)25), GetText("pointsf"), "empty");
+			}
+			else
+			{
+				GUI.Box(new Rect(Screen.width * 0.5f - 145f, (float)Screen.height * 0.43f, (float)300, (float)25), GetText("points"), "empty");
+			}
+			// backOnce blocks repeat clicks during the two-second fade, so goNext starts only
+			// once.
+			if (GUI.Button(new Rect((float)Screen.width * 0.05f, (float)Screen.height - 55f, (float)Screen.width * 0.9f, (float)50), GetText("back")) && !backOnce)
+			{
+				StartCoroutine(goNext());
+			}
+		}
+		else
+		{
+			GUI.Box(new Rect(Screen.width * 0.5f - 145f, (float)Screen.height * 0.43f, (float)300, (float)25), GetText("connect"), "empty");
+		}
+		float num = 0f;
+		// Each link button is 30% of the screen width and twice as tall as it is wide, at 2%, 35%
+		// and 68% of the width.
+		num = (float)Screen.width * 0.3f;
+		if (GUI.Button(new Rect((float)Screen.width * 0.02f, (float)Screen.height * 0.47f, num, num * 2f), string.Empty, "linkTwitter"))
+		{
+			Application.OpenURL("http://www.twitter.com/@ExampleGameStudio");
+		}
+		if (GUI.Button(new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.47f, num, num * 2f), string.Empty, "linkGoogle"))
+		{
+			Application.OpenURL("https://play.google.com/store/apps/details?id=YOUR_APP_ID");
+		}
+		if (GUI.Button(new Rect((float)Screen.width * 0.68f, (float)Screen.height * 0.47f, num, num * 2f), string.Empty, "linkFacebook"))
+		{
+			Application.OpenURL("http://www.facebook.com/pages/ExampleGameStudio/YOUR_PAGE_ID");
+		}
+	}
+
+	/// <summary>
+	/// Waits two seconds for the fade to finish before changing scene.
+	/// </summary>
+	public virtual IEnumerator goNext()
+	{
+		backOnce = true;
+		myLoadLevel.FadeOut();
+		yield return new WaitForSeconds((float)2);
+		myLoadLevel.goNext("StartWindow");
+	}
+
+	public virtual float GetNetworkPointsBarLeght()
+	{
+		return networkPointsBarLeght;
+	}
+
+	/// <summary>
+	/// Keys with no match return null in either language.
+	/// </summary>
+	public virtual string GetText(string str)
+	{
+		string result = null;
+		if (mySys.GetLanguage() == EnumLanguage.englishUSA)
+		{
+			string a = str;
+			if (a == "np")
+			{
+				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NETWORK POINTS\n\n", "Follow us on TWITTER and like us on\n"), "FACEBOOK to raise the Network Points of\n"), "Battleray Starfighter and unlock extra\n"), "content for BETA version of the game!\n"), "Access: www.game.example");
+			}
+			else if (a == "npf")
+			{
+				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("THANK YOU FOR PLAYING BATTLERAY!\n\n", "This full version have all content\n"), "unlocked. Three ships, ten levels\n"), "and unique storyline for each pilot.\n"), "To view the online ranking acess:\n"), "www.game.example");
+			}
+			else if (a == "back")
+			{
+				result = "BACK";
+			}
+			else if (a == "connect")
+			{
+				result = "Connecting to server.";
+			}
+			else if (a == "points")
+			{
+				result = RuntimeServices.op_Addition("NETWORK POINTS: ", mySys.GetNetworkPoints().ToString());
+			}
+			else if (a == "pointsf")
+			{
+				result = "FULL VERSION";
+			}
+		}
+		else
+		{
+			string a2 = str;
+			if (a2 == "np")
+			{
+				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NETWORK POINTS\n\n", "Siga-nos no TWITTER e curta nossa página\n"), "no FACEBOOK para aumentar os Network Points\n"), "do Battleray Starfighter e libere conteúdo\n"), "extra para a versão BETA do jogo!\n"), "Acesse: www.game.example");
+			}
+			else if (a2 == "npf")
+			{
+				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("OBRIGADO POR JOGAR O BATTLERAY!\n\n", "Esta versão completa possui todo o\n"), "conteúdo. Três naves, dez níveis\n"), "e um enredo único para cada herói.\n"), "Acesse o ranking online em:\n"), "www.game.example");
+			}
+			else if (a2 == "back")
+			{
+				result = "VOLTAR";
+			}
+			else if (a2 == "connect")
+			{
+				result = "Conectando ao servidor.";
+			}
+			else if (a2 == "points")
+			{
+				result = RuntimeServices.op_Addition("NETWORK POINTS: ", mySys.GetNetworkPoints().ToString());
+			}
+			else if (a2 == "pointsf")
+			{
+				result = "VERSÃO COMPLETA";
+			}
+		}
+		return result;
+	}
+
+	public virtual void SetShowMe(bool b)
+	{
+		showMe = b;
+	}
+}

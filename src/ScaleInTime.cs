@@ -1,0 +1,66 @@
+using UnityEngine;
+[System.Serializable]
+public class ScaleInTime : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Vector3 initialScale;
+
+	public UnityEngine.Vector3 finalScale;
+
+	public float speed;
+
+	private bool grow;
+
+	public virtual void Start()
+	{
+		// Direction comes from the editor scale before it is replaced by initialScale, and only x
+		// decides it.
+		if (!(this.transform.localScale.x >= this.finalScale.x))
+		{
+			this.grow = true;
+		}
+		this.transform.localScale = this.initialScale;
+	}
+
+	public virtual void Update()
+	{
+		if (this.grow)
+		{
+			// All three axes change together at speed per second, but only x is tested, so y and z
+			// stop wherever they are when x arrives, and the last step can overshoot.
+			if (!(this.transform.localScale.x >= this.finalScale.x))
+			{
+				float x = this.transform.localScale.x + this.speed * Time.deltaTime;
+				UnityEngine.Vector3 v = this.transform.localScale;
+				v.x = x;
+				this.transform.localScale = v;
+				float y = this.transform.localScale.y + this.speed * Time.deltaTime;
+				UnityEngine.Vector3 v2 = this.transform.localScale;
+				v2.y = y;
+				this.transform.localScale = v2;
+				float z = this.transform.localScale.z + this.speed * Time.deltaTime;
+				UnityEngine.Vector3 v3 = this.transform.localScale;
+				v3.z = z;
+				this.transform.localScale = v3;
+			}
+		}
+		else if (!(this.transform.localScale.x <= this.finalScale.x))
+		{
+			float x = this.transform.localScale.x - this.speed * Time.deltaTime;
+			UnityEngine.Vector3 v = this.transform.localScale;
+			v.x = x;
+			this.transform.localScale = v;
+			float y = this.transform.localScale.y - this.speed * Time.deltaTime;
+			UnityEngine.Vector3 v2 = this.transform.localScale;
+			v2.y = y;
+			this.transform.localScale = v2;
+			float z = this.transform.localScale.z - this.speed * Time.deltaTime;
+			UnityEngine.Vector3 v3 = this.transform.localScale;
+			v3.z = z;
+			this.transform.localScale = v3;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
