@@ -19,7 +19,7 @@ public class StageSwitch : MonoBehaviour
 	
 	public void Start (){
 
-		gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture = offTex;
+		((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
 		questCounter = (QuestCounter)GameObject.Find("QuestCounter").GetComponent(typeof(QuestCounter));
 		if(gameObject.name=="ButtonClockWise" || gameObject.name=="ButtonCounterClockWise")
 		{
@@ -65,27 +65,27 @@ public class StageSwitch : MonoBehaviour
 		{
 			// Lights this button when the barrier targets -60, else hands the lit state to the
 			// partner button whenever this one is lit.
-			if(gameObject.name=="ButtonClockWise" && rotateInTime.rotateY == -60 && gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture==offTex)
+			if(gameObject.name=="ButtonClockWise" && rotateInTime.rotateY == -60 && ((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==offTex)
 			{
-				gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture = onTex;
-				stageSwitch.GetComponentInChildren(typeof(Renderer)).material.mainTexture = offTex;
-			}else if(gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture==onTex)
+				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
+				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
+			}else if(((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==onTex)
 			{
-				gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture = offTex;
-				stageSwitch.GetComponentInChildren(typeof(Renderer)).material.mainTexture = onTex;
+				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
+				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
 			}
 			
 			// Same check for the counter-clockwise button at +60; both blocks run each frame for
 			// either button name.
-			if(gameObject.name=="ButtonCounterClockWise" && rotateInTime.rotateY == 60 && gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture==offTex)
+			if(gameObject.name=="ButtonCounterClockWise" && rotateInTime.rotateY == 60 && ((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==offTex)
 			{
-				gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture = onTex;
-				stageSwitch.GetComponentInChildren(typeof(Renderer)).material.mainTexture = offTex;
+				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
+				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
 			}
-			else if(gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture==onTex)
+			else if(((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==onTex)
 			{
-				gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture = offTex;
-				stageSwitch.GetComponentInChildren(typeof(Renderer)).material.mainTexture = onTex;
+				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
+				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
 			}
 		}
 	}
@@ -106,7 +106,7 @@ public class StageSwitch : MonoBehaviour
 		if(gameObject.name=="Stage4Button")			
 		{
 			((EnemyFactoryStage4)GameObject.Find("EnemyFactory4").GetComponent(typeof(EnemyFactoryStage4))).IncreaseClock();
-			gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture = onTex;
+			((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
 			once = true;			
 		}
 		if(gameObject.name=="Stage5Button")			
@@ -137,7 +137,7 @@ public class StageSwitch : MonoBehaviour
 		{
 			case 5:
 			questCounter.StartCoroutine(questCounter.AddQuestPoint());	
-			gameObject.GetComponentInChildren(typeof(Renderer)).material.mainTexture = onTex;
+			((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
 
 			GameObject.Find("/Stage5QuestTower/LaserAnchor1").renderer.enabled = false;
 			GameObject.Find("/Stage5QuestTower/LaserAnchor2").renderer.enabled = false;
