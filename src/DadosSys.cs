@@ -69,11 +69,11 @@ public class DadosSys : MonoBehaviour {
         shipSpeed = 30;
         userName = string.Empty;
         ResetWeaponSystem();
-        // Outside the full version a saved total goes entirely into faceNum, capped at 1000 by
-        // SetFaceNum, and twitNum is zeroed.
+        // Outside the full version a saved total is restored into faceNum up to its cap of 1000,
+        // the rest into twitNum.
         if(PlayerPrefs.HasKey("networkPoints") && !IsFullVersion()) {
             SetFaceNum(PlayerPrefs.GetFloat("networkPoints"));
-            SetTwitNum(0);
+            SetTwitNum(PlayerPrefs.GetFloat("networkPoints") - GetFaceNum());
         } else {
             if (IsFullVersion()) {
                 SetFaceNum(1000);

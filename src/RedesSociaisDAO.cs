@@ -114,7 +114,7 @@ public class RedesSociaisDAO : MonoBehaviour
 		if(mySys.GetNetworkPoints()<=2 && PlayerPrefs.HasKey("networkPoints"))
 		{
 			mySys.SetFaceNum(PlayerPrefs.GetFloat("networkPoints"));
-			mySys.SetTwitNum(0);
+			mySys.SetTwitNum(PlayerPrefs.GetFloat("networkPoints") - mySys.GetFaceNum());
 		}
 		
 		
