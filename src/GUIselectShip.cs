@@ -51,15 +51,17 @@ public class GUIselectShip : MonoBehaviour
 		else
 			warningTxt = "Nave nao disponivel!\nNetwork Points insuficientes!";
 		
-		// Locked ships get shadow art below 1000 points for Merien and 2000 for Bork; the full
-		// version shows both regardless of points.
+		// Locked ships get shadow art below 1000 points for Merien and 2000 for Bork; otherwise
+		// the ship is unlocked. The full version shows both regardless of points.
 		if (	mySys.GetNetworkPoints() < 1000 && 
 					!mySys.IsFullVersion()) 
 			GameObject.Find("/FullMerien/Image").renderer.material.mainTexture = merienShadow;
+		else mySys.SetBbPermission(true);
 		
 		if (	mySys.GetNetworkPoints() < 2000 && 
 					!mySys.IsFullVersion()) 
 			GameObject.Find("/FullBork/Image").renderer.material.mainTexture = borkShadow;
+		else mySys.SetLmPermission(true);
 			
     	// ChangePlate waits one frame before swapping the language plate texture.
     	StartCoroutine(ChangePlate());
