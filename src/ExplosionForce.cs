@@ -46,7 +46,7 @@ public class ExplosionForce : MonoBehaviour {
                         
                         if (hit.gameObject.tag == "enemy") {                                        
                         	// Enemies at z 90 or beyond take no damage.
-                        	if (hit.gameObject.transform.position.z < 90 && killEnemy ) hit.rigidbody.SendMessageUpwards ("GotHit", hurtFactor, SendMessageOptions.DontRequireReceiver);
+                        	if (hit.gameObject.transform.position.z < 90 && killEnemy ) hit.rigidbody.SendMessageUpwards ("GotHit", (int)hurtFactor, SendMessageOptions.DontRequireReceiver);
                         	
                         }else
                         if (hit.gameObject.tag == "wall") CheckColorBox(hit.gameObject , hurtFactor);                        

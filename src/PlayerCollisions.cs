@@ -8,7 +8,8 @@ public class PlayerCollisions : MonoBehaviour {
 	public string explosion;
 	// Seconds the ship stays down and invincible after a death.
 	public float invencibleTime = 2;
-	// Weapon level each charge crystal adds.
+	// Weapon level each charge crystal adds to the current colour: a tenth of the 100 a Power item
+	// gives, 10% on GUIweaponWebHUD's "Energy" readout.
 	public int chargeAmount = 10;
 	
 	private bool invencible;
@@ -67,8 +68,16 @@ public class PlayerCollisions : MonoBehaviour {
 		if (!string.IsNullOrEmpty(explosion)) Instantiate(Resources.Load("_Explosions/" + explosion), transform.position, transform.rotation);
 		myMove.SetDeployed(false);
 		myLevel.StartCoroutine(myLevel.GameOver());
-		if (myTeste) myTeste.StartCoroutine(myTeste.postPlayerDeath(killer, Time.time - startTime, mySys.GetPlayerShip()));
+		if (myTeste) StartCoroutine(PostDeath(Time.time - startTime));
 		if (mySys.GetLives() >= 0) StartCoroutine(Revive());
+	}
+	
+	/// <summary>
+	/// A shot's own OnTriggerEnter may kill before the ship's names it: the killer is read a frame later.
+	/// </summary>
+	public virtual IEnumerator PostDeath (float time) {
+		yield return null;
+		myTeste.StartCoroutine(myTeste.postPlayerDeath(killer, time, mySys.GetPlayerShip()));
 	}
 	
 	public virtual IEnumerator Revive () {

@@ -145,7 +145,8 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        internal Vector3[] points = new Vector3[2];
+        /// <summary>Host side: the positions SetPosition gave, in the line's own space.</summary>
+        public Vector3[] points = new Vector3[2];
         internal float startWidth = 1, endWidth = 1;
 
         public void SetPosition(int index, Vector3 position)
