@@ -185,4 +185,170 @@ public class PlayerTests
         Host.Step();
         Assert.Equal(count, Named(shot).Length);
     }
+
+    private static GameObject EnemyShot()
+    {
+        var shot = new GameObject("EnemyShot(Clone)");
+        shot.AddComponent<Rigidbody>();
+        shot.AddComponent<Collider>();
+        ShotHit hit = shot.AddComponent<ShotHit>();
+        hit.myTargetTag = "Player";
+        hit.power = 1;
+        return shot;
+    }
+
+    [Fact]
+    public void AnEnemyShotKillsTheShipWhichReturnsInvincibleWithALifeLess()
+    {
+        Deploy();
+        Host.SetAxis("Horizontal", 1);
+        Host.Run(0.5f);
+        Host.SetAxis("Horizontal", 0);
+        Touch(EnemyShot(), ship);
+        Host.Step();
+        Assert.Equal(2, sys.GetLives());
+        Assert.Single(Named("ShipBoom(Clone)"));
+        Assert.Empty(Named("EnemyShot(Clone)"));
+        Assert.False(Move.GetCanMove());
+        Assert.True(Col.GetInvencible());
+        Touch(EnemyShot(), ship);
+        Host.Run(1);
+        Assert.Equal(2, sys.GetLives());
+        Assert.True(Host.RunUntil(() => Move.GetCanMove(), 1.1f));
+        Assert.False(Col.GetInvencible());
+        Assert.Equal(Vector3.zero, ship.transform.position);
+        Assert.Equal("Stage1", sys.GetLevel());
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheLastLifeLostLoadsGameOverAndTheShipStaysDown()
+    {
+        Host.RegisterScene("GameOver", () => { });
+        Deploy();
+        sys.SetLives(0);
+        Col.death();
+        Assert.Equal(-1, sys.GetLives());
+        Host.Run(1.9f);
+        Assert.Equal("", Application.loadedLevelName);
+        Assert.False(Move.GetCanMove());
+        World.RunUntilScene("GameOver", 0.2f);
+        Assert.Empty(Host.errors);
+    }
+
+    [Theory]
+    [InlineData(0, 2)]
+    [InlineData(1.2f, 3)]
+    public void AnExplosionKillsOnlyWhileLive(float after, int lives)
+    {
+        World.Prefab("_Explosions/ChaosBomb", typeof(ExplosionForce)).GetComponent<ExplosionForce>().killPlayer = true;
+        Deploy();
+        var bomb = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_Explosions/ChaosBomb"), new Vector3(0, 0, 30), Quaternion.identity);
+        Host.Step();
+        Host.Run(after);
+        Touch(bomb, ship);
+        Assert.Equal(lives, sys.GetLives());
+    }
+
+    [Fact]
+    public void AnExplosionHurtsTheEnemiesAroundIt()
+    {
+        EnemyData near = Enemy(0, 40), far = Enemy(20, 40);
+        Host.Step();
+        new GameObject("Blast").AddComponent<ExplosionForce>().transform.position = new Vector3(0, 0, 41);
+        Host.Step();
+        Assert.Equal(400, near.GetHitPoints());
+        Assert.Equal(500, far.GetHitPoints());
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void AnEnemyBeamKillsTheShipAndSparesItsOwnEmitter()
+    {
+        EnemyData boss = Enemy(0, 60);
+        GameObject beam = Child(boss.gameObject, "LaserCannon", 0, 59, typeof(LineRenderer), typeof(PlayerWeaponLaser));
+        beam.transform.eulerAngles = new Vector3(0, 180, 0);
+        Deploy();
+        ((PlayerWeaponLaser)beam.GetComponent(typeof(PlayerWeaponLaser))).actived = true;
+        Host.Step();
+        Assert.Equal(2, sys.GetLives());
+        Assert.Equal(500, boss.GetHitPoints());
+        Assert.True(beam.renderer.enabled);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void RadiationAtAHundredKillsTheShipWithItsBanner()
+    {
+        GUIradiation radiation = faseDados.AddComponent<GUIradiation>();
+        var pool = new GameObject("PoolRockRad");
+        for (int i = 0; i < 3; i++) new GameObject("RockRad").transform.parent = pool.transform;
+        Deploy();
+        radiation.radiation = 99.5f;
+        Host.Run(0.6f);
+        Assert.Equal(2, sys.GetLives());
+        Assert.Contains("LETHAL RADIATION!", Host.Texts("Box"));
+        Assert.InRange(radiation.radiation, 0, 1);
+        Assert.Empty(Host.errors);
+    }
+
+    [Theory]
+    [InlineData("PowerRed", "battleray", 100, 200, 3, 0)]
+    [InlineData("PowerGreen", "battleray", 400, 400, 3, 1)]
+    [InlineData("PowerRed", "battleray", 300, 300, 3, 1)]
+    [InlineData("PowerRed", "lasermark", 300, 400, 3, 0)]
+    [InlineData("ChargeCrystal R", "battleray", 200, 210, 3, 0)]
+    [InlineData("Capsule(Clone)", "battleray", 200, 200, 4, 0)]
+    public void ItemsAreCollectedWithinTheLevelCaps(string item, string pilotShip, int before, int after, int lives, int points)
+    {
+        Host.Step();
+        sys.SetPlayerShip(pilotShip);
+        sys.SetWeaponType(EnumWeaponType.Green);
+        if (item.StartsWith("PowerRed")) sys.SetRedLevel(before); else sys.SetGreenLevel(before);
+        var go = new GameObject(item);
+        go.AddComponent<Collider>();
+        Touch(go, ship);
+        Host.Step();
+        Assert.False(go);
+        Assert.Equal(after, item.StartsWith("PowerRed") ? sys.GetRedLevel() : sys.GetGreenLevel());
+        Assert.Equal(lives, sys.GetLives());
+        Assert.Equal(points, sys.GetPontos());
+    }
+
+    [Fact]
+    public void ADeathIsPostedWithItsKillerTimeAndShip()
+    {
+        faseDados.AddComponent<TesteDificuldadeDAO>();
+        var server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        Task<string> posted = Task.Run(() =>
+        {
+            using (TcpClient client = server.AcceptTcpClient())
+            using (NetworkStream stream = client.GetStream())
+            {
+                var buffer = new byte[4096];
+                string request = "";
+                while (!request.Contains("shipcode=")) request += System.Text.Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+                byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
+                stream.Write(answer, 0, answer.Length);
+                return request;
+            }
+        });
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+        try
+        {
+            Deploy();
+            Host.Run(1.5f);
+            Touch(EnemyShot(), ship);
+            Assert.True(Host.RunUntil(() => Host.log.Contains("Test ok"), 5));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("http_proxy", null);
+            server.Stop();
+        }
+        Assert.Contains("/addplayerdeath.php", posted.Result);
+        Assert.EndsWith("killer=EnemyShot%28Clone%29&time=3&shipcode=battleray", posted.Result);
+        Assert.Empty(Host.errors);
+    }
 }
