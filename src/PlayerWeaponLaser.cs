@@ -4,7 +4,8 @@ using UnityEngine;
 public class PlayerWeaponLaser : MonoBehaviour {
 	
 	public bool actived;
-	// Damage of the player's beam per hit; an enemy's beam kills the ship instead.
+	// Damage of the player's beam per hit, as the one fixed hit in the scripts (EnemyGuideMissileControl's
+	// GotHit(10)); an enemy's beam kills the ship instead.
 	public int power = 10;
 	// Seconds between hits; only the player's weapon system sets it.
 	public float coolDown = 0.25f;

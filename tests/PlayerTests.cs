@@ -115,6 +115,30 @@ public class PlayerTests
     }
 
     [Fact]
+    public void OnTheMobileVersionTheTouchSphereFliesTheShip()
+    {
+        sys.mobileVersion = true;
+        faseDados.AddComponent<GUIpausa>();
+        var control = new GameObject("ControlMobile");
+        control.AddComponent<GUITexture>();
+        control.transform.position = new Vector3(0.25f, 0.2f, 0);
+        control.transform.localScale = new Vector3(0.5f, 0.4f, 1);
+        ButtonSphereMobile sphere = control.AddComponent<ButtonSphereMobile>();
+        sphere.texturesFireButton = new Texture2D[7];
+        sphere.mySpark = new GameObject("Spark");
+        sphere.mySpark.AddComponent<GUITexture>();
+        Child(control, "ButtonAutoFire", 0, 0, typeof(GUITexture));
+        Host.SetAxis("Vertical", 1);
+        Deploy();
+        Host.SetTouches(new Touch(new Vector2(Screen.width * 0.4f, Screen.height * 0.13f), TouchPhase.Moved));
+        Host.Run(1);
+        Assert.InRange(ship.transform.position.x, 24, 26);
+        Assert.Equal(0, ship.transform.position.z);
+        Assert.True(ship.transform.eulerAngles.z > 300);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
     public void FireShootsTheColourAndLevelChargedShotsLaserHeldAndMissilesDrift()
     {
         Deploy();
