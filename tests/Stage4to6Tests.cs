@@ -1,6 +1,7 @@
 // Jobs 20 to 22: stages 4 to 6 (rooms and switches, battleships and the hack, asteroids and
 // radiation) and their bosses (DefenseWall, ShadowHunter, AsteroidDrill).
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -226,6 +227,145 @@ public class Stage4to6Tests
         Host.Run(0.5f);
         Assert.Equal(speed, propeller.GetComponent<RotateInTime>().rotateY);
         Assert.Equal((360 + speed * 0.5f) % 360, propeller.eulerAngles.y, 0);
+        Assert.Empty(Host.errors);
+    }
+
+    // ---------------------------------------------------------------- stage 5
+
+    static readonly string[] battleships = { "BattleshipVGreen", "BattleshipVBlue", "BattleshipVRed", "BattleshipHGreen", "BattleshipHBlue", "BattleshipHRed" };
+
+    static EnemyFactoryStage5 Stage5(params EnemySpawn5[] list)
+    {
+        GameObject shot = Obj("BattleshipShot", null, 0, 0, 0, typeof(Projectile));
+        Obj("Turn", shot, 0, 0, 0, typeof(ChangeRotationInTime));
+        Asset("BattleshipShot", shot);
+        GameObject starShot = World.Prefab("StarShot");
+        foreach (string name in battleships)
+        {
+            GameObject ship = Enemy(name, 50, typeof(AIBattleshipGreen));
+            var ai = ship.GetComponent<AIBattleshipGreen>();
+            ai.horizontalMove = name.StartsWith("BattleshipH");
+            ai.laserShoot = shot;
+            ai.laserCannons = new[] { Obj("Cannon1", ship, -2, 0, 0).transform, Obj("Cannon2", ship, 2, 0, 0).transform };
+            ai.starShoot = Obj("Star", ship, 0, 0, 0, typeof(EnemyShoot), typeof(SmoothLookAt)).GetComponent<EnemyShoot>();
+            ai.starShoot.ammo = starShot;
+            if (name == "BattleshipHBlue") Obj("LaserFrontal", ship, 0, 0, 0);
+            Asset("_Enemies/" + name, ship);
+        }
+
+        GameObject tower = Obj("Tower", null, 0, 0, 0);
+        Switch("Stage5Button", tower);
+        Obj("LaserAnchor1", tower, -3, 0, 0, typeof(MeshRenderer));
+        Obj("LaserAnchor2", tower, 3, 0, 0, typeof(MeshRenderer));
+        Obj("Propulsion", Obj("Stage5BattleshipQuest", tower, 0, 0, 5, typeof(Projectile)), 0, 0, 0, typeof(ParticleSystem));
+        Asset("Tower", tower);
+
+        GameObject bomb = Obj("GuidedMissile", null, 0, 0, 0, typeof(TimeBomb), typeof(HitAndExplode));
+        bomb.GetComponent<HitAndExplode>().explosionPrefab = World.Prefab("BombBlast").transform;
+        Asset("GuidedMissile", bomb);
+        GameObject boss = Enemy("Boss5ShadowHunter", 100, typeof(AIBossShadowHunter), typeof(RandomNumber));
+        boss.GetComponent<EnemyData>().explosion = BossExplosion("Stage6");
+        boss.GetComponent<RandomNumber>().minValue = 1;
+        boss.GetComponent<RandomNumber>().maxValue = 4;
+        var hunter = boss.GetComponent<AIBossShadowHunter>();
+        hunter.enemyShot = hunter.enemyGuidedM = bomb;
+        hunter.boss5ShotGreen = hunter.boss5ShotRed = hunter.boss5ShotBlue = World.Prefab("Boss5Shot");
+        hunter.sideLaunchers = new[] { -6, -2, 2, 6 }.Select(x => Obj("Side", boss, x, 0, 0).transform).ToArray();
+        hunter.midLaunchers = new[] { -1, 1 }.Select(x => Obj("Mid", boss, x, 0, 0).transform).ToArray();
+        Asset("Boss5ShadowHunter", boss);
+
+        var factory = Obj("EnemyFactory5", null, 0, 0, 0, typeof(EnemyFactoryStage5)).GetComponent<EnemyFactoryStage5>();
+        factory.bossMusic = bossMusic;
+        factory.boss5ShadowHunter = boss;
+        factory.barriers = new[] { tower, tower, tower, tower };
+        factory.enemyList = list;
+        return factory;
+    }
+
+    static float Hacking()
+    {
+        return float.Parse(Host.Texts("Box").Single(t => t.StartsWith("HACKING ... ")).Split(' ')[2], CultureInfo.InvariantCulture);
+    }
+
+    [Fact]
+    public void Stage5BattleshipsComeAtTheirPlacesAndFireTheHackLaunchesTheQuestShipAndTheShadowHunterDropsTimeBombs()
+    {
+        Stage("Stage5");
+        var list = battleships.Select((b, i) => new EnemySpawn5 { interval = i == 0 ? 1 : 0.5f, enemy = (MyEnemies5)i }).ToList();
+        list.Add(new EnemySpawn5 { interval = 0.5f, enemy = MyEnemies5.Barrier, coord = new Vector3(-1, 0, 0) });
+        list.Add(new EnemySpawn5 { interval = 16, enemy = MyEnemies5.Boss5ShadowHunter, coord = new Vector3(0, 5, 100) });
+        Stage5(list.ToArray());
+        Host.Run(4.5f);
+        float[,] places = { { -16, 94 }, { 18, 94 }, { 18, 94 }, { 33, 80 }, { -34, 82.5f }, { -33, 80 } };
+        for (int i = 0; i < battleships.Length; i++)
+        {
+            GameObject ship = GameObject.Find(battleships[i] + "(Clone)");
+            Assert.Equal(new Vector3(places[i, 0], 5, places[i, 1]), ship.transform.position);
+            Assert.True(((EnemyShoot)ship.GetComponentInChildren(typeof(EnemyShoot))).enabled);
+        }
+
+        GameObject button = GameObject.Find("/Stage5QuestTower/Stage5Button");
+        Assert.Equal(new Vector3(-8, -6, 119), button.transform.parent.position);
+        Fly(button, true);
+        Host.Run(1.5f);
+        Assert.InRange(Hacking(), 49, 51);
+        Host.Run(1.6f);
+        Assert.Contains("Quest: 1 / 2", Host.Texts("Box"));
+        Assert.Same(on, button.renderer.material.mainTexture);
+        Assert.False(Get<MeshRenderer>("/Stage5QuestTower/LaserAnchor1").enabled);
+        Assert.False(Get<MeshRenderer>("/Stage5QuestTower/LaserAnchor2").enabled);
+        Assert.Equal(-3, Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
+        Host.Run(1);
+        Assert.Equal(-7, Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
+        Fly(button, false);
+        Host.Run(1.5f);
+        Assert.Equal(12, Count("BattleshipShot(Clone)"));
+
+        Assert.True(Host.RunUntil(() => GameObject.Find("Boss5ShadowHunter(Clone)") != null, 11));
+        Assert.Null(GameObject.Find("QuestCounter"));
+        Host.Run(9);
+        Assert.Equal(2, Count("GuidedMissile(Clone)"));
+        Assert.True(Host.RunUntil(() => Count("BombBlast(Clone)") == 4, 4));
+        Host.Step();
+        Assert.Equal(0, Count("GuidedMissile(Clone)"));
+        Assert.Equal(212, EnemyHealthBar());
+        Assert.Null(GameObject.Find("/Stage5QuestTower"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheHackDrainsWhileTheShipIsOutsideAndResumesFromWhatIsLeft()
+    {
+        Stage("Stage5");
+        Stage5(new EnemySpawn5 { interval = 0.1f, enemy = MyEnemies5.Barrier });
+        Host.Run(0.5f);
+        GameObject button = GameObject.Find("/Stage5QuestTower/Stage5Button");
+        Fly(button, true);
+        Host.Run(1.5f);
+        Fly(button, false);
+        Host.Run(1);
+        Assert.DoesNotContain(Host.Texts("Box"), t => t.StartsWith("HACKING"));
+        Fly(button, true);
+        Host.Step();
+        Assert.InRange(Hacking(), 17, 18);
+        Host.Run(2.4f);
+        Assert.Contains("Quest: 0 / 2", Host.Texts("Box"));
+        Assert.Equal(0, Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
+        Host.Run(0.2f);
+        Assert.Contains("Quest: 1 / 2", Host.Texts("Box"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheTrialKeepsStage6ClosedAfterTheShadowHunterFalls()
+    {
+        DadosSys sys = Stage("Stage5");
+        Stage5(new EnemySpawn5 { interval = 0.1f, enemy = MyEnemies5.Boss5ShadowHunter, coord = new Vector3(0, 5, 60) });
+        Host.Run(1);
+        sys.SetFaceNum(1000);
+        sys.SetTwitNum(1000);
+        Hit(GameObject.Find("Boss5ShadowHunter(Clone)"), 100);
+        World.RunUntilScene("Recordes", 7);
         Assert.Empty(Host.errors);
     }
 }
