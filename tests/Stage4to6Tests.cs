@@ -44,7 +44,7 @@ public class Stage4to6Tests
     static int Count(string name) { return Host.SceneObjects().Count(go => go.name == name && go.activeInHierarchy); }
 
     /// <summary>A stage scene: Sistema, FaseDados with the enemy health bar, the camera's music,
-    /// the QuestCounter, the Player ship, and the pools' and explosions' prefabs.</summary>
+    /// the QuestCounter, the Player ship, and the pool and capsule prefabs.</summary>
     static DadosSys Stage(string level, params Type[] hud)
     {
         DadosSys sys = World.Sistema();
@@ -56,7 +56,6 @@ public class Stage4to6Tests
         Obj("PlayerShip", null, 0, 5, 10, typeof(PlayerCollisions)).tag = "Player";
         World.Prefab("_Enemies/PoolEnemies", typeof(PoolEnemies));
         World.Prefab("_Itens/Capsule");
-        World.Prefab("_Explosions/Blast");
         return sys;
     }
 
@@ -366,6 +365,87 @@ public class Stage4to6Tests
         sys.SetTwitNum(1000);
         Hit(GameObject.Find("Boss5ShadowHunter(Clone)"), 100);
         World.RunUntilScene("Recordes", 7);
+        Assert.Empty(Host.errors);
+    }
+
+    // ---------------------------------------------------------------- stage 6
+
+    static EnemyFactoryStage6 Stage6(params EnemySpawn6[] list)
+    {
+        foreach (string name in new[] { "RockSoft", "RockHard", "RockRad" })
+        {
+            GameObject rock = Enemy(name, 10, typeof(IAAsteroid));
+            var ia = rock.GetComponent<IAAsteroid>();
+            ia.height = 5;
+            ia.speed = 10;
+            ia.outRange = 300;
+            rock.GetComponent<EnemyMove>().zspeed = -10;
+            // Two parts besides its own transform: GUIradiation counts a radioactive rock by them.
+            if (name == "RockRad") { Obj("Glow", rock, 0, 0, 0); Obj("Dust", rock, 0, 0, 0); }
+            Asset("_Enemies/" + name, rock);
+        }
+        GameObject drill = Enemy("AsteroidDrill", 30, typeof(PoolRockLauncher));
+        drill.GetComponent<PoolRockLauncher>().resourceName = "RockHard";
+        drill.GetComponent<PoolRockLauncher>().fireRate = 1;
+        Asset("_Enemies/AsteroidDrill", drill);
+
+        GameObject boss = Enemy("Boss6AsteroidDrill", 100, typeof(AIBossAsteroidDrill), typeof(RandomNumber));
+        boss.GetComponent<EnemyMove>().zspeed = -10;
+        boss.GetComponent<EnemyMove>().xspeed = 3;
+        boss.GetComponent<RandomNumber>().minValue = 1;
+        boss.GetComponent<RandomNumber>().maxValue = 5;
+        Obj("ShootPointLeft", boss, -3, 0, -2);
+        Obj("ShootPointMid", boss, 0, 0, -2);
+        Obj("ShootPointRight", boss, 3, 0, -2);
+        Asset("Boss6AsteroidDrill", boss);
+        Obj("particleSnow", null, 0, 0, 0);
+        Obj("particleStone", null, 0, 0, 0);
+
+        var factory = Obj("EnemyFactory6", null, 0, 0, 0, typeof(EnemyFactoryStage6)).GetComponent<EnemyFactoryStage6>();
+        factory.bossMusic = bossMusic;
+        factory.boss6AsteroidDrill = boss;
+        factory.barriers = new[] { World.Prefab("Wall6") };
+        factory.enemyList = list;
+        return factory;
+    }
+
+    [Fact]
+    public void Stage6DrillsThrowRocksRadioactiveRocksRaiseRadiationAndTheAsteroidDrillBossThrowsPooledRocks()
+    {
+        Stage("Stage6", typeof(GUIradiation));
+        Stage6(
+            new EnemySpawn6 { interval = 1, enemy = MyEnemies6.AsteroidDrill, coord = new Vector3(0, 5, 70) },
+            new EnemySpawn6 { interval = 1, enemy = MyEnemies6.RockHard, coord = new Vector3(5, 3, 90) },
+            new EnemySpawn6 { interval = 1, enemy = MyEnemies6.RockRad, coord = new Vector3(0, 3, 90) },
+            new EnemySpawn6 { interval = 1, enemy = MyEnemies6.Barrier },
+            new EnemySpawn6 { interval = 16, enemy = MyEnemies6.Boss6AsteroidDrill });
+        Host.Run(3.5f);
+        var drills = Host.SceneObjects().Where(go => go.name == "AsteroidDrill(Clone)" && go.activeInHierarchy).Select(go => go.transform.position).ToList();
+        Assert.Equal(new[] { new Vector3(-10, 5, 70), new Vector3(10, 5, 70) }, drills.OrderBy(p => p.x));
+        EnemyMove thrown = Host.SceneObjects().Where(go => go.name == "RockHard(Clone)" && go.activeInHierarchy)
+            .Select(go => go.GetComponent<EnemyMove>()).First(m => m.zspeed == -20);
+        Assert.StartsWith("ChargeCrystal", thrown.GetComponent<EnemyData>().drop);
+        Assert.True(Count("RockHard(Clone)") >= 4);
+        Assert.Equal(5, GameObject.Find("RockRad(Clone)").transform.position.y);
+
+        var radiation = GameObject.Find("FaseDados").GetComponent<GUIradiation>();
+        Host.Run(2.5f);
+        Assert.InRange(radiation.radiation, 2, 3.5f);
+        Assert.Contains(Host.drawn, d => d.kind == "Box" && d.rect.xMin == Screen.width * 0.95f && d.rect.yMax > d.rect.yMin);
+        Host.Run(13);
+        Assert.Null(GameObject.Find("RockRad(Clone)"));
+        Assert.Equal(0, radiation.radiation);
+        Assert.NotNull(GameObject.Find("Wall6(Clone)"));
+
+        Assert.True(Host.RunUntil(() => GameObject.Find("Boss6AsteroidDrill(Clone)") != null, 2));
+        Host.Run(6);
+        Assert.Null(GameObject.Find("particleSnow"));
+        Assert.NotNull(GameObject.Find("particleStone"));
+        Transform boss = GameObject.Find("Boss6AsteroidDrill(Clone)").transform;
+        Assert.InRange(boss.position.z, 54.5f, 55);
+        Assert.InRange(boss.position.x, -10.1f, 10.1f);
+        Assert.True(Count("RockSoft(Clone)") > 0);
+        Assert.Equal(212, EnemyHealthBar());
         Assert.Empty(Host.errors);
     }
 }
