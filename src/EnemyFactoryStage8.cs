@@ -173,7 +173,7 @@ public class EnemyFactoryStage8 : MonoBehaviour {
 			if (j%2 == 0) myShip = ((PoolEnemies)poolShotTank.GetComponent(typeof(PoolEnemies))).MakeEnemy(new Vector3(-36, 5, 70), Quaternion.Euler(0, 90, 0));
 			else myShip = ((PoolEnemies)poolShotTank.GetComponent(typeof(PoolEnemies))).MakeEnemy(new Vector3(36, 5, 80), Quaternion.Euler(0, 270, 0));
 			
-			if(j == 6) ((EnemyData)myShip.GetComponent(typeof(EnemyData))).drop = "PowerGreen";
+			if(j == 4) ((EnemyData)myShip.GetComponent(typeof(EnemyData))).drop = "PowerGreen";
 			else ((EnemyData)myShip.GetComponent(typeof(EnemyData))).drop = "ChargeCrystal3";
 			
 	        ((EnemyData)myShip.GetComponent(typeof(EnemyData))).questCounter = questCounter;
