@@ -155,7 +155,7 @@ public class Stage7to10Tests
         }
         GameObject barrier = Obj("BarrierH1", null);
         Obj("Helice1", barrier, typeof(RotateInTime));
-        GameObject cw = Obj("ButtonClockWise", barrier, typeof(StageSwitch), typeof(MeshRenderer), typeof(Collider));
+        Obj("ButtonClockWise", barrier, typeof(StageSwitch), typeof(MeshRenderer), typeof(Collider));
         Obj("ButtonCounterClockWise", barrier, typeof(StageSwitch), typeof(MeshRenderer), typeof(Collider));
         Asset("BarrierH1", barrier);
 
@@ -183,8 +183,7 @@ public class Stage7to10Tests
         Assert.Equal(-60, Get<RotateInTime>("BarrierH/Helice1").rotateY);
 
         Host.Run(4);
-        GameObject boss = GameObject.Find("Boss7MineLauncher(Clone)");
-        Assert.True(boss.active);
+        Assert.NotNull(GameObject.Find("Boss7MineLauncher(Clone)"));
         Assert.Null(GameObject.Find("QuestCounter"));
         Assert.Equal(212, Bar());
 
