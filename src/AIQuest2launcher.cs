@@ -21,8 +21,9 @@ public class AIQuest2launcher : MonoBehaviour {
 	}
 	
 	public void Update () {
-		// A disabled wall EnemyData counts as 0 HP, which stops new bursts from starting.
-		if ( wallED.enabled )
+		// A destroyed wall is switched off by EnemyData.TurnOff and counts as 0 HP, which stops new
+		// bursts from starting.
+		if ( wallED.gameObject.active )
 			wallHP = wallED.GetHitPoints();
 		else
 			wallHP = 0;

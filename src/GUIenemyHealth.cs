@@ -12,7 +12,7 @@ public class GUIenemyHealth : MonoBehaviour {
 	public virtual void OnGUI () {
 		if (!isEnabled) return;
 		GUI.skin = guiSkin;
-		// Bar width scales current over maximum health onto 212 pixels, as the charge bar does;
+		// Bar width scales current over maximum health onto 212 pixels, as the radiation bar does;
 		// it stays empty until a maximum is set and once health falls to zero or below.
 		float num = 0;
 		if (maxHealth > 0) num = 212f * Mathf.Clamp01((float)curHealth / maxHealth);

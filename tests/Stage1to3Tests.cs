@@ -1,0 +1,161 @@
+// Jobs 17-19: stages 1 to 3, each a host setup of the stage from its first wave to its boss.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Hangar;
+
+public class Stage1to3Tests
+{
+    public Stage1to3Tests() { World.Reset(); }
+
+    private readonly Dictionary<string, float> seen = new Dictionary<string, float>();
+
+    /// <summary>Notes when each spawned thing first shows up in the play area; true once this one has.
+    /// (Call it after the pools' first frames: their enemies are out for two frames before TurnOff.)</summary>
+    private bool Seen(string name)
+    {
+        foreach (GameObject go in Host.SceneObjects())
+            if (go.activeInHierarchy && go.transform.position.y < 100 && go.name.EndsWith("(Clone)") && !seen.ContainsKey(go.name))
+                seen[go.name] = Time.time;
+        return seen.ContainsKey(name);
+    }
+
+    private void AssertSeenAt(params object[] nameAndTime)
+    {
+        for (int i = 0; i < nameAndTime.Length; i += 2)
+        {
+            Assert.True(seen.ContainsKey((string)nameAndTime[i]), nameAndTime[i] + " never came");
+            Assert.InRange(seen[(string)nameAndTime[i]], Convert.ToSingle(nameAndTime[i + 1]) - 0.01f, Convert.ToSingle(nameAndTime[i + 1]) + 0.1f);
+        }
+    }
+
+    private static T[] Schedule<T>(params object[] rows) where T : new()
+    {
+        var list = new List<T>();
+        for (int i = 0; i < rows.Length; i += 3)
+        {
+            var row = new T();
+            typeof(T).GetField("interval").SetValue(row, Convert.ToSingle(rows[i]));
+            typeof(T).GetField("enemy").SetValue(row, rows[i + 1]);
+            typeof(T).GetField("coord").SetValue(row, (Vector3)rows[i + 2]);
+            list.Add(row);
+        }
+        return list.ToArray();
+    }
+
+    private static Transform Point(GameObject parent, string name, float x, float z)
+    {
+        return Part(parent, name, new Vector3(x, 0, z)).transform;
+    }
+
+    /// <summary>The boss fight common to the stages: music, health bar, its hits, its death and the stage clear.</summary>
+    private static void FightBossToStageClear(DadosSys sys, AudioClip music, string boss, string next, Func<bool> attacks, float within)
+    {
+        Host.Run(0.1f);
+        Assert.Equal(212, Bar());
+        Assert.Null(GameObject.Find("QuestCounter"));
+        Assert.True(Host.RunUntil(attacks, within), "the boss never attacked");
+        AudioSource audio = GameObject.Find("Cenario/Main Camera").GetComponent<AudioSource>();
+        Assert.Same(music, audio.clip);
+        Assert.True(audio.isPlaying);
+        GameObject bossObject = Find(boss);
+        double points = sys.GetPontos();
+        Hit(bossObject, 150);
+        Host.Step();
+        Assert.Equal(106, Bar());
+        Hit(bossObject, 200);
+        Hit(bossObject, 200);
+        Host.Frames(3);
+        Assert.Equal(0, Bar());
+        Assert.False(bossObject.active);
+        Assert.Equal(points + 5000, sys.GetPontos());
+        Assert.True(Host.RunUntil(() => Host.Texts("Box").Contains("MISSION COMPLETED!"), 2.5f));
+        World.RunUntilScene(next, 4.5f);
+        Assert.Empty(Host.errors);
+    }
+
+    private static GameObject Boss(string name, Type ai, float zspeed)
+    {
+        GameObject boss = Enemy(name, 300, 5000, zspeed, typeof(RandomNumber), ai);
+        boss.GetComponent<EnemyData>().explosion = "BossExplosion";
+        boss.GetComponent<RandomNumber>().minValue = 1;
+        boss.GetComponent<RandomNumber>().maxValue = 4;
+        return boss;
+    }
+
+    [Fact]
+    public void Stage1WavesComeAtTheirTimesAndTheShadowCruiserFallsToTheStageClear()
+    {
+        DadosSys sys = Stage("Stage1", "Stage2");
+        GameObject shot = Shot("EnemyShot");
+        GameObject needle = Enemy("DarkNeedle", 10, 100, 0, typeof(AIDarkNeedle));
+        needle.AddComponent<MeshRenderer>().materials = new[] { new Material(), new Material(), new Material() };
+        needle.GetComponent<AIDarkNeedle>().color = new[] { Color.blue, Color.blue, Color.blue, Color.red, Color.red, Color.red };
+        Reg("_Enemies/DarkNeedle", needle);
+        GameObject cross = Enemy("CrossShip", 20, 150, 0, typeof(AICrossShip));
+        cross.GetComponent<AICrossShip>().deltaSpeed = 10;
+        cross.GetComponent<AICrossShip>().resetHorizontalSpeed = 10;
+        Gun(cross, "Gun", shot, 1);
+        Reg("_Enemies/CrossShip", cross);
+        Gun(Reg("_Enemies/BomberShip", Enemy("BomberShip", 40, 300, -10)), "Bombs", shot, 1.5f);
+        Gun(Reg("_Enemies/DualCannon", Enemy("DualCannon", 60, 400, -8)), "Cannon", shot, 1);
+        GameObject star = Enemy("MetalStar", 10, 100, 0, typeof(AIMetalStar));
+        star.GetComponent<AIMetalStar>().horizontalSpeed = 10;
+        Gun(star, "Cannon", shot, 1).gameObject.AddComponent<SmoothLookAt>();
+        Reg("_Enemies/MetalStar", star);
+
+        GameObject chain = Part(null, "ShockChain", Vector3.zero, typeof(AIShockChain));
+        GameObject path = Part(chain, "Path", Vector3.zero, typeof(EnemyPath));
+        var enemyPath = path.GetComponent<EnemyPath>();
+        enemyPath.wayPoints = new[] { Point(path, "P0", 0, 40), Point(path, "P1", -10, 80) };
+        enemyPath.waypointTime = 2;
+        var tails = new List<GameObject>();
+        foreach (string link in new[] { "Head", "Link1", "Link2" })
+        {
+            GameObject tail = Target(chain, link, new Vector3(0, 0, -5 * tails.Count), 10, 100, typeof(AIShockChainDestroy), typeof(AIShockChainFollow));
+            tail.GetComponent<AIShockChainDestroy>().myPath = path;
+            tail.GetComponent<AIShockChainFollow>().target = tails.Count > 0 ? tails.Last().transform : null;
+            tail.GetComponent<AIShockChainFollow>().smoothTime = 3;
+            tails.Add(tail);
+        }
+        enemyPath.myShip = tails[0].transform;
+        chain.GetComponent<AIShockChain>().tails = tails.ToArray();
+        Reg("_Enemies/ShockChain", chain);
+
+        GameObject meteor = Part(null, "MeteorField", Vector3.zero, typeof(EnemyMove));
+        meteor.GetComponent<EnemyMove>().zspeed = -15;
+        Target(Part(meteor, "MeteorRadar", Vector3.zero), "Modelo", Vector3.zero, 30, 500);
+        Reg("_Enemies/MeteorField", meteor);
+
+        GameObject boss = Boss("BossShadowCruiser", typeof(AIBossShadowCruiser), -10);
+        boss.GetComponent<EnemyMove>().xspeed = 2;
+        var cruiser = boss.GetComponent<AIBossShadowCruiser>();
+        cruiser.enemyShot = shot;
+        cruiser.enemyMultiShot = Shot("MultiShot");
+        cruiser.cannons = new[] { Point(boss, "Cannon1", -3, -2), Point(boss, "Cannon2", 3, -2) };
+        cruiser.multiShots = new[] { Point(boss, "Multi1", -5, 0), Point(boss, "Multi2", 5, 0) };
+        cruiser.myStarShoot = Gun(boss, "StarGun", shot, 0.3f);
+        cruiser.myStarShoot.gameObject.AddComponent<SmoothLookAt>();
+        Reg("_Enemies/BossShadowCruiser", boss);
+
+        var factory = new GameObject("EnemyFactory").AddComponent<EnemyFactory>();
+        factory.bossMusic = new AudioClip();
+        factory.enemyList = Schedule<EnemySpawn>(1, MyEnemies.DarkNeedle, new Vector3(0, 4, 100), 4, MyEnemies.CrossShip, new Vector3(-10, 4, 60),
+            3, MyEnemies.BomberShip, new Vector3(20, 4, 100), 3, MyEnemies.DualCannon, new Vector3(20, 4, 100), 3, MyEnemies.ShockChain, new Vector3(0, 4, 100),
+            3, MyEnemies.MetalStar, new Vector3(15, 4, 80), 3, MyEnemies.MeteorField, new Vector3(0, 4, 100), 3, MyEnemies.Boss, Vector3.zero);
+
+        Host.Run(0.5f);
+        Assert.True(Host.RunUntil(() => !Seen("") && GameObject.Find("/Meteor"), 20));
+        Host.Frames(2);
+        Hit(GameObject.Find("/Meteor/MeteorRadar/Modelo"), 30);
+        Host.Run(0.6f);
+        Assert.Equal(2, Count("Capsule(Clone)"));
+        Assert.True(Host.RunUntil(() => Seen("BossShadowCruiser(Clone)"), 3.5f));
+        AssertSeenAt("DarkNeedle(Clone)", 1, "CrossShip(Clone)", 5, "BomberShip(Clone)", 8, "DualCannon(Clone)", 11, "ShockChain(Clone)", 14,
+            "MetalStar(Clone)", 17, "BossShadowCruiser(Clone)", 23);
+        Assert.True(seen.ContainsKey("EnemyShot(Clone)"));
+        FightBossToStageClear(sys, factory.bossMusic, "BossShadowCruiser(Clone)", "Stage2", () => Count("MultiShot(Clone)") == 2, 4.5f);
+    }
+}
