@@ -50,8 +50,8 @@ public class Stage1to3Tests
         return Part(parent, name, new Vector3(x, 0, z)).transform;
     }
 
-    /// <summary>The boss fight common to the stages: music, health bar, its hits, its death and the stage clear.</summary>
-    private static void FightBossToStageClear(DadosSys sys, AudioClip music, string boss, string next, Func<bool> attacks, float within)
+    /// <summary>The boss's coming, common to the stages: its music, its health bar, its first attack.</summary>
+    private static void BossComes(AudioClip music, Func<bool> attacks, float within)
     {
         Host.Run(0.1f);
         Assert.Equal(212, Bar());
@@ -60,6 +60,11 @@ public class Stage1to3Tests
         AudioSource audio = GameObject.Find("Cenario/Main Camera").GetComponent<AudioSource>();
         Assert.Same(music, audio.clip);
         Assert.True(audio.isPlaying);
+    }
+
+    /// <summary>The boss's fall: the bar follows its hits down to empty, its score, CheckBoss's stage clear.</summary>
+    private static void BossFalls(DadosSys sys, string boss, string next)
+    {
         GameObject bossObject = Find(boss);
         double points = sys.GetPontos();
         Hit(bossObject, 150);
@@ -156,6 +161,93 @@ public class Stage1to3Tests
         AssertSeenAt("DarkNeedle(Clone)", 1, "CrossShip(Clone)", 5, "BomberShip(Clone)", 8, "DualCannon(Clone)", 11, "ShockChain(Clone)", 14,
             "MetalStar(Clone)", 17, "BossShadowCruiser(Clone)", 23);
         Assert.True(seen.ContainsKey("EnemyShot(Clone)"));
-        FightBossToStageClear(sys, factory.bossMusic, "BossShadowCruiser(Clone)", "Stage2", () => Count("MultiShot(Clone)") == 2, 4.5f);
+        BossComes(factory.bossMusic, () => Count("MultiShot(Clone)") == 2, 4.5f);
+        BossFalls(sys, "BossShadowCruiser(Clone)", "Stage2");
+    }
+
+    private static GameObject[] Barriers()
+    {
+        return new[] { 0, 1, 2 }.Select(i => { GameObject b = Part(null, "Barrier" + i, Vector3.zero, typeof(EnemyMove)); b.GetComponent<EnemyMove>().zspeed = -10; return Reg("_Barriers/" + i, b); }).ToArray();
+    }
+
+    private static PlayerWeaponLaser ActiveLaser(string owner)
+    {
+        GameObject go = Find(owner);
+        return go ? (PlayerWeaponLaser)go.GetComponentInChildren(typeof(PlayerWeaponLaser)) : null;
+    }
+
+    [Fact]
+    public void Stage2WavesTheQuestLauncherThatStopsWithItsWallAndTheShadowBomberWithItsDrones()
+    {
+        DadosSys sys = Stage("Stage2", "Stage3");
+        GameObject shot = Shot("EnemyShot");
+        GameObject missile = Enemy("DoubleMissile", 20, 150, 0, typeof(AIDoubleMissile));
+        missile.GetComponent<AIDoubleMissile>().deltaSpeed = 10;
+        missile.GetComponent<AIDoubleMissile>().resetHorizontalSpeed = 10;
+        missile.GetComponent<AIDoubleMissile>().weaponL = Gun(missile, "GunL", shot, 1);
+        missile.GetComponent<AIDoubleMissile>().weaponR = Gun(missile, "GunR", shot, 1);
+        Reg("_Enemies/DoubleMissile", missile);
+        Gun(Reg("_Enemies/QuadShooter", Enemy("QuadShooter", 30, 200, -8)), "Gun", shot, 1);
+        GameObject mine = Enemy("StarMine", 10, 100, -6, typeof(MoveToPlayer));
+        mine.GetComponent<MoveToPlayer>().detectionRange = 40;
+        mine.GetComponent<MoveToPlayer>().goAceleration = 10;
+        mine.GetComponent<MoveToPlayer>().maxSpeed = 10;
+        Reg("_Enemies/StarMine", mine);
+
+        GameObject launcher = Enemy("Quest2launcher", 100, 300, -2, typeof(AIQuest2launcher));
+        var quest2 = launcher.GetComponent<AIQuest2launcher>();
+        Target(launcher, "MainLauncher", Vector3.forward, 30, 800);
+        Target(launcher, "Quest2Wall", new Vector3(0, 0, -1), 20, 100);
+        quest2.weaponSideL = Gun(launcher, "GunL", shot, 0.5f);
+        quest2.weaponSideR = Gun(launcher, "GunR", shot, 0.5f);
+        quest2.weaponLaser = Laser(launcher, "LauncherLaser");
+        Reg("_Enemies/Quest2launcher", launcher);
+
+        GameObject boss = Boss("BossShadowBomber", typeof(AIBossShadowBomber), -10);
+        boss.GetComponent<RandomNumber>().minValue = 2;
+        boss.GetComponent<RandomNumber>().maxValue = 3;
+        var bomber = boss.GetComponent<AIBossShadowBomber>();
+        bomber.enemyMissile = shot;
+        GameObject guided = Enemy("GuidedMissile", 5, 10, 0, typeof(EnemyGuideMissileControl));
+        guided.GetComponent<EnemyGuideMissileControl>().speed = 20;
+        bomber.enemyGuidedM = Reg("_Enemies/GuidedMissile", guided);
+        bomber.midLaunchers = new[] { Point(boss, "Mid", 0, -3) };
+        bomber.sideLaunchers = new[] { Point(boss, "SideL", -5, 0), Point(boss, "SideR", 5, 0) };
+        foreach (string side in new[] { "Right", "Left" })
+        {
+            GameObject drone = Part(boss, "LaserDrone(" + side + ")", Vector3.zero, typeof(IABoss2LaserDrone));
+            drone.GetComponent<IABoss2LaserDrone>().moveSpeed = 1;
+            drone.GetComponent<IABoss2LaserDrone>().rotationSpeed = 2;
+            Laser(drone, "DroneLaser");
+            if (side == "Right") bomber.laserDroneRight = drone; else bomber.laserDroneLeft = drone;
+        }
+
+        var factory = new GameObject("EnemyFactory").AddComponent<EnemyFactoryStage2>();
+        factory.bossMusic = new AudioClip();
+        factory.boss2ShadowBomber = Reg("_Enemies/BossShadowBomber", boss);
+        factory.barriers = Barriers();
+        factory.enemyList = Schedule<EnemySpawn2>(1, MyEnemies2.DoubleMissile, new Vector3(0, 4, 100), 3, MyEnemies2.QuadShooter, new Vector3(-20, 4, 90),
+            2, MyEnemies2.StarMine, new Vector3(-20, 4, 100), 2, MyEnemies2.Barrier, new Vector3(1, 0, 0), 2, MyEnemies2.Quest2, new Vector3(0, 4, 80),
+            12, MyEnemies2.Boss2ShadowBomber, Vector3.zero);
+
+        Host.Run(0.5f);
+        Assert.True(Host.RunUntil(() => !Seen("") && ActiveLaser("Quest2") && ActiveLaser("Quest2").actived, 14));
+        AssertSeenAt("DoubleMissile(Clone)", 1, "QuadShooter(Clone)", 4, "StarMine(Clone)", 6, "Barrier1(Clone)", 8);
+        Assert.InRange(Time.time, 14, 14.1f);
+        Assert.True(Find("GunL").GetComponent<EnemyShoot>().enabled);
+        PlayerWeaponLaser laser = ActiveLaser("Quest2");
+        Hit(GameObject.Find("/Quest2/Quest2Wall"), 20);
+        Host.Run(2.1f);
+        Assert.False(laser.actived);
+        Assert.False(Host.RunUntil(() => laser.actived, 4));
+        Hit(GameObject.Find("/Quest2/MainLauncher"), 30);
+        Host.Run(0.6f);
+        Assert.Equal(2, Count("Capsule(Clone)"));
+
+        Assert.True(Host.RunUntil(() => Seen("BossShadowBomber(Clone)"), 2));
+        AssertSeenAt("BossShadowBomber(Clone)", 22);
+        BossComes(factory.bossMusic, () => Count("GuidedMissile(Clone)") == 2, 5.5f);
+        Assert.True(Host.RunUntil(() => ActiveLaser("LaserDrone(Right)") && ActiveLaser("LaserDrone(Right)").actived && ActiveLaser("LaserDrone(Left)").actived, 8.5f));
+        BossFalls(sys, "BossShadowBomber(Clone)", "Stage3");
     }
 }
