@@ -250,4 +250,55 @@ public class Stage1to3Tests
         Assert.True(Host.RunUntil(() => ActiveLaser("LaserDrone(Right)") && ActiveLaser("LaserDrone(Right)").actived && ActiveLaser("LaserDrone(Left)").actived, 8.5f));
         BossFalls(sys, "BossShadowBomber(Clone)", "Stage3");
     }
+
+    [Fact]
+    public void Stage3WavesTheirLasersAndTheLaserDisc()
+    {
+        DadosSys sys = Stage("Stage3", "Stage4");
+        Part(Reg("_Explosions/powerRing", Part(null, "powerRing", Vector3.zero)), "Modelo", Vector3.zero);
+        GameObject shot = Shot("EnemyShot");
+        GameObject wing = Enemy("WingShooter", 20, 150, 0, typeof(AIWingShooter));
+        var ai = wing.GetComponent<AIWingShooter>();
+        ai.deltaSpeed = ai.resetHorizontalSpeed = ai.forwardSpeed = 10;
+        ai.weapon = Gun(wing, "Gun", shot, 1);
+        Reg("_Enemies/WingShooter", wing);
+        foreach (string name in new[] { "LaserFighter", "VLaser" })
+        {
+            GameObject fighter = Enemy(name, 30, 200, -5, typeof(PulsePosition), typeof(AILaserV));
+            fighter.GetComponent<PulsePosition>().moveX = true;
+            fighter.GetComponent<PulsePosition>().speed = 1;
+            fighter.GetComponent<PulsePosition>().delta = 5;
+            fighter.GetComponent<AILaserV>().lasers = new[] { Laser(fighter, "Laser" + name) };
+            fighter.GetComponent<AILaserV>().attackDelay = 1;
+            fighter.GetComponent<AILaserV>().attackTime = 1;
+            Reg("_Enemies/" + name, fighter);
+        }
+        Gun(Reg("_Enemies/GyroShooter", Enemy("GyroShooter", 10, 100, -5, typeof(RotateInTime))), "Gun", shot, 1);
+
+        GameObject boss = Boss("BossLaserDisc", typeof(AIBossLaserDisc), 0);
+        boss.AddComponent<RotateInTime>();
+        var disc = boss.GetComponent<AIBossLaserDisc>();
+        disc.starLauncher = Point(boss, "StarLauncher", 0, -3);
+        disc.starAmmo = shot;
+        disc.guns = new[] { Gun(boss, "DiscGun1", shot, 0.5f), Gun(boss, "DiscGun2", shot, 0.5f) };
+        disc.lasers = new[] { Laser(boss, "DiscLaser1"), Laser(boss, "DiscLaser2") };
+
+        var factory = new GameObject("EnemyFactory").AddComponent<EnemyFactoryStage3>();
+        factory.bossMusic = new AudioClip();
+        factory.boss3LaserDisc = Reg("_Enemies/BossLaserDisc", boss);
+        factory.barriers = Barriers();
+        factory.enemyList = Schedule<EnemySpawn3>(1, MyEnemies3.WingShooter, new Vector3(0, 4, 100), 3, MyEnemies3.LaserFighter, new Vector3(-30, 90, 70),
+            3, MyEnemies3.VLaser, new Vector3(0, 90, 70), 4, MyEnemies3.GyroShooter, new Vector3(32, 4, 40), 2, MyEnemies3.Barrier, new Vector3(2, 0, 0),
+            3, MyEnemies3.Boss3LaserDisc, new Vector3(0, 4, 110));
+
+        Host.Run(0.5f);
+        Assert.True(Host.RunUntil(() => !Seen("") && ActiveLaser("VLaser(Clone)") && ActiveLaser("VLaser(Clone)").actived, 9));
+        Assert.InRange(Time.time, 8, 8.1f);
+        Assert.Equal(4, Find("VLaser(Clone)").transform.position.y, 3);
+        Assert.True(Host.RunUntil(() => Seen("BossLaserDisc(Clone)"), 8));
+        AssertSeenAt("WingShooter(Clone)", 1, "LaserFighter(Clone)", 4, "VLaser(Clone)", 7, "GyroShooter(Clone)", 11, "Barrier2(Clone)", 13, "BossLaserDisc(Clone)", 16);
+        BossComes(factory.bossMusic, () => Find("DiscGun1").GetComponent<EnemyShoot>().enabled, 8.5f);
+        // The trial, short of network points, sends the clear of stage 3 to the records, not to Stage4.
+        BossFalls(sys, "BossLaserDisc(Clone)", "Recordes");
+    }
 }
