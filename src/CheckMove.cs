@@ -73,9 +73,6 @@ public class CheckMove : MonoBehaviour {
 	
 	public IEnumerator  completeQuest (){
 		string txtr = null;
-		// The text picked after this delay is never shown; only the factory call and
-		// self-destruction take effect.
-		yield return new WaitForSeconds(3);
 		
 		EnumLanguage mLang = mySys.GetLanguage();
 		if(mLang == EnumLanguage.portugueseBRAZIL){
@@ -83,6 +80,9 @@ public class CheckMove : MonoBehaviour {
 		}else{
 			txtr = GetText("engComplete1");
 		}
+		// The completion text stays up for 3 seconds before the next lesson.
+		((GUItutorial)this.gameObject.GetComponent(typeof(GUItutorial))).setTexto(txtr);
+		yield return new WaitForSeconds(3);
 		
 		((TutorialFactory)GameObject.Find("TutorialFactory").GetComponent(typeof(TutorialFactory))).MakeQuest();
 		// Destroying this object removes its GUItutorial box, so the next lesson's prompt replaces

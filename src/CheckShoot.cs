@@ -28,8 +28,8 @@ public class CheckShoot : MonoBehaviour {
 		// Clamping at zero means extra disables never push the count negative, but each one at
 		// zero starts completeQuest again and advances the factory once more.
 		if(enemyNumber<0) enemyNumber = 0;
-		if(enemyNumber == 0) StartCoroutine(completeQuest());
 		NewText(enemyNumber);		
+		if(enemyNumber == 0) StartCoroutine(completeQuest());
 	}
 	
 	public void NewText ( int i  ){
@@ -49,7 +49,6 @@ public class CheckShoot : MonoBehaviour {
 	
 	public IEnumerator  completeQuest (){
 		string txtr = null;
-		yield return new WaitForSeconds(2);
 		
 		EnumLanguage mLang = mySys.GetLanguage();
 		if(mLang == EnumLanguage.portugueseBRAZIL){
@@ -57,6 +56,8 @@ public class CheckShoot : MonoBehaviour {
 		}else{
 			txtr = GetText("engComplete2");
 		}
+		((GUItutorial)this.gameObject.GetComponent(typeof(GUItutorial))).setTexto(txtr);
+		yield return new WaitForSeconds(2);
 
 		((TutorialFactory)GameObject.Find("TutorialFactory").GetComponent(typeof(TutorialFactory))).MakeQuest();
 		Destroy(this.gameObject);

@@ -81,7 +81,6 @@ public class CheckWeapon : MonoBehaviour {
 	
 	public IEnumerator  completeQuest (){
 		string txtr = null;
-		yield return new WaitForSeconds(3);
 		
 		EnumLanguage mLang = mySys.GetLanguage();
 		if(mLang == EnumLanguage.portugueseBRAZIL){
@@ -89,6 +88,8 @@ public class CheckWeapon : MonoBehaviour {
 		}else{
 			txtr = GetText("engComplete3");
 		}
+		((GUItutorial)this.gameObject.GetComponent(typeof(GUItutorial))).setTexto(txtr);
+		yield return new WaitForSeconds(3);
 		
 		((TutorialFactory)GameObject.Find("TutorialFactory").GetComponent(typeof(TutorialFactory))).MakeQuest();
 		Destroy(this.gameObject);
