@@ -126,6 +126,37 @@ public class TutorialTests
         Assert.Equal(500, Cockpit.Sys.GetPontos());
         Assert.Empty(Host.errors);
     }
+
+    private static bool[] Arrows()
+    {
+        return new[] { "ArrowSphere", "ArrowCharge", "ArrowWeapon" }.Select(n => GameObject.Find("MobileArrows/" + n).renderer.enabled).ToArray();
+    }
+
+    [Fact]
+    public void OnTheMobileVersionTheLessonsTakeTouchesAndTheArrowsPointAtEachControl()
+    {
+        DadosSys sys = Tutorial(true);
+        Host.Run(0.1f);
+        Assert.Equal(new[] { true, false, false }, Arrows());
+        Assert.StartsWith("LESSON 1 - STARSHIP CONTROLS\nTouch the Sphere", Lesson());
+        foreach (Vector2 p in new[] { new Vector2(0.26f, 0.35f), new Vector2(0.26f, 0.02f), new Vector2(0.05f, 0.13f), new Vector2(0.48f, 0.13f) })
+            Cockpit.Tap(p.x, p.y);
+        Host.Run(3.1f);
+        Assert.Equal(new[] { false, true, false }, Arrows());
+        Assert.StartsWith("LESSON 2 - SHOOT\nTouch the Attack Mode button", Lesson());
+        Cockpit.Tap(0.8f, 0.2f);
+        ShootTargets(x => Host.SetTouches(Cockpit.At(x < 0 ? 0.05f : x > 0 ? 0.48f : 0.26f, 0.13f, x == 0 ? TouchPhase.Ended : TouchPhase.Moved)));
+        Host.SetTouches();
+        Host.Run(2.1f);
+        Assert.Equal(new[] { false, false, true }, Arrows());
+        for (int i = 0; i < 3; i++) Cockpit.Tap(0.6f, 0.2f);
+        Assert.Equal("Good job pilot!", Lesson());
+        Assert.Equal(EnumWeaponType.Green, sys.GetWeaponType());
+        Host.Run(3.1f);
+        Assert.Equal(new[] { false, false, false }, Arrows());
+        World.RunUntilScene("Stage1", 7);
+        Assert.Empty(Host.errors);
+    }
 }
 
 /// <summary>Host setups: a stage, the "Player" ship with its five guns, the mobile touch panel.</summary>
