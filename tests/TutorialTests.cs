@@ -157,6 +157,29 @@ public class TutorialTests
         World.RunUntilScene("Stage1", 7);
         Assert.Empty(Host.errors);
     }
+
+    [Theory]
+    [InlineData(EnumLanguage.englishUSA, "LESSON 3 - SELECT WEAPON\nPUSH the Spacebar to\nchange your weapon!\nDONE: 0 / 3", "Good job pilot!")]
+    [InlineData(EnumLanguage.portugueseBRAZIL, "OBJETIVO 3 - SELECIONAR ARMA\nPressione a barra de espaço\npara selecionar a arma!\nCONCLUIDO: 0 / 3", "Bom Trabalho piloto!")]
+    public void WeaponChangesWhilePausedDoNotCount(EnumLanguage language, string lesson, string complete)
+    {
+        Tutorial(false);
+        Host.Step();
+        Cockpit.Sys.SetLanguage(language);
+        UnityEngine.Object.Instantiate(Resources.Load("_Tutorial/CheckWeapon"));
+        Host.Step();
+        GameObject.Find("FaseDados").GetComponent<GUIpausa>().PauseGame();
+        Host.PressButton("Weapon");
+        Host.Step();
+        Assert.Contains(lesson, Host.Texts("Box"));
+        Time.timeScale = 1;
+        for (int i = 0; i < 3; i++)
+        {
+            Host.PressButton("Weapon");
+            Host.Step();
+        }
+        Assert.Contains(complete, Host.Texts("Box"));
+    }
 }
 
 /// <summary>Host setups: a stage, the "Player" ship with its five guns, the mobile touch panel.</summary>
