@@ -103,6 +103,8 @@ public static class Hangar
         Object.Destroy(shot);
     }
 
+    public static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
+
     public static int Count(string name)
     {
         return Host.SceneObjects().Count(go => go.activeInHierarchy && go.name == name);

@@ -25,8 +25,6 @@ public class Stage4to6Tests
         return go;
     }
 
-    static GameObject Asset(string path, GameObject go) { Host.RegisterPrefab(path, go); return go; }
-
     /// <summary>An enemy prefab's root (tag enemy, EnemyData with its hit points, EnemyMove), unregistered.</summary>
     static GameObject Enemy(string name, int hitPoints, params Type[] scripts)
     {
@@ -38,10 +36,6 @@ public class Stage4to6Tests
         if (go.GetComponent<EnemyMove>() == null) go.AddComponent<EnemyMove>();
         return go;
     }
-
-    static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
-
-    static int Count(string name) { return Host.SceneObjects().Count(go => go.name == name && go.activeInHierarchy); }
 
     /// <summary>A stage scene: Sistema, FaseDados with the enemy health bar, the camera's music,
     /// the QuestCounter, the Player ship, and the pool and capsule prefabs.</summary>
@@ -65,17 +59,6 @@ public class Stage4to6Tests
         GameObject.FindWithTag("Player").SendMessage(inside ? "OnTriggerEnter" : "OnTriggerExit", trigger.GetComponent<Collider>());
     }
 
-    /// <summary>A player shot landing on the enemy.</summary>
-    static void Hit(GameObject enemy, int power)
-    {
-        var shot = new GameObject("Shot");
-        shot.tag = "playerShot";
-        var hit = shot.AddComponent<ShotHit>();
-        hit.power = power;
-        hit.myTargetTag = "enemy";
-        shot.SendMessage("OnTriggerEnter", enemy.GetComponent<Collider>());
-    }
-
     static GameObject Switch(string name, GameObject parent)
     {
         GameObject button = Obj(name, parent, 0, 0, -5, typeof(StageSwitch), typeof(MeshRenderer), typeof(Collider));
@@ -92,13 +75,6 @@ public class Stage4to6Tests
         return "BossBlast" + next;
     }
 
-    static float EnemyHealthBar()
-    {
-        Assert.Contains(Host.drawn, d => d.kind == "Box" && d.rect.xMax - d.rect.xMin == 212);
-        GuiRecord bar = Host.drawn.First(d => d.kind == "Box" && d.rect.yMin == Screen.height * 0.06f);
-        return bar.rect.xMax - bar.rect.xMin;
-    }
-
     // ---------------------------------------------------------------- stage 4
 
     static EnemyFactoryStage4 Stage4(params EnemySpawn4[] list)
@@ -112,7 +88,7 @@ public class Stage4to6Tests
         Obj("FirstDoorL", room, -1, 0, 5); Obj("FirstDoorR", room, 1, 0, 5);
         Obj("SecondDoorL", room, -1, 0, -5); Obj("SecondDoorR", room, 1, 0, -5);
         Switch("Stage4Button", room);
-        Asset("Room", room);
+        Hangar.Reg("Room", room);
 
         GameObject boss = Enemy("Boss4DefenseWall", 100, typeof(AIBossDefenseWall), typeof(RandomNumber));
         boss.GetComponent<EnemyData>().explosion = BossExplosion("Stage5");
@@ -123,7 +99,7 @@ public class Stage4to6Tests
         ai.lasers[0].range = 5;
         ai.missiles = new[] { Gun("Missile", boss, -5) };
         ai.guns = new[] { Gun("Bullet", boss, 5) };
-        Asset("Boss4DefenseWall", boss);
+        Hangar.Reg("Boss4DefenseWall", boss);
 
         var factory = Obj("EnemyFactory4", null, 0, 0, 0, typeof(EnemyFactoryStage4)).GetComponent<EnemyFactoryStage4>();
         factory.bossMusic = bossMusic;
@@ -175,14 +151,14 @@ public class Stage4to6Tests
         GameObject boss = GameObject.Find("Boss4DefenseWall(Clone)");
         Assert.NotNull(boss);
         Assert.Null(GameObject.Find("QuestCounter"));
-        Assert.True(Host.RunUntil(() => Count("Bullet(Clone)") > 0, 9));
-        Assert.Same(bossMusic, Get<AudioSource>("Cenario/Main Camera").clip);
+        Assert.True(Host.RunUntil(() => Hangar.Count("Bullet(Clone)") > 0, 9));
+        Assert.Same(bossMusic, Hangar.Get<AudioSource>("Cenario/Main Camera").clip);
         Assert.Equal(80, boss.transform.position.z);
-        Assert.Equal(0, Count("Missile(Clone)"));
-        Hit(boss, 40);
+        Assert.Equal(0, Hangar.Count("Missile(Clone)"));
+        Hangar.Hit(boss, 40);
         Host.Step();
-        Assert.Equal(127.2f, EnemyHealthBar(), 2);
-        Hit(boss, 60);
+        Assert.Equal(127.2f, Hangar.Bar(), 2);
+        Hangar.Hit(boss, 60);
         Assert.True(Host.RunUntil(() => Host.Texts("Box").Contains("MISSION COMPLETED!"), 3));
         World.RunUntilScene("Stage5", 5);
         Assert.Empty(Host.errors);
@@ -237,7 +213,7 @@ public class Stage4to6Tests
     {
         GameObject shot = Obj("BattleshipShot", null, 0, 0, 0, typeof(Projectile));
         Obj("Turn", shot, 0, 0, 0, typeof(ChangeRotationInTime));
-        Asset("BattleshipShot", shot);
+        Hangar.Reg("BattleshipShot", shot);
         GameObject starShot = World.Prefab("StarShot");
         foreach (string name in battleships)
         {
@@ -249,7 +225,7 @@ public class Stage4to6Tests
             ai.starShoot = Obj("Star", ship, 0, 0, 0, typeof(EnemyShoot), typeof(SmoothLookAt)).GetComponent<EnemyShoot>();
             ai.starShoot.ammo = starShot;
             if (name == "BattleshipHBlue") Obj("LaserFrontal", ship, 0, 0, 0);
-            Asset("_Enemies/" + name, ship);
+            Hangar.Reg("_Enemies/" + name, ship);
         }
 
         GameObject tower = Obj("Tower", null, 0, 0, 0);
@@ -257,11 +233,11 @@ public class Stage4to6Tests
         Obj("LaserAnchor1", tower, -3, 0, 0, typeof(MeshRenderer));
         Obj("LaserAnchor2", tower, 3, 0, 0, typeof(MeshRenderer));
         Obj("Propulsion", Obj("Stage5BattleshipQuest", tower, 0, 0, 5, typeof(Projectile)), 0, 0, 0, typeof(ParticleSystem));
-        Asset("Tower", tower);
+        Hangar.Reg("Tower", tower);
 
         GameObject bomb = Obj("GuidedMissile", null, 0, 0, 0, typeof(TimeBomb), typeof(HitAndExplode));
         bomb.GetComponent<HitAndExplode>().explosionPrefab = World.Prefab("BombBlast").transform;
-        Asset("GuidedMissile", bomb);
+        Hangar.Reg("GuidedMissile", bomb);
         GameObject boss = Enemy("Boss5ShadowHunter", 100, typeof(AIBossShadowHunter), typeof(RandomNumber));
         boss.GetComponent<EnemyData>().explosion = BossExplosion("Stage6");
         boss.GetComponent<RandomNumber>().minValue = 1;
@@ -271,7 +247,7 @@ public class Stage4to6Tests
         hunter.boss5ShotGreen = hunter.boss5ShotRed = hunter.boss5ShotBlue = World.Prefab("Boss5Shot");
         hunter.sideLaunchers = new[] { -6, -2, 2, 6 }.Select(x => Obj("Side", boss, x, 0, 0).transform).ToArray();
         hunter.midLaunchers = new[] { -1, 1 }.Select(x => Obj("Mid", boss, x, 0, 0).transform).ToArray();
-        Asset("Boss5ShadowHunter", boss);
+        Hangar.Reg("Boss5ShadowHunter", boss);
 
         var factory = Obj("EnemyFactory5", null, 0, 0, 0, typeof(EnemyFactoryStage5)).GetComponent<EnemyFactoryStage5>();
         factory.bossMusic = bossMusic;
@@ -311,23 +287,23 @@ public class Stage4to6Tests
         Host.Run(1.6f);
         Assert.Contains("Quest: 1 / 2", Host.Texts("Box"));
         Assert.Same(on, button.renderer.material.mainTexture);
-        Assert.False(Get<MeshRenderer>("/Stage5QuestTower/LaserAnchor1").enabled);
-        Assert.False(Get<MeshRenderer>("/Stage5QuestTower/LaserAnchor2").enabled);
-        Assert.Equal(-3, Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
+        Assert.False(Hangar.Get<MeshRenderer>("/Stage5QuestTower/LaserAnchor1").enabled);
+        Assert.False(Hangar.Get<MeshRenderer>("/Stage5QuestTower/LaserAnchor2").enabled);
+        Assert.Equal(-3, Hangar.Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
         Host.Run(1);
-        Assert.Equal(-7, Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
+        Assert.Equal(-7, Hangar.Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
         Fly(button, false);
         Host.Run(1.5f);
-        Assert.Equal(12, Count("BattleshipShot(Clone)"));
+        Assert.Equal(12, Hangar.Count("BattleshipShot(Clone)"));
 
         Assert.True(Host.RunUntil(() => GameObject.Find("Boss5ShadowHunter(Clone)") != null, 11));
         Assert.Null(GameObject.Find("QuestCounter"));
         Host.Run(9);
-        Assert.Equal(2, Count("GuidedMissile(Clone)"));
-        Assert.True(Host.RunUntil(() => Count("BombBlast(Clone)") == 4, 4));
+        Assert.Equal(2, Hangar.Count("GuidedMissile(Clone)"));
+        Assert.True(Host.RunUntil(() => Hangar.Count("BombBlast(Clone)") == 4, 4));
         Host.Step();
-        Assert.Equal(0, Count("GuidedMissile(Clone)"));
-        Assert.Equal(212, EnemyHealthBar());
+        Assert.Equal(0, Hangar.Count("GuidedMissile(Clone)"));
+        Assert.Equal(212, Hangar.Bar());
         Assert.Null(GameObject.Find("/Stage5QuestTower"));
         Assert.Empty(Host.errors);
     }
@@ -349,7 +325,7 @@ public class Stage4to6Tests
         Assert.InRange(Hacking(), 17, 18);
         Host.Run(2.4f);
         Assert.Contains("Quest: 0 / 2", Host.Texts("Box"));
-        Assert.Equal(0, Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
+        Assert.Equal(0, Hangar.Get<Projectile>("/Stage5QuestTower/Stage5BattleshipQuest").velocity);
         Host.Run(0.2f);
         Assert.Contains("Quest: 1 / 2", Host.Texts("Box"));
         Assert.Empty(Host.errors);
@@ -363,7 +339,7 @@ public class Stage4to6Tests
         Host.Run(1);
         sys.SetFaceNum(1000);
         sys.SetTwitNum(1000);
-        Hit(GameObject.Find("Boss5ShadowHunter(Clone)"), 100);
+        Hangar.Hit(GameObject.Find("Boss5ShadowHunter(Clone)"), 100);
         World.RunUntilScene("Recordes", 7);
         Assert.Empty(Host.errors);
     }
@@ -382,12 +358,12 @@ public class Stage4to6Tests
             rock.GetComponent<EnemyMove>().zspeed = -10;
             // Two parts besides its own transform: GUIradiation counts a radioactive rock by them.
             if (name == "RockRad") { Obj("Glow", rock, 0, 0, 0); Obj("Dust", rock, 0, 0, 0); }
-            Asset("_Enemies/" + name, rock);
+            Hangar.Reg("_Enemies/" + name, rock);
         }
         GameObject drill = Enemy("AsteroidDrill", 30, typeof(PoolRockLauncher));
         drill.GetComponent<PoolRockLauncher>().resourceName = "RockHard";
         drill.GetComponent<PoolRockLauncher>().fireRate = 1;
-        Asset("_Enemies/AsteroidDrill", drill);
+        Hangar.Reg("_Enemies/AsteroidDrill", drill);
 
         GameObject boss = Enemy("Boss6AsteroidDrill", 100, typeof(AIBossAsteroidDrill), typeof(RandomNumber));
         boss.GetComponent<EnemyMove>().zspeed = -10;
@@ -397,7 +373,7 @@ public class Stage4to6Tests
         Obj("ShootPointLeft", boss, -3, 0, -2);
         Obj("ShootPointMid", boss, 0, 0, -2);
         Obj("ShootPointRight", boss, 3, 0, -2);
-        Asset("Boss6AsteroidDrill", boss);
+        Hangar.Reg("Boss6AsteroidDrill", boss);
         Obj("particleSnow", null, 0, 0, 0);
         Obj("particleStone", null, 0, 0, 0);
 
@@ -425,7 +401,7 @@ public class Stage4to6Tests
         EnemyMove thrown = Host.SceneObjects().Where(go => go.name == "RockHard(Clone)" && go.activeInHierarchy)
             .Select(go => go.GetComponent<EnemyMove>()).First(m => m.zspeed == -20);
         Assert.StartsWith("ChargeCrystal", thrown.GetComponent<EnemyData>().drop);
-        Assert.True(Count("RockHard(Clone)") >= 4);
+        Assert.True(Hangar.Count("RockHard(Clone)") >= 4);
         Assert.Equal(5, GameObject.Find("RockRad(Clone)").transform.position.y);
 
         var radiation = GameObject.Find("FaseDados").GetComponent<GUIradiation>();
@@ -444,8 +420,8 @@ public class Stage4to6Tests
         Transform boss = GameObject.Find("Boss6AsteroidDrill(Clone)").transform;
         Assert.InRange(boss.position.z, 54.5f, 55);
         Assert.InRange(boss.position.x, -10.1f, 10.1f);
-        Assert.True(Count("RockSoft(Clone)") > 0);
-        Assert.Equal(212, EnemyHealthBar());
+        Assert.True(Hangar.Count("RockSoft(Clone)") > 0);
+        Assert.Equal(212, Hangar.Bar());
         Assert.Empty(Host.errors);
     }
 }

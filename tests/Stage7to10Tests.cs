@@ -32,9 +32,6 @@ public class Stage7to10Tests
         return go;
     }
 
-    /// <summary>Makes a built tree a prefab for Resources.Load(path).</summary>
-    static GameObject Asset(string path, GameObject go) { Host.RegisterPrefab(path, go); return go; }
-
     /// <summary>A stage: Sistema, FaseDados with the health bar, QuestCounter, _Pool, the ship.</summary>
     GameObject Stage(string level)
     {
@@ -49,22 +46,11 @@ public class Stage7to10Tests
         World.Prefab("_Projectiles/Shot");
         GameObject ring = Obj("powerRing", null);
         Obj("Modelo", ring);
-        Asset("_Explosions/powerRing", ring);
+        Hangar.Reg("_Explosions/powerRing", ring);
         return faseDados;
     }
 
-    static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
-
-    static int Count(string name) { return Host.SceneObjects().Count(go => go.name == name && go.activeInHierarchy); }
-
-    static List<GameObject> Members(string pool) { return Get<PoolEnemies>(pool).enemies.Cast<GameObject>().ToList(); }
-
-    /// <summary>Width of the boss health bar drawn in the last frame; -1 when none is drawn.</summary>
-    static float Bar()
-    {
-        GuiRecord r = Host.drawn.FirstOrDefault(d => d.owner is GUIenemyHealth);
-        return r == null ? -1 : r.rect.xMax - r.rect.xMin;
-    }
+    static List<GameObject> Members(string pool) { return Hangar.Get<PoolEnemies>(pool).enemies.Cast<GameObject>().ToList(); }
 
     static void Kill(GameObject enemy) { enemy.GetComponent<EnemyData>().GotHit(100000); }
 
@@ -80,7 +66,7 @@ public class Stage7to10Tests
         ai.laser.radius = 4;
         ai.attackDelay = 1;
         ai.xSpeed = 2;
-        Asset("_Enemies/Stage7Laser", laser);
+        Hangar.Reg("_Enemies/Stage7Laser", laser);
         var pool = Obj("_PoolStage7Laser", null, typeof(PoolObjects)).GetComponent<PoolObjects>();
         pool.objectPrefabName = "Stage7Laser";
         pool.poolSize = size;
@@ -95,7 +81,7 @@ public class Stage7to10Tests
             GameObject mine = Enemy("StarMine" + c, 10, typeof(AIMagneticMine), typeof(EnemyMove));
             mine.GetComponent<EnemyMove>().zspeed = -5;
             mine.GetComponent<AIMagneticMine>().range = 30;
-            Asset("_Enemies/StarMine" + c, mine);
+            Hangar.Reg("_Enemies/StarMine" + c, mine);
         }
     }
 
@@ -144,23 +130,23 @@ public class Stage7to10Tests
         Mines();
         GameObject ramp = Enemy("Ramp", 10, typeof(AIRamp));
         Obj("Floor", ramp, typeof(MeshRenderer), typeof(StarfieldTextureOffset));
-        Asset("_Enemies/Ramp", ramp);
-        foreach (string box in new[] { "BoxRed", "BoxBlue", "BoxGreen" }) Asset("_Enemies/" + box, Enemy(box, 10, typeof(EnemyMove)));
-        Asset("_Enemies/DualCannon7", Enemy("DualCannon7", 10));
+        Hangar.Reg("_Enemies/Ramp", ramp);
+        foreach (string box in new[] { "BoxRed", "BoxBlue", "BoxGreen" }) Hangar.Reg("_Enemies/" + box, Enemy(box, 10, typeof(EnemyMove)));
+        Hangar.Reg("_Enemies/DualCannon7", Enemy("DualCannon7", 10));
         foreach (string c in new[] { "Green", "Red", "Blue" })
         {
             GameObject t = Obj("Transport" + c, null);
             Obj("Carrier", t, typeof(EnemyData));
-            Asset("_Enemies/Transport" + c, t);
+            Hangar.Reg("_Enemies/Transport" + c, t);
         }
         GameObject barrier = Obj("BarrierH1", null);
         Obj("Helice1", barrier, typeof(RotateInTime));
         Obj("ButtonClockWise", barrier, typeof(StageSwitch), typeof(MeshRenderer), typeof(Collider));
         Obj("ButtonCounterClockWise", barrier, typeof(StageSwitch), typeof(MeshRenderer), typeof(Collider));
-        Asset("BarrierH1", barrier);
+        Hangar.Reg("BarrierH1", barrier);
 
         var factory = Obj("EnemyFactory7", null, typeof(EnemyFactoryStage7)).GetComponent<EnemyFactoryStage7>();
-        factory.boss7MineLauncher = Asset("Boss7MineLauncher", MineLauncher());
+        factory.boss7MineLauncher = Hangar.Reg("Boss7MineLauncher", MineLauncher());
         factory.barriers = new[] { barrier };
         factory.enemyList = new[] {
             S7(MyEnemies7.Ramp, 1, new Vector3(0, 0, 0)), S7(MyEnemies7.Mine, 0, new Vector3(5, 5, 90)),
@@ -175,17 +161,17 @@ public class Stage7to10Tests
         List<GameObject> cannons = Members("PoolDualCannon7").Where(m => m.active).ToList();
         Assert.Equal(new[] { -15f, 15f }, cannons.Select(c => c.transform.position.x));
         Assert.All(cannons, c => Assert.Equal("ChargeCrystal3", c.GetComponent<EnemyData>().drop));
-        Assert.Equal(3, Count("TransportGreen(Clone)") + Count("TransportRed(Clone)") + Count("TransportBlue(Clone)"));
-        Assert.Same(Get<QuestCounter>("QuestCounter"), GameObject.Find("TransportRed(Clone)/Carrier").GetComponent<EnemyData>().questCounter);
+        Assert.Equal(3, Hangar.Count("TransportGreen(Clone)") + Hangar.Count("TransportRed(Clone)") + Hangar.Count("TransportBlue(Clone)"));
+        Assert.Same(Hangar.Get<QuestCounter>("QuestCounter"), GameObject.Find("TransportRed(Clone)/Carrier").GetComponent<EnemyData>().questCounter);
 
         // The ship touches the clockwise switch of the barrier: the propeller turns the other way.
         player.SendMessage("OnTriggerEnter", GameObject.Find("BarrierH/ButtonClockWise").GetComponent<Collider>());
-        Assert.Equal(-60, Get<RotateInTime>("BarrierH/Helice1").rotateY);
+        Assert.Equal(-60, Hangar.Get<RotateInTime>("BarrierH/Helice1").rotateY);
 
         Host.Run(4);
         Assert.NotNull(GameObject.Find("Boss7MineLauncher(Clone)"));
         Assert.Null(GameObject.Find("QuestCounter"));
-        Assert.Equal(212, Bar());
+        Assert.Equal(212, Hangar.Bar());
 
         bool laserFell = false, laserOn = false, laserBack = false, mines = false, shots = false;
         Host.RunUntil(() =>
@@ -197,7 +183,7 @@ public class Stage7to10Tests
                 laserBack |= !l.active && l.transform.position == new Vector3(0, 400, 50);
             }
             mines |= new[] { "PoolStarMineR", "PoolStarMineB" }.Any(p => Members(p).Any(m => m.active)) || Members("PoolStarMineG").Count(m => m.active) > 1;
-            shots |= Count("EnemyMultiShotBlue(Clone)") > 0;
+            shots |= Hangar.Count("EnemyMultiShotBlue(Clone)") > 0;
             return laserFell && laserOn && laserBack && mines && shots;
         }, 90);
         Assert.True(laserFell && laserOn && laserBack && mines && shots, "lasers " + laserFell + laserOn + laserBack + ", mines " + mines + ", shots " + shots);
@@ -211,7 +197,7 @@ public class Stage7to10Tests
         Stage("Stage7");
         Stage7LaserPool(1);
         Host.Frames(1);
-        var pool = Get<PoolObjects>("_PoolStage7Laser");
+        var pool = Hangar.Get<PoolObjects>("_PoolStage7Laser");
         GameObject first = pool.MakeGameObject(new Vector3(1, 400, 60), Quaternion.identity);
         GameObject second = pool.MakeGameObject(new Vector3(2, 400, 60), Quaternion.identity);
         Assert.NotSame(first, second);
@@ -259,7 +245,7 @@ public class Stage7to10Tests
         gun.ammo = World.Prefab("_Projectiles/TankShot");
         gun.fireRate = 0.5f;
         gun.infiniteAmmo = false;
-        Asset("_Enemies/ShotTank", shotTank);
+        Hangar.Reg("_Enemies/ShotTank", shotTank);
         GameObject heavy = Enemy("HeavyTank", 50, typeof(AIheavyTank));
         var ai = heavy.GetComponent<AIheavyTank>();
         ai.shooters = new[] { Obj("Shooter0", heavy).transform, Obj("Shooter1", heavy).transform };
@@ -267,17 +253,17 @@ public class Stage7to10Tests
         ai.shootAmmo = (GameObject)Resources.Load("_Projectiles/Shot");
         ai.launchAmmo = World.Prefab("_Projectiles/Shell");
         Obj("Turret", heavy, typeof(SmoothLookAt), typeof(AIRotateCannon));
-        Asset("_Enemies/HeavyTank", heavy);
+        Hangar.Reg("_Enemies/HeavyTank", heavy);
         GameObject bomber = Enemy("BomberTank", 30, typeof(AIBomberTank));
         bomber.GetComponent<AIBomberTank>().mineLaunchers = new[] { Obj("MineL0", bomber).transform, Obj("MineL1", bomber).transform };
-        Asset("_Enemies/BomberTank", bomber);
-        Asset("_Enemies/ShotDiscGreen", Enemy("ShotDiscGreen", 10));
-        Asset("_Enemies/LaserCutter", Enemy("LaserCutter", 10, typeof(RotateInTime)));
-        Asset("_Enemies/SideLaser", Enemy("SideLaser", 10));
+        Hangar.Reg("_Enemies/BomberTank", bomber);
+        Hangar.Reg("_Enemies/ShotDiscGreen", Enemy("ShotDiscGreen", 10));
+        Hangar.Reg("_Enemies/LaserCutter", Enemy("LaserCutter", 10, typeof(RotateInTime)));
+        Hangar.Reg("_Enemies/SideLaser", Enemy("SideLaser", 10));
         World.Prefab("_Itens/PowerGreen");
 
         var factory = Obj("EnemyFactory8", null, typeof(EnemyFactoryStage8)).GetComponent<EnemyFactoryStage8>();
-        factory.boss8TriStar = Asset("Boss8TriStar", TriStar());
+        factory.boss8TriStar = Hangar.Reg("Boss8TriStar", TriStar());
         factory.barriers = new GameObject[0];
         factory.enemyList = new[] {
             S8(MyEnemies8.ShotTank, 1), S8(MyEnemies8.HeavyTank, 0, new Vector3(0, 5, 85)),
@@ -287,8 +273,8 @@ public class Stage7to10Tests
 
         List<GameObject> tanks = Members("PoolShotTank").Where(m => m.active).ToList();
         Assert.Equal(new[] { "ChargeCrystal3", "ChargeCrystal3", "ChargeCrystal3", "ChargeCrystal3", "PowerGreen" }, tanks.Select(t => t.GetComponent<EnemyData>().drop));
-        Assert.True(Count("TankShot(Clone)") > 0);
-        Assert.True(Count("Shot(Clone)") >= 10 && Count("Shell(Clone)") >= 2);
+        Assert.True(Hangar.Count("TankShot(Clone)") > 0);
+        Assert.True(Hangar.Count("Shot(Clone)") >= 10 && Hangar.Count("Shell(Clone)") >= 2);
         Assert.Same(player.transform, GameObject.Find("HeavyTank(Clone)/Turret").GetComponent<SmoothLookAt>().target);
         Assert.Contains(Members("PoolStarMineR"), m => m.active);
         Assert.Contains(Members("PoolStarMineG"), m => m.active);
@@ -305,7 +291,7 @@ public class Stage7to10Tests
         Assert.Equal(50, boss.transform.position.z, 0);
         Assert.True(boss.GetComponent<PulsePosition>().enabled);
         Assert.Null(GameObject.Find("QuestCounter"));
-        Assert.Equal(212, Bar());
+        Assert.Equal(212, Hangar.Bar());
         Assert.Empty(Host.errors);
     }
 
@@ -319,10 +305,10 @@ public class Stage7to10Tests
         Stage7LaserPool(3);
         Mines();
         string[] names = { "BossShadowCruiser", "Boss2ShadowBomber", "Boss3LaserDisc", "Boss4DefenseWall", "Boss5ShadowHunter", "Boss6AsteroidDrill" };
-        foreach (string n in names) Asset("_Enemies/" + n, Enemy(n, 100));
-        Asset("_Enemies/Boss7MineLauncher", MineLauncher());
-        Asset("_Enemies/Boss8TriStar", TriStar());
-        Asset("_Enemies/Boss9MetalClaw", MetalClaw());
+        foreach (string n in names) Hangar.Reg("_Enemies/" + n, Enemy(n, 100));
+        Hangar.Reg("_Enemies/Boss7MineLauncher", MineLauncher());
+        Hangar.Reg("_Enemies/Boss8TriStar", TriStar());
+        Hangar.Reg("_Enemies/Boss9MetalClaw", MetalClaw());
         World.Prefab("_Itens/ChargeCrystalS9", typeof(CheckBossS9));
         World.Prefab("_Itens/ChargeCrystalBoss 9", typeof(CheckBoss)).GetComponent<CheckBoss>().nextLevelName = "Stage10";
 
@@ -339,7 +325,7 @@ public class Stage7to10Tests
             Assert.True(Host.RunUntil(() => ((GameObject)factory.poolBoss[k]).active, 5), "boss " + (k + 1) + " never came");
             Assert.Equal(new[] { k }, Enumerable.Range(0, 9).Where(b => ((GameObject)factory.poolBoss[b]).active));
             Host.Frames(3);
-            if (k >= 6) Assert.Equal(212, Bar());
+            if (k >= 6) Assert.Equal(212, Hangar.Bar());
             Kill((GameObject)factory.poolBoss[k]);
             Host.Frames(3);
             Assert.False(((GameObject)factory.poolBoss[k]).active);
@@ -357,10 +343,10 @@ public class Stage7to10Tests
     {
         GameObject bomb = Obj("Bomb", null, typeof(TimeBomb), typeof(HitAndExplode));
         bomb.GetComponent<HitAndExplode>().explosionPrefab = World.Prefab("_Explosions/Blast").transform;
-        Asset("_Projectiles/Bomb", bomb);
+        Hangar.Reg("_Projectiles/Bomb", bomb);
         GameObject wave = Obj("Wave", null);
         Obj("Pulse", wave, typeof(PulsePosition));
-        Asset("_Projectiles/Wave", wave);
+        Hangar.Reg("_Projectiles/Wave", wave);
         var shot = (GameObject)Resources.Load("_Projectiles/Shot");
         World.Prefab("_Itens/FinalBossT1Death", typeof(FinalBossT1Death));
         World.Prefab("_Itens/FinalBossT2Death", typeof(FinalBossT2Death));
@@ -402,7 +388,7 @@ public class Stage7to10Tests
         return part;
     }
 
-    static bool Smoke(string c) { return Get<ParticleSystem>("Boss10MotherShip/" + c).enableEmission; }
+    static bool Smoke(string c) { return Hangar.Get<ParticleSystem>("Boss10MotherShip/" + c).enableEmission; }
 
     [Fact]
     public void Stage10sMotherShipGoesThroughItsThreePhasesAndSinks()
@@ -413,9 +399,9 @@ public class Stage7to10Tests
         Assert.Equal(-72, ship.transform.position.z);
         Assert.True(ship.GetComponent<PulsePosition>().enabled);
         Assert.False(Smoke("SmokeRed") || Smoke("SmokeGreen") || Smoke("SmokeBlue"));
-        Assert.Equal(212, Bar());
+        Assert.Equal(212, Hangar.Bar());
         Host.Run(10);
-        Assert.True(Count("Wave(Clone)") + Count("Shot(Clone)") > 0);
+        Assert.True(Hangar.Count("Wave(Clone)") + Hangar.Count("Shot(Clone)") > 0);
 
         Kill(t1);
         Host.Run(8);
@@ -424,15 +410,15 @@ public class Stage7to10Tests
         Assert.Equal(-101.5f, ship.transform.position.z);
         t2.GetComponent<EnemyData>().GotHit(50);
         Host.Frames(2);
-        Assert.Equal(159, Bar());
+        Assert.Equal(159, Hangar.Bar());
         Host.Run(10);
-        Assert.True(Count("Blast(Clone)") + Count("Shot(Clone)") > 0);
+        Assert.True(Hangar.Count("Blast(Clone)") + Hangar.Count("Shot(Clone)") > 0);
 
         Kill(t2);
         Host.Run(13);
         Assert.True(Smoke("SmokeRed"));
         Assert.Equal(-166, ship.transform.position.z);
-        Assert.Equal(212, Bar());
+        Assert.Equal(212, Hangar.Bar());
 
         Kill(t3);
         Host.Frames(3);
