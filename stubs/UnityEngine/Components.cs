@@ -38,9 +38,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-        /// <summary>Host side: the local forward axis in world space.</summary>
-        public Vector3 forward { get { return rotation.Rotate(Vector3.forward); } }
-
         internal Vector3 TransformPoint(Vector3 p) { return position + rotation.Rotate(Vector3.Scale(lossyScale, p)); }
 
         internal Vector3 InverseTransformPoint(Vector3 p)
@@ -193,9 +190,6 @@ namespace UnityEngine
             colors[propertyName] = color;
             if (propertyName == "_Color") col = color;
         }
-
-        /// <summary>Host side: a colour set by name.</summary>
-        public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : col; }
     }
 
     public class Texture : Object { }
@@ -270,9 +264,8 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         internal bool freeze;
-        /// <summary>Host side: the velocity that forces change; mass divides them.</summary>
+        /// <summary>Host side: the velocity that forces change (a mass of 1).</summary>
         public Vector3 velocity;
-        public float mass = 1;
 
         public bool freezeRotation { get { return freeze; } set { freeze = value; } }
 
@@ -283,7 +276,7 @@ namespace UnityEngine
             float d = Vector3.Distance(p, explosionPosition);
             if (explosionRadius > 0 && d > explosionRadius) return;
             float falloff = explosionRadius > 0 ? 1 - d / explosionRadius : 1;
-            velocity = velocity + dir.normalized * (explosionForce * falloff / mass);
+            velocity = velocity + dir.normalized * (explosionForce * falloff);
         }
 
         public Vector3 ClosestPointOnBounds(Vector3 position)
