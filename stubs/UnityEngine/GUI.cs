@@ -77,7 +77,6 @@ namespace UnityEngine
         public static bool Toggle(Rect position, bool value, string text)
         {
             GuiRecord r = Record("Toggle", position, text);
-            r.text = text;
             return Clicked(r) ? !value : value;
         }
 
