@@ -24,7 +24,7 @@ public static class Program
             music.transform.parent = sistema.transform;
             Stage("StartLogo");
         });
-        Host.RegisterScene("StartWindow", () => Stage("StartWindow", typeof(GUIstartMenu)));
+        Host.RegisterScene("StartWindow", () => Stage("StartWindow", typeof(GUIstartMenu), typeof(AudioSource)));
 
         Application.LoadLevel("StartLogo");
         string scene = "StartLogo";

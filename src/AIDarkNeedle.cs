@@ -23,6 +23,9 @@ public class AIDarkNeedle : MonoBehaviour {
 		myColor.materials[1].color = color[1];
 		myColor.materials[2].color = color[2];
 	}
+	public void OnEnable(){
+		moveStatus = 0;
+	}
 	public void Update(){
 
 		switch (moveStatus) {

@@ -37,12 +37,12 @@ public class AIShockChain : MonoBehaviour {
 		nextLine = 0;
 
 		foreach ( GameObject t in tails ) {
-			if ( nextLine > 0 && t != null ) {
+			if ( nextLine > 0 && t != null && t.active ) {
 				isActive = true;
 				l = t.GetComponent<LineRenderer>();
 
-				// A line is hidden once its predecessor is destroyed.
-				if ( tails[nextLine-1] != null ) {
+				// A line is hidden once its predecessor is destroyed or switched off.
+				if ( tails[nextLine-1] != null && tails[nextLine-1].active ) {
 					l.SetPosition( 0, t.transform.position );
 					l.SetPosition( 1, tails[nextLine-1].transform.position );
 				} else {

@@ -13,9 +13,8 @@ public class GUIenemyHealth : MonoBehaviour {
 		if (!isEnabled) return;
 		GUI.skin = guiSkin;
 		// Bar width scales current over maximum health onto 212 pixels, as the radiation bar does;
-		// it stays empty until a maximum is set and once health falls to zero or below.
-		float num = 0;
-		if (maxHealth > 0) num = 212f * Mathf.Clamp01((float)curHealth / maxHealth);
+		// it stays empty once health falls to zero or below.
+		float num = 212f * Mathf.Clamp01((float)curHealth / maxHealth);
 		GUI.Box(new Rect(Screen.width * 0.5f - 106, Screen.height * 0.06f, num, 23), string.Empty, "enemyHealthBar");
 		GUI.Box(new Rect(Screen.width * 0.5f - 106, Screen.height * 0.06f, 212, 23), string.Empty, "enemyHealthPlate");
 	}

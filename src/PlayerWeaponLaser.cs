@@ -38,9 +38,7 @@ public class PlayerWeaponLaser : MonoBehaviour {
 	/// Walks the beam along the object's forward (local z) and hurts the first target it meets.
 	/// </summary>
 	public virtual void HitAhead () {
-		// Forward from the Euler angles, as Unity's rotation order gives it.
-		Vector3 e = transform.eulerAngles * 0.0174533f;
-		Vector3 fwd = new Vector3(Mathf.Cos(e.x) * Mathf.Sin(e.y), -Mathf.Sin(e.x), Mathf.Cos(e.x) * Mathf.Cos(e.y));
+		Vector3 fwd = transform.forward;
 		for (float d = 0; d < range; d += radius) {
 			foreach (Collider c in Physics.OverlapSphere(transform.position + fwd * d, radius)) {
 				if (isPlayer && c.gameObject.tag == "enemy") {

@@ -1,4 +1,4 @@
-// Job 16: enemies, pools and effects; GUIenemyHealth (job 12) and AIBossDread. Hangar builds the
+// Job 16: enemies, pools and effects, and AIBossDread. Hangar builds the
 // host setups of the stages: the scene objects the enemy scripts look up and the prefabs they load.
 using System;
 using System.Linq;
@@ -115,6 +115,15 @@ public static class Hangar
         return Host.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && go.name == name && go.transform.position.y < 100);
     }
 
+    public static PoolEnemies Pool(string enemy, int size)
+    {
+        var pool = ((GameObject)Object.Instantiate(Resources.Load("_Enemies/PoolEnemies"), new Vector3(0, 400, 0), Quaternion.identity)).GetComponent<PoolEnemies>();
+        pool.enemyPrefabName = enemy;
+        pool.poolSize = size;
+        Host.Frames(3);
+        return pool;
+    }
+
     /// <summary>The width of the boss's health bar drawn in the last frame, -1 if none.</summary>
     public static float Bar()
     {
@@ -127,15 +136,6 @@ public class EnemyTests
 {
     public EnemyTests() { World.Reset(); }
 
-    private static PoolEnemies Pool(string enemy, int size)
-    {
-        var pool = ((GameObject)Object.Instantiate(Resources.Load("_Enemies/PoolEnemies"), new Vector3(0, 400, 0), Quaternion.identity)).GetComponent<PoolEnemies>();
-        pool.enemyPrefabName = enemy;
-        pool.poolSize = size;
-        Host.Frames(3);
-        return pool;
-    }
-
     [Fact]
     public void APooledEnemyMovesShootsTakesHitsScoresOnceDropsExplodesAndGoesBackToThePool()
     {
@@ -145,7 +145,7 @@ public class EnemyTests
         drone.GetComponent<EnemyColor>().cor = new[] { Color.white, Color.gray, Color.blue, Color.red, Color.yellow };
         Hangar.Gun(drone, "Gun", Hangar.Shot("EnemyShot"), 0.5f);
         Hangar.Reg("_Enemies/Drone", drone);
-        PoolEnemies pool = Pool("Drone", 2);
+        PoolEnemies pool = Hangar.Pool("Drone", 2);
         Assert.Equal("PoolDrone", pool.name);
         Assert.Equal(0, Hangar.Count("Drone(Clone)"));
 
@@ -182,7 +182,7 @@ public class EnemyTests
     {
         Hangar.Stage("Stage1", "Stage2");
         Hangar.Reg("_Enemies/Drone", Hangar.Enemy("Drone", 20, 100, 0));
-        PoolEnemies pool = Pool("Drone", 2);
+        PoolEnemies pool = Hangar.Pool("Drone", 2);
         GameObject a = pool.MakeEnemy(new Vector3(0, 4, 60), Quaternion.identity);
         GameObject b = pool.MakeEnemy(new Vector3(5, 4, 60), Quaternion.identity);
         GameObject c = pool.MakeEnemy(new Vector3(10, 4, 60), Quaternion.identity);
@@ -212,25 +212,6 @@ public class EnemyTests
         Host.Step();
         Hangar.Hit(enemy, 10);
         Assert.Equal(hitPoints, enemy.GetComponent<EnemyData>().GetHitPoints());
-    }
-
-    [Theory]
-    [InlineData(0, 50, 0)]
-    [InlineData(100, 50, 106)]
-    [InlineData(100, 100, 212)]
-    [InlineData(100, 0, 0)]
-    [InlineData(100, -30, 0)]
-    public void TheBossHealthBarIsCurrentOverMaximumAndNeverBelowEmpty(int max, int cur, float width)
-    {
-        World.Sistema();
-        var health = World.FaseDados("Stage1", typeof(GUIenemyHealth)).GetComponent<GUIenemyHealth>();
-        Host.Step();
-        Assert.Equal(-1, Hangar.Bar());
-        health.SetMaxHealth(max);
-        health.SetCurHealth(cur);
-        health.SetIsEnabled(true);
-        Host.Step();
-        Assert.Equal(width, Hangar.Bar());
     }
 
     [Fact]

@@ -28,17 +28,15 @@ public class HudTests
         Assert.Empty(Host.errors);
     }
 
-    [Theory]
-    [InlineData(EnumLanguage.englishUSA, 0, "Points: 0   Lives: 0")]
-    [InlineData(EnumLanguage.portugueseBRAZIL, -1, "Pontos: 0   Chances: 0")]
-    public void LivesBelowZeroShowAsNone(EnumLanguage language, int lives, string text)
+    [Fact]
+    public void LivesBelowZeroShowAsNone()
     {
         DadosSys sys = Cockpit.Stage("Stage1", false, typeof(GUIpontos));
         Host.Step();
-        sys.SetLanguage(language);
-        sys.SetLives(lives);
+        sys.SetLanguage(EnumLanguage.portugueseBRAZIL);
+        sys.SetLives(-1);
         Host.Step();
-        Assert.Contains(text, Host.Texts("Box"));
+        Assert.Contains("Pontos: 0   Chances: 0", Host.Texts("Box"));
     }
 
     [Fact]

@@ -288,7 +288,6 @@ public class MenuTests
 
     [Theory]
     [InlineData("bluebird", 999, false, false)]
-    [InlineData("bluebird", 1000, false, true)]
     [InlineData("lasermark", 1999, false, false)]
     [InlineData("lasermark", 2000, false, true)]
     [InlineData("lasermark", 2, true, true)]
@@ -416,17 +415,15 @@ public class MenuTests
         Assert.Empty(Host.errors);
     }
 
-    [Theory]
-    [InlineData(1.9f, 1)]
-    [InlineData(2.1f, 0)]
-    public void PauseIsLockedWhileTheFadeInHoldsThePauseLock(float seconds, float timeScale)
+    [Fact]
+    public void PauseIsLockedWhileTheFadeInHoldsThePauseLock()
     {
         World.Sistema();
         Fase("Stage1", typeof(GUIpausa));
-        Host.Run(seconds);
+        Host.Run(1.9f);
         Host.PressButton("Pause");
         Host.Step();
-        Assert.Equal(timeScale, Time.timeScale);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Theory]

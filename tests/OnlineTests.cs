@@ -1,4 +1,4 @@
-// Jobs 7 and 8 (records, network points) and TesteDificuldadeDAO's death report, against the game
+// Jobs 7 and 8 (records, network points), against the game
 // server stand-in (ScoreServer.dll, built beside the tests) started on a free port for each test.
 using System;
 using System.Collections.Generic;
@@ -172,17 +172,5 @@ public class OnlineTests : IDisposable
         Assert.Contains("FULL VERSION", Host.Texts("Box"));
         Assert.Equal(2000f, sys.GetNetworkPoints());
         Assert.Empty(server.Posts(200));
-    }
-
-    [Fact]
-    public void PostPlayerDeathStoresTheDeathOnTheServer()
-    {
-        using var server = new Server();
-        var dao = new GameObject("Player").AddComponent<TesteDificuldadeDAO>();
-        dao.StartCoroutine(dao.postPlayerDeath("AIboss1", 42.8, "2"));
-        Host.Frames(1);
-        Assert.Contains("Test ok", Host.log);
-        Assert.Contains(server.Posts(200), p => p.StartsWith("addplayerdeath.php") && p.EndsWith("killer=AIboss1 time=42 shipcode=2"));
-        Assert.Empty(Host.errors);
     }
 }

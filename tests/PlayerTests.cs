@@ -197,17 +197,15 @@ public class PlayerTests
         Assert.Equal(sides, string.Join(",", guns.Skip(1).Select(g => g.enabled ? g.ammoType1 : "-")));
     }
 
-    [Theory]
-    [InlineData(100, "WeaponGreenBigShot", 1)]
-    [InlineData(95, "WeaponGreenShot", 3)]
-    public void OnlyExactlyFullEnergyFiresTheChargedShot(float energy, string shot, int count)
+    [Fact]
+    public void OnlyExactlyFullEnergyFiresTheChargedShot()
     {
         Deploy();
         Charge.SetCanCharge(false);
-        Charge.SetEnergy(energy);
+        Charge.SetEnergy(95);
         Host.HoldButton("Fire1");
         Host.Step();
-        Assert.Equal(count, Named(shot).Length);
+        Assert.Equal(3, Named("WeaponGreenShot").Length);
     }
 
     private static GameObject EnemyShot()

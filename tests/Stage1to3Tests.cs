@@ -90,27 +90,17 @@ public class Stage1to3Tests
         return boss;
     }
 
-    [Fact]
-    public void Stage1WavesComeAtTheirTimesAndTheShadowCruiserFallsToTheStageClear()
+    private static GameObject Needle()
     {
-        DadosSys sys = Stage("Stage1", "Stage2");
-        GameObject shot = Shot("EnemyShot");
         GameObject needle = Enemy("DarkNeedle", 10, 100, 0, typeof(AIDarkNeedle));
         needle.AddComponent<MeshRenderer>().materials = new[] { new Material(), new Material(), new Material() };
         needle.GetComponent<AIDarkNeedle>().color = new[] { Color.blue, Color.blue, Color.blue, Color.red, Color.red, Color.red };
-        Reg("_Enemies/DarkNeedle", needle);
-        GameObject cross = Enemy("CrossShip", 20, 150, 0, typeof(AICrossShip));
-        cross.GetComponent<AICrossShip>().deltaSpeed = 10;
-        cross.GetComponent<AICrossShip>().resetHorizontalSpeed = 10;
-        Gun(cross, "Gun", shot, 1);
-        Reg("_Enemies/CrossShip", cross);
-        Gun(Reg("_Enemies/BomberShip", Enemy("BomberShip", 40, 300, -10)), "Bombs", shot, 1.5f);
-        Gun(Reg("_Enemies/DualCannon", Enemy("DualCannon", 60, 400, -8)), "Cannon", shot, 1);
-        GameObject star = Enemy("MetalStar", 10, 100, 0, typeof(AIMetalStar));
-        star.GetComponent<AIMetalStar>().horizontalSpeed = 10;
-        Gun(star, "Cannon", shot, 1).gameObject.AddComponent<SmoothLookAt>();
-        Reg("_Enemies/MetalStar", star);
+        return needle;
+    }
 
+    /// <summary>A head and two links, each following the one before; the head flies the path.</summary>
+    private static GameObject ShockChain()
+    {
         GameObject chain = Part(null, "ShockChain", Vector3.zero, typeof(AIShockChain));
         GameObject path = Part(chain, "Path", Vector3.zero, typeof(EnemyPath));
         var enemyPath = path.GetComponent<EnemyPath>();
@@ -127,7 +117,27 @@ public class Stage1to3Tests
         }
         enemyPath.myShip = tails[0].transform;
         chain.GetComponent<AIShockChain>().tails = tails.ToArray();
-        Reg("_Enemies/ShockChain", chain);
+        return chain;
+    }
+
+    [Fact]
+    public void Stage1WavesComeAtTheirTimesAndTheShadowCruiserFallsToTheStageClear()
+    {
+        DadosSys sys = Stage("Stage1", "Stage2");
+        GameObject shot = Shot("EnemyShot");
+        Reg("_Enemies/DarkNeedle", Needle());
+        GameObject cross = Enemy("CrossShip", 20, 150, 0, typeof(AICrossShip));
+        cross.GetComponent<AICrossShip>().deltaSpeed = 10;
+        cross.GetComponent<AICrossShip>().resetHorizontalSpeed = 10;
+        Gun(cross, "Gun", shot, 1);
+        Reg("_Enemies/CrossShip", cross);
+        Gun(Reg("_Enemies/BomberShip", Enemy("BomberShip", 40, 300, -10)), "Bombs", shot, 1.5f);
+        Gun(Reg("_Enemies/DualCannon", Enemy("DualCannon", 60, 400, -8)), "Cannon", shot, 1);
+        GameObject star = Enemy("MetalStar", 10, 100, 0, typeof(AIMetalStar));
+        star.GetComponent<AIMetalStar>().horizontalSpeed = 10;
+        Gun(star, "Cannon", shot, 1).gameObject.AddComponent<SmoothLookAt>();
+        Reg("_Enemies/MetalStar", star);
+        Reg("_Enemies/ShockChain", ShockChain());
 
         GameObject meteor = Part(null, "MeteorField", Vector3.zero, typeof(EnemyMove));
         meteor.GetComponent<EnemyMove>().zspeed = -15;
@@ -163,6 +173,39 @@ public class Stage1to3Tests
         Assert.True(seen.ContainsKey("EnemyShot(Clone)"));
         BossComes(factory.bossMusic, () => Count("MultiShot(Clone)") == 2, 4.5f);
         BossFalls(sys, "BossShadowCruiser(Clone)", "Stage2");
+    }
+
+    [Fact]
+    public void AReusedDarkNeedleDivesAgain()
+    {
+        Stage("Stage1", "Stage2");
+        Reg("_Enemies/DarkNeedle", Needle());
+        PoolEnemies pool = Pool("DarkNeedle", 1);
+        for (int life = 1; life <= 2; life++)
+        {
+            GameObject needle = pool.MakeEnemy(new Vector3(0, 0, 20), Quaternion.identity);
+            Assert.True(Host.RunUntil(() => needle.transform.position.z < -10 && needle.transform.position.y == 5, 3), "life " + life + ": no dive");
+            Assert.True(Host.RunUntil(() => !needle.active, 2), "life " + life + ": still out");
+        }
+        Assert.Single(pool.enemies);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void AShockChainHidesTheLineToADeadLinkAndSwitchesOffOnceItsLinksAreDead()
+    {
+        Stage("Stage1", "Stage2");
+        var chain = (GameObject)UnityEngine.Object.Instantiate(Reg("_Enemies/ShockChain", ShockChain()), new Vector3(0, 4, 60), Quaternion.identity);
+        Host.Frames(2);
+        GameObject link1 = Find("Link1"), link2 = Find("Link2");
+        Hit(link1, 10);
+        Host.Frames(4);
+        Assert.False(link2.GetComponent<LineRenderer>().enabled);
+        Assert.True(chain.active);
+        Hit(link2, 10);
+        Host.Frames(4);
+        Assert.False(chain.active);
+        Assert.Empty(Host.errors);
     }
 
     private static GameObject[] Barriers()

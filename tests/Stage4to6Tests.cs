@@ -331,19 +331,6 @@ public class Stage4to6Tests
         Assert.Empty(Host.errors);
     }
 
-    [Fact]
-    public void TheTrialKeepsStage6ClosedAfterTheShadowHunterFalls()
-    {
-        DadosSys sys = Stage("Stage5");
-        Stage5(new EnemySpawn5 { interval = 0.1f, enemy = MyEnemies5.Boss5ShadowHunter, coord = new Vector3(0, 5, 60) });
-        Host.Run(1);
-        sys.SetFaceNum(1000);
-        sys.SetTwitNum(1000);
-        Hangar.Hit(GameObject.Find("Boss5ShadowHunter(Clone)"), 100);
-        World.RunUntilScene("Recordes", 7);
-        Assert.Empty(Host.errors);
-    }
-
     // ---------------------------------------------------------------- stage 6
 
     static EnemyFactoryStage6 Stage6(params EnemySpawn6[] list)

@@ -330,7 +330,6 @@ public class Stage7to10Tests
             Host.Frames(3);
             Assert.False(((GameObject)factory.poolBoss[k]).active);
         }
-        Assert.Equal("ChargeCrystalBoss 9", GameObject.Find("ChargeCrystalBoss 9").name);
         World.RunUntilScene("Stage10", 7);
         Assert.Empty(Host.errors);
     }

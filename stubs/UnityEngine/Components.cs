@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Transform and the built-in components the scripts
 // use. Each keeps the values set on it; nothing is rendered or played. Colliders are plain boxes
-// (the object's position and scale times `size`) that Physics queries; Rigidbody keeps a velocity.
+// (the object's position and scale times `size`) that Physics queries; physics is not simulated.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,6 +37,7 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 forward { get { return rotation.Rotate(Vector3.forward); } }
 
         internal Vector3 TransformPoint(Vector3 p) { return position + rotation.Rotate(Vector3.Scale(lossyScale, p)); }
 
@@ -216,8 +217,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        /// <summary>Host side: the vertical field of view in degrees.</summary>
-        public float fieldOfView = 60;
+        private const float fieldOfView = 60;
 
         public static Camera main
         {
@@ -264,20 +264,11 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         internal bool freeze;
-        /// <summary>Host side: the velocity that forces change (a mass of 1).</summary>
-        public Vector3 velocity;
 
         public bool freezeRotation { get { return freeze; } set { freeze = value; } }
 
-        /// <summary>An impulse away from the centre that falls off linearly to nothing at the radius.</summary>
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
-        {
-            Vector3 p = ClosestPointOnBounds(explosionPosition), dir = transform.position - (explosionPosition - new Vector3(0, upwardsModifier, 0));
-            float d = Vector3.Distance(p, explosionPosition);
-            if (explosionRadius > 0 && d > explosionRadius) return;
-            float falloff = explosionRadius > 0 ? 1 - d / explosionRadius : 1;
-            velocity = velocity + dir.normalized * (explosionForce * falloff);
-        }
+        /// <summary>Physics is not simulated, so the impulse moves nothing.</summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { }
 
         public Vector3 ClosestPointOnBounds(Vector3 position)
         {
@@ -310,8 +301,6 @@ namespace UnityEngine
     {
         internal Texture tex;
         internal Color col = Color.gray;
-        /// <summary>Host side: pixel offsets added to the rect that position and scale give.</summary>
-        public Rect pixelInset;
 
         public Texture texture { get { return tex; } set { tex = value; } }
         public Color color { get { return col; } set { col = value; } }
@@ -320,8 +309,8 @@ namespace UnityEngine
         public bool HitTest(Vector3 screenPosition)
         {
             Vector3 p = transform.position, s = transform.localScale;
-            float w = s.x * Screen.width + pixelInset.width, h = s.y * Screen.height + pixelInset.height;
-            float x = p.x * Screen.width - s.x * Screen.width / 2 + pixelInset.x, y = p.y * Screen.height - s.y * Screen.height / 2 + pixelInset.y;
+            float w = s.x * Screen.width, h = s.y * Screen.height;
+            float x = p.x * Screen.width - w / 2, y = p.y * Screen.height - h / 2;
             return enabled && gameObject.activeInHierarchy && new Rect(x, y, w, h).Contains(screenPosition.x, screenPosition.y);
         }
     }

@@ -9,11 +9,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { OSXWebPlayer, WindowsWebPlayer, IPhonePlayer, Android, LinuxPlayer }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-    public enum KeyCode { None, Escape, R }
+    public enum KeyCode { Escape, R }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -60,10 +60,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        internal static int w = 1024, h = 768;
-
-        public static int width { get { return w; } }
-        public static int height { get { return h; } }
+        public static int width { get { return 1024; } }
+        public static int height { get { return 768; } }
         public static bool lockCursor { get; set; }
     }
 

@@ -22,8 +22,6 @@ namespace UnityEngine
         public string text;
         public Rect rect;
         public Color color;
-        public int depth;
-        public Texture texture;
         public MonoBehaviour owner;
 
         public override string ToString() { return kind + " \"" + text + "\" " + rect; }
@@ -39,13 +37,13 @@ namespace UnityEngine
         public static int depth { get; set; }
         public static Matrix4x4 matrix { get { return guiMatrix; } set { guiMatrix = value; } }
 
-        internal static GuiRecord Record(string kind, Rect position, string text, Texture texture = null)
+        internal static GuiRecord Record(string kind, Rect position, string text)
         {
             Vector3 a = guiMatrix.MultiplyPoint(new Vector3(position.x, position.y, 0));
             Vector3 b = guiMatrix.MultiplyPoint(new Vector3(position.x + position.width, position.y + position.height, 0));
             var r = new GuiRecord
             {
-                kind = kind, text = text, texture = texture, color = guiColor, depth = depth, owner = Host.guiOwner,
+                kind = kind, text = text, color = guiColor, owner = Host.guiOwner,
                 rect = new Rect(a.x, a.y, b.x - a.x, b.y - a.y),
             };
             Host.guiBuilding.Add(r);
@@ -80,7 +78,7 @@ namespace UnityEngine
             return Clicked(r) ? !value : value;
         }
 
-        public static void DrawTexture(Rect position, Texture image) { Record("DrawTexture", position, null, image); }
+        public static void DrawTexture(Rect position, Texture image) { Record("DrawTexture", position, null); }
     }
 
     public static class GUILayout

@@ -55,7 +55,7 @@ namespace UnityEngine
             click = null; mouseHeld = null; typed = "";
             Time.now = 0; Time.scale = 1;
             Input.axes.Clear(); Input.held.Clear(); Input.down.Clear(); Input.keysDown.Clear(); Input.touchList = new Touch[0];
-            Screen.w = 1024; Screen.h = 768; Screen.lockCursor = false;
+            Screen.lockCursor = false;
             Application.platform = RuntimePlatform.LinuxPlayer; Application.loadedLevelName = "";
             GUI.guiColor = Color.white; GUI.guiMatrix = new Matrix4x4(); GUI.depth = 0; GUI.skin = null;
             Random.rng = new System.Random(1);
@@ -97,8 +97,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 
         public static void SetTouches(params Touch[] touches) { Input.touchList = touches; }
-
-        public static void SetScreen(int width, int height) { Screen.w = width; Screen.h = height; }
 
         /// <summary>A mouse click at a GUI point (origin top left) in the next frame.</summary>
         public static void Click(float x, float y) { click = new Vector2(x, y); }

@@ -150,8 +150,6 @@ namespace UnityEngine
         [NonSerialized] private Transform myTransform;
         [NonSerialized] private string myTag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool unused)
@@ -262,14 +260,6 @@ namespace UnityEngine
         {
             foreach (Component c in components.ToList())
                 if (c is MonoBehaviour) Host.Call(c, methodName, value);
-        }
-
-        /// <summary>Host side: SendMessage on this object and all of its children.</summary>
-        public void BroadcastMessage(string methodName, object value = null)
-        {
-            if (!activeInHierarchy) return;
-            SendMessage(methodName, value);
-            foreach (Transform child in transform.children.ToList()) child.gameObject.BroadcastMessage(methodName, value);
         }
 
         public static GameObject Find(string name)
