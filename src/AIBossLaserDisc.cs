@@ -106,7 +106,7 @@ public class AIBossLaserDisc : MonoBehaviour
 				this.targetRotation = 60f;
 				yield return new WaitForSeconds(1f);
 				// Nine stars 0.75 seconds apart: 1 + 6.75 + 1 seconds, so about 8.75 seconds in
-				// all, past the 8 second cycle.
+				// all, past the 8 second cycle; the next attack is picked before the last pause.
 				int i = 0;
 				while (i < 9)
 				{
@@ -114,8 +114,8 @@ public class AIBossLaserDisc : MonoBehaviour
 					yield return new WaitForSeconds(0.75f);
 					i++;
 				}
-				yield return new WaitForSeconds(1f);
 				this.attackType = this.random.GetRandomNumber();
+				yield return new WaitForSeconds(1f);
 			}
 		}
 		else if (type == 3)

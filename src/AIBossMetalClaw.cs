@@ -101,8 +101,8 @@ public class AIBossMetalClaw : MonoBehaviour {
         clock += Time.deltaTime;
 	
         // A new coroutine starts every frame. Once clock passes 8, the first one resets clock to 0
-        // and later ones see the low value and finish at once. Each pattern, with its waits, runs
-        // under 8 seconds, so clock passes 8 again only after it ends.
+        // and later ones see the low value and finish at once. Each pattern picks the next one
+        // less than 8 seconds after it starts, so clock passes 8 again only after that.
         StartCoroutine(Attack());
 	}
 
@@ -126,8 +126,8 @@ public class AIBossMetalClaw : MonoBehaviour {
     {
         switch (attackType)
         {
-            // One second of warning ring, six seconds of laser, then one second of pause before
-            // the next pattern is chosen.
+            // One second of warning ring, six seconds of laser, then the next pattern is chosen
+            // and one second of pause.
             case 1: // Raios immpactantes
 
                 if (clock > 8)
@@ -146,9 +146,9 @@ public class AIBossMetalClaw : MonoBehaviour {
 
                     LaserOff();
 
-                    yield return new WaitForSeconds(1);
-
                     attackType = Random.Range(1, 4);
+
+                    yield return new WaitForSeconds(1);
                 }
                 break;
 
@@ -179,9 +179,9 @@ public class AIBossMetalClaw : MonoBehaviour {
 
                     launchers[1].enabled = false;
 
-                    yield return new WaitForSeconds(1);
-             
                     attackType = Random.Range(1, 4);
+
+                    yield return new WaitForSeconds(1);
                 }
                 break;
 

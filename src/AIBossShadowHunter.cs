@@ -109,8 +109,10 @@ public class AIBossShadowHunter : MonoBehaviour
 			{
 				clock = 0f;
 				int volley = 0;
+				// The rounds take the whole 8 s clock gap, so the next attack is picked first.
+				attackType = random.GetRandomNumber();
 				// Four rounds, each outer launchers 0 and 3 then after 1 s inner launchers 1 and
-				// 2, 8 s in total, the same as the clock gap.
+				// 2.
 				while (volley < 4)
 				{
 					Instantiate(enemyShot, sideLaunchers[0].position, sideLaunchers[0].rotation);
@@ -125,7 +127,6 @@ public class AIBossShadowHunter : MonoBehaviour
 					yield return new WaitForSeconds(1f);
 					volley++;
 				}
-				attackType = random.GetRandomNumber();
 			}
 		}
 		else if (currentAttack == 2)

@@ -48,10 +48,10 @@ public class AIDoubleMissile : MonoBehaviour {
 			case 1:
 				if (transform.position.x <= 0) {
 					moveStatus=2;
-					myMove.SetZspeed(resetHorizontalSpeed);
+					myMove.SetXspeed(-1*resetHorizontalSpeed);
 				} else {
 					moveStatus = 3;
-					myMove.SetZspeed(resetHorizontalSpeed);
+					myMove.SetXspeed(resetHorizontalSpeed);
 				}
 				// Ships at or before z 40 get Z speed -deltaSpeed; ships beyond it get
 				// +deltaSpeed.

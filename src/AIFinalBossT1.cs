@@ -137,8 +137,10 @@ public class AIFinalBossT1 : MonoBehaviour {
 					Instantiate(gunAmmo1,core.position,Quaternion.Euler(0,laserRotation,0));
 					yield return new WaitForSeconds(0.5f);
 				}
-				yield return new WaitForSeconds(1);
+				// The volleys and this pause take the whole 8 s, so the next attack is picked
+				// before the pause, in time for the next start.
 				attackType = UnityEngine.Random.Range(1,4);
+				yield return new WaitForSeconds(1);
 			}
 			break;
 

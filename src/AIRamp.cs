@@ -37,14 +37,14 @@ public class AIRamp : MonoBehaviour {
 			// the opposite signs. The spawned enemy's y is always 5.
 			if ( toLeft ) {
 				go = Instantiate(	Resources.Load("_Enemies/"+myPrefab),
-							new Vector3( transform.localPosition.x + 30, 5, transform.position.z),
+							new Vector3( transform.position.x + 30, 5, transform.position.z),
 							Quaternion.identity) as GameObject;
 				go.GetComponent<EnemyMove>().xspeed = -7;				
 				// Removing the "(Clone)" suffix keeps the name the same as the prefab's.
 				go.gameObject.name = go.gameObject.name.Replace("(Clone)","");
 			} else {
 				go = Instantiate(	Resources.Load("_Enemies/"+myPrefab),
-							new Vector3( transform.localPosition.x - 30, 5, transform.position.z),
+							new Vector3( transform.position.x - 30, 5, transform.position.z),
 							Quaternion.identity) as GameObject;
 				go.GetComponent<EnemyMove>().xspeed = 7;
 				go.gameObject.name = go.gameObject.name.Replace("(Clone)","");

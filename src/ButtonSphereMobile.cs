@@ -72,11 +72,10 @@ public class ButtonSphereMobile : MonoBehaviour
 		//impossibilita acoes se o jogo estiver pausado
 		if(Time.timeScale==0) return;
 		
-		// With more than one finger down the joystick is not updated, but direction is still
-		// recomputed from the last spark position.
-		if(Input.touchCount == 1)
+		// Every finger is read: one may steer while another taps a button.
+		for(int i=0;i<Input.touches.Length;i++)
 		{
-			touch1=Input.touches[0];
+			touch1=Input.touches[i];
 			
 			//if for Began or moved, update spark pos
 			if(touch1.phase == TouchPhase.Began || touch1.phase == TouchPhase.Moved){
@@ -119,7 +118,8 @@ public class ButtonSphereMobile : MonoBehaviour
 					
 			//If the player stop touching the screen, stop the joystick
 			}else{
-				if(Input.touches[0].phase == TouchPhase.Ended){
+				// With several fingers down, only one lifted on the joystick stops it.
+				if(touch1.phase == TouchPhase.Ended && (Input.touchCount == 1 || myTex.HitTest(touch1.position))){
 					mySpark.transform.position = new Vector3(xCenter,0,yCenter);
 					sparkTex.enabled = false;
 				}

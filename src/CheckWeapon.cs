@@ -47,10 +47,9 @@ public class CheckWeapon : MonoBehaviour {
         // While paused no input is counted.
         if (Time.timeScale == 0 ) return;
 		if(mySys.IsMobileVersion()){
-			// Only a single-finger touch is considered, so multitouch gestures never count as a
-			// switch.
-			if(Input.touchCount == 1){
-				touch1 = Input.touches[0];
+			// Every finger is read, as the joystick panel reads them.
+			for(int i=0;i<Input.touches.Length;i++){
+				touch1 = Input.touches[i];
 				if(touch1.phase == TouchPhase.Began || touch1.phase == TouchPhase.Moved){
 					Vector3 vt = new Vector3();
 					vt = buttonSphereMobile.GetSparkPosition(touch1.position);

@@ -128,7 +128,7 @@ public class EnemyFactory : MonoBehaviour {
 			else 
 				rotation = Quaternion.identity;
 				
-			myShip = poolCrossShip.GetComponent<PoolEnemies>().MakeEnemy(myPos, Quaternion.identity);
+			myShip = poolCrossShip.GetComponent<PoolEnemies>().MakeEnemy(myPos, rotation);
 			if (j == 4)
 				myShip.GetComponent<EnemyData>().drop = "PowerBlue";
 			else 				

@@ -127,7 +127,7 @@ public class EnemyFactoryStage5 : MonoBehaviour {
 
 	public virtual void BattleshipHRed(Vector3 myPos) {
 			GameObject battleship = null;
-			battleship = ((PoolEnemies)poolBattleshipHRed.GetComponent(typeof(PoolEnemies))).MakeEnemy(new Vector3(-33, 5, 80), Quaternion.Euler(0, 270, 0));
+			battleship = ((PoolEnemies)poolBattleshipHRed.GetComponent(typeof(PoolEnemies))).MakeEnemy(new Vector3(-33, 5, 80), Quaternion.Euler(0, 90, 0));
 			((EnemyData)battleship.GetComponent(typeof(EnemyData))).drop = "BattleshipDrop";
 	}
 

@@ -193,7 +193,7 @@ public class EnemyFactoryStage8 : MonoBehaviour {
 		while(j < 7){
 			if (j%2 == 0) rotation = Quaternion.Euler(0, 45, 0);
 			else rotation = Quaternion.identity;
-			myShip = ((PoolEnemies)poolShotDisc.GetComponent(typeof(PoolEnemies))).MakeEnemy(myPos, Quaternion.identity);
+			myShip = ((PoolEnemies)poolShotDisc.GetComponent(typeof(PoolEnemies))).MakeEnemy(myPos, rotation);
 			if(j == 6) ((EnemyData)myShip.GetComponent(typeof(EnemyData))).drop = "PowerGreen";
 			else ((EnemyData)myShip.GetComponent(typeof(EnemyData))).drop = "ChargeCrystal";
 			

@@ -37,9 +37,8 @@ public class EnemyPath : MonoBehaviour {
 				StartCoroutine(MoveObject(myShip.transform, myShip.gameObject.transform.position, wayPoints[pointer].position, waypointTime));
 				}				
 			}
-			// The Slerp factor grows with total game time, so once Time.time*rotationSpeed reaches
-			// 1 the rotation snaps to the target.
-			if (rotationSpeed > 0) myShip.rotation = Quaternion.Slerp(myShip.rotation, wayPoints[pointer].rotation, Time.time*rotationSpeed);
+			// Each frame turns rotationSpeed*deltaTime of the way to the waypoint's rotation.
+			if (rotationSpeed > 0) myShip.rotation = Quaternion.Slerp(myShip.rotation, wayPoints[pointer].rotation, Time.deltaTime*rotationSpeed);
 			Debug.DrawLine(myShip.gameObject.transform.position, wayPoints[pointer].position, Color.yellow);
             for (int i=0;i<transform.childCount -1;i++) Debug.DrawLine(wayPoints[i].position, wayPoints[i+1].position, Color.yellow);
 			}

@@ -9,10 +9,9 @@ public class GUImatrixSize : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        // Integer division against an 800x480 base, so the scale is a whole number: 1599 pixels
-        // wide gives 1, and anything under 800 gives 0, which collapses the GUI.
-        int screenWidth2 = (int)(Screen.width / 800);
-        int screenHeight = (int)(Screen.height / 480);
+        // Scales an 800x480 layout to the screen: 1024 pixels wide gives 1.28.
+        float screenWidth2 = Screen.width / 800f;
+        float screenHeight = Screen.height / 480f;
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)screenWidth2, (float)screenHeight, 1f));
     }
 

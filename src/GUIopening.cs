@@ -124,9 +124,9 @@ public class GUIopening : MonoBehaviour
             Screen.lockCursor = false;
             this.StartCoroutine_Auto(this.goNext("SelectShip"));
         }
-        // Next is guarded only by canClick, not by backOnce. ChangePage clears canClick on every
-        // branch to block repeated clicks during a transition.
-        if (GUI.Button(new Rect(screenWidth * 0.77f, screenHeight * 0.91f, screenWidth * 0.2f, screenHeight * 0.05f), this.GetText("next"), "opening") && this.canClick)
+        // Next is also ignored once leaving. ChangePage clears canClick on every branch to block
+        // repeated clicks during a transition.
+        if (GUI.Button(new Rect(screenWidth * 0.77f, screenHeight * 0.91f, screenWidth * 0.2f, screenHeight * 0.05f), this.GetText("next"), "opening") && !this.backOnce && this.canClick)
         {
             this.StartCoroutine_Auto(this.ChangePage());
         }

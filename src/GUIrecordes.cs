@@ -84,7 +84,7 @@ public class GUIrecordes : MonoBehaviour
 			myShipID = 1;
 		}
 		listTxt = "Loading";
-		StartCoroutine(LoadData());
+		StartCoroutine(LoadData(null));
 	}
 
 	public virtual void OnGUI()
@@ -126,10 +126,8 @@ public class GUIrecordes : MonoBehaviour
 				saved = true;
 				mySys.SetUserName(myNick);
 				// Started on the DAO's own component so the post runs under that object's
-				// coroutines; the reload below starts at the same moment and may not include the
-				// new score.
-				myDAO.StartCoroutine(myDAO.postScore(myNick, myPoints, myShipID));
-				StartCoroutine(LoadData());
+				// coroutines; the reload below waits for it, so the lists include the new score.
+				StartCoroutine(LoadData(myDAO.StartCoroutine(myDAO.postScore(myNick, myPoints, myShipID))));
 			}
 			if (GUI.Button(new Rect((float)Screen.width * 0.5f - 130f, num + 220f, (float)120, (float)40), GetText("exit")))
 			{
@@ -162,11 +160,12 @@ public class GUIrecordes : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Defers one frame, then fetches all three lists in parallel; they may finish in any order.
+	/// Waits for the score post (or one frame without one), then fetches all three lists in
+	/// parallel; they may finish in any order.
 	/// </summary>
-	public virtual IEnumerator LoadData()
+	public virtual IEnumerator LoadData(Coroutine post)
 	{
-		yield return null;
+		yield return post;
 		StartCoroutine(LoadRecorde("1"));
 		StartCoroutine(LoadRecorde("2"));
 		StartCoroutine(LoadRecorde("3"));
@@ -186,6 +185,7 @@ public class GUIrecordes : MonoBehaviour
 		if (w.error != null)
 		{
 			Debug.Log(w.error);
+			w.Dispose();
 			listTxt = "Database connection failed.";
 			listLand = listTxt;
 			listMeri = listTxt;

@@ -32,9 +32,9 @@ public class QuestCounter : MonoBehaviour {
 	/// capsules after dropDelay seconds.
 	/// </summary>
 	public IEnumerator  AddQuestPoint (){
+		// Points after completion drop nothing more.
+		if(isCompleted) yield break;
 		questPoint++;
-		// Once completed the count is pinned at the goal, so any later call reaches the drop
-		// branch again and spawns another pair.
 		if(questPoint >= questObjective){
 			isCompleted = true;
 			questPoint = questObjective;

@@ -25,12 +25,13 @@ public class RecordesDAO : MonoBehaviour
 		yield return w;
 		
 		if(w.error!=null)
+		{
 			print(w.error);
+			w.Dispose();
+		}
 		else
 		{
 			print("Record saved.");
-			// The request is disposed only on success; on error it is left to the garbage
-			// collector.
 			w.Dispose();
 		}
 	}

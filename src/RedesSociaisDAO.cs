@@ -69,6 +69,7 @@ public class RedesSociaisDAO : MonoBehaviour
 			// total.
 			mySys.SetFaceNum(1);
 			mySys.SetTwitNum(1);
+			w.Dispose();
 		}
 		else
 		{

@@ -34,7 +34,8 @@ public class RotateShip : MonoBehaviour {
 		if(mySys.IsMobileVersion() && myMove.GetCanMove())
 		{
 			//Rotate WithStandart Clamp
-			if (myControl.getHorizontal()!=0 && !(myRotationZ > maxRotation) && !(myRotationZ < minRotation))
+			// Past a limit, only input that turns back toward it is taken.
+			if (myControl.getHorizontal()!=0 && !(myRotationZ > maxRotation && myControl.getHorizontal() < 0) && !(myRotationZ < minRotation && myControl.getHorizontal() > 0))
 			{	
 				// Input is negated so pushing right (positive) tilts the ship to a negative Z
 				// angle; at turnSpeed 3 and full input that is 30 degrees per second.
@@ -53,7 +54,7 @@ public class RotateShip : MonoBehaviour {
 		else if (myMove.GetCanMove())
 		{
 			//Rotate WithStandart Clamp
-			if (Input.GetAxis("Horizontal") != 0 && !(myRotationZ > maxRotation) && !(myRotationZ < minRotation))
+			if (Input.GetAxis("Horizontal") != 0 && !(myRotationZ > maxRotation && Input.GetAxis("Horizontal") < 0) && !(myRotationZ < minRotation && Input.GetAxis("Horizontal") > 0))
 			{	
 				myRotationZ += Input.GetAxis("Horizontal") * turnSpeed * 10 * Time.deltaTime *-1 ;
 			}

@@ -12,9 +12,8 @@ public class ScaleInTime : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Direction comes from the editor scale before it is replaced by initialScale, and only x
-		// decides it.
-		if (!(this.transform.localScale.x >= this.finalScale.x))
+		// Direction comes from initialScale, the scale it starts at, and only x decides it.
+		if (!(this.initialScale.x >= this.finalScale.x))
 		{
 			this.grow = true;
 		}

@@ -64,25 +64,24 @@ public class StageSwitch : MonoBehaviour
 		if(rotateInTime)
 		{
 			// Lights this button when the barrier targets -60, else hands the lit state to the
-			// partner button whenever this one is lit.
+			// partner button when this one is lit and the barrier targets something else.
 			if(gameObject.name=="ButtonClockWise" && rotateInTime.rotateY == -60 && ((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==offTex)
 			{
 				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
 				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
-			}else if(((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==onTex)
+			}else if(gameObject.name=="ButtonClockWise" && rotateInTime.rotateY != -60 && ((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==onTex)
 			{
 				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
 				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
 			}
 			
-			// Same check for the counter-clockwise button at +60; both blocks run each frame for
-			// either button name.
+			// Same check for the counter-clockwise button at +60.
 			if(gameObject.name=="ButtonCounterClockWise" && rotateInTime.rotateY == 60 && ((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==offTex)
 			{
 				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;
 				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
 			}
-			else if(((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==onTex)
+			else if(gameObject.name=="ButtonCounterClockWise" && rotateInTime.rotateY != 60 && ((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture==onTex)
 			{
 				((Renderer)gameObject.GetComponentInChildren(typeof(Renderer))).material.mainTexture = offTex;
 				((Renderer)stageSwitch.GetComponentInChildren(typeof(Renderer))).material.mainTexture = onTex;

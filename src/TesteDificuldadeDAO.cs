@@ -26,7 +26,10 @@ public class TesteDificuldadeDAO : MonoBehaviour
 		yield return w;
 		
 		if(w.error!=null)
+		{
 			print(w.error);
+			w.Dispose();
+		}
 		else
 		{
 			print("Test ok");

@@ -14,14 +14,15 @@ public class TimeBomb : MonoBehaviour {
 	}
 
 	public void Update () {
-		// Counts down to zero and stays there; the bomb is triggered every frame afterwards
-		// because once is never set.
+		// Counts down to zero and stays there; the bomb is triggered once.
 		if(tempo>0)
 		tempo-=Time.deltaTime;
 		
 		if(!once)
-			if(tempo<=0)
+			if(tempo<=0){
+				once = true;
 				myBomb.activeBomb();
+			}
 		
 	}
 }

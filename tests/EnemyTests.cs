@@ -215,6 +215,30 @@ public class EnemyTests
     }
 
     [Fact]
+    public void ScaleInTimeGrowsFromItsInitialScaleWhateverTheEditorScale()
+    {
+        var ring = new GameObject("Ring");
+        ring.transform.localScale = new Vector3(5, 5, 5);
+        ScaleInTime scale = ring.AddComponent<ScaleInTime>();
+        scale.initialScale = new Vector3(1, 1, 1);
+        scale.finalScale = new Vector3(2, 2, 2);
+        scale.speed = 1;
+        Host.Run(0.5f);
+        Assert.InRange(ring.transform.localScale.x, 1.4f, 1.6f);
+    }
+
+    [Fact]
+    public void GUImatrixSizeScalesTheEightHundredByFourEightyLayoutToTheScreen()
+    {
+        new GameObject("Screen").AddComponent<GUImatrixSize>();
+        new GameObject("QuestCounter").AddComponent<QuestCounter>();
+        Host.Step();
+        Rect box = Host.drawn.Single(d => d.owner is QuestCounter).rect;
+        Assert.Equal((Screen.width - 125) * Screen.width / 800f, box.xMin, 1);
+        Assert.Equal(Screen.height * 0.04f * Screen.height / 480f, box.yMin, 1);
+    }
+
+    [Fact]
     public void DreadFiresCannonsThenLasersThenMissilesAsItsHitPointsFall()
     {
         Hangar.Stage("Stage1", "Stage2");

@@ -167,7 +167,7 @@ public class HudTests
         QuestCounter counter = new GameObject("QuestCounter").AddComponent<QuestCounter>();
         counter.questObjective = 2;
         counter.dropDelay = 1;
-        EnemyData[] enemies = Enumerable.Range(0, 2).Select(i =>
+        EnemyData[] enemies = Enumerable.Range(0, 3).Select(i =>
         {
             var enemy = new GameObject("QuestShip");
             enemy.tag = "enemy";
@@ -189,6 +189,11 @@ public class HudTests
         Assert.Equal(new[] { new Vector3(-15, 4, 92), new Vector3(15, 4, 92) }, capsules);
         Assert.Equal("Quest Completed!", Quest());
         Host.Run(3);
+        Assert.Null(Quest());
+        // A point after completion drops nothing more.
+        enemies[2].GotHit(10);
+        Host.Run(1.1f);
+        Assert.Equal(2, Host.SceneObjects().Count(go => go.name == "Capsule(Clone)"));
         Assert.Null(Quest());
         Assert.Empty(Host.errors);
     }

@@ -39,6 +39,15 @@ public class MobileTests
         Cockpit.Tap(0.8f, 0.2f);
         Assert.False(weapons.IsShooting());
         Assert.Equal("fire0", fireButton.texture.name);
+        // One finger steers while another taps fire; lifting the steering finger stops the ship.
+        Host.SetTouches(Cockpit.At(0.48f, 0.13f, TouchPhase.Moved), Cockpit.At(0.8f, 0.2f, TouchPhase.Began));
+        Host.Step();
+        Assert.True(weapons.IsShooting());
+        Assert.Equal(1, move.GetDirection().x);
+        Host.SetTouches(Cockpit.At(0.48f, 0.13f, TouchPhase.Ended), Cockpit.At(0.8f, 0.2f, TouchPhase.Stationary));
+        Host.Step();
+        Assert.Equal(0, move.GetDirection().x);
+        Cockpit.Tap(0.8f, 0.2f);
         Cockpit.Tap(0.6f, 0.2f);
         Assert.Equal(EnumWeaponType.Blue, sys.GetWeaponType());
         Cockpit.Tap(0.5f, 0.9f);

@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -195,13 +196,16 @@ public class Stage4to6Tests
         Stage("Stage4");
         GameObject barrier = Obj("BarrierH", null, 0, 0, 50);
         Transform propeller = Obj("Helice1", barrier, 0, 0, 0, typeof(RotateInTime)).transform;
-        Switch("ButtonClockWise", barrier);
         Switch("ButtonCounterClockWise", barrier);
+        Switch("ButtonClockWise", barrier);
         Host.Frames(2);
         Fly(GameObject.Find("BarrierH/" + button), true);
         Host.Run(0.5f);
         Assert.Equal(speed, propeller.GetComponent<RotateInTime>().rotateY);
         Assert.Equal((360 + speed * 0.5f) % 360, propeller.eulerAngles.y, 0);
+        // Only the pressed button is lit.
+        Assert.Equal(new[] { "ButtonClockWise", "ButtonCounterClockWise" }.Select(n => n == button ? on : off),
+            new[] { "ButtonClockWise", "ButtonCounterClockWise" }.Select(n => GameObject.Find("BarrierH/" + n).renderer.material.mainTexture));
         Assert.Empty(Host.errors);
     }
 
@@ -276,6 +280,8 @@ public class Stage4to6Tests
         {
             GameObject ship = GameObject.Find(battleships[i] + "(Clone)");
             Assert.Equal(new Vector3(places[i, 0], 5, places[i, 1]), ship.transform.position);
+            // The side ships face the arena: +90 on the left, 270 on the right.
+            if (i >= 3) Assert.Equal(places[i, 0] < 0 ? 90 : 270, ship.transform.eulerAngles.y, 1);
             Assert.True(((EnemyShoot)ship.GetComponentInChildren(typeof(EnemyShoot))).enabled);
         }
 
@@ -305,6 +311,25 @@ public class Stage4to6Tests
         Assert.Equal(0, Hangar.Count("GuidedMissile(Clone)"));
         Assert.Equal(212, Hangar.Bar());
         Assert.Null(GameObject.Find("/Stage5QuestTower"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheShadowHuntersNextAttackFollowsItsBombRoundsNotASecondRoundOfThem()
+    {
+        Stage("Stage5");
+        Host.step = 0.03f;
+        Stage5(new EnemySpawn5 { interval = 0.1f, enemy = MyEnemies5.Boss5ShadowHunter, coord = new Vector3(0, 5, 100) });
+        Assert.True(Host.RunUntil(() => GameObject.Find("Boss5ShadowHunter(Clone)") != null, 1));
+        Host.Step();
+        GameObject boss = GameObject.Find("Boss5ShadowHunter(Clone)");
+        boss.GetComponent<RandomNumber>().minValue = 2;
+        boss.GetComponent<RandomNumber>().maxValue = 3;
+        typeof(AIBossShadowHunter).GetField("attackType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(boss.GetComponent<AIBossShadowHunter>(), 1);
+        Assert.True(Host.RunUntil(() => Hangar.Count("BombBlast(Clone)") > 0, 9));
+        Host.Run(8.2f);
+        // Four rounds of four bombs in the 8 s, then attack 2's shots.
+        Assert.Equal(16, Hangar.Count("BombBlast(Clone)"));
         Assert.Empty(Host.errors);
     }
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -426,6 +427,42 @@ public class Stage7to10Tests
         Assert.True(Smoke("SmokeBlue"));
         Assert.Equal(y - 20, ship.transform.position.y, 0);
         Assert.NotEqual(0, ship.transform.eulerAngles.z);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void T1PicksItsNextAttackBeforeItsSideBombsEnd()
+    {
+        Stage("Stage10");
+        MotherShip();
+        // At about 33 frames a second, as on a device, a wait ends past its time.
+        Host.step = 0.03f;
+        var ai = t1.GetComponent<AIFinalBossT1>();
+        ai.gunAmmo1 = World.Prefab("SideBomb");
+        Host.Step();
+        FieldInfo attackType = typeof(AIFinalBossT1).GetField("attackType", BindingFlags.NonPublic | BindingFlags.Instance);
+        attackType.SetValue(ai, 2);
+        Assert.True(Host.RunUntil(() => Hangar.Count("SideBomb(Clone)") > 0, 15));
+        Host.Run(8.2f);
+        // 14 bombs in the 8 s; then comes the attack they picked, not a second volley.
+        Assert.Equal((int)attackType.GetValue(ai) == 2 ? 15 : 14, Hangar.Count("SideBomb(Clone)"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void MetalClawPicksItsNextAttackBeforeItsRocketAttackEnds()
+    {
+        Stage("Stage9");
+        Host.step = 0.03f;
+        var claw = MetalClaw().GetComponent<AIBossMetalClaw>();
+        foreach (EnemyShoot rockets in claw.launchers) rockets.enabled = false;
+        Host.Step();
+        FieldInfo attackType = typeof(AIBossMetalClaw).GetField("attackType", BindingFlags.NonPublic | BindingFlags.Instance);
+        attackType.SetValue(claw, 2);
+        Assert.True(Host.RunUntil(() => claw.launchers[0].enabled, 10));
+        Host.Run(8.2f);
+        // The rockets fired for 5 s; two seconds later comes the attack they picked, not the rockets again.
+        Assert.Equal((int)attackType.GetValue(claw) == 2, claw.launchers[0].enabled);
         Assert.Empty(Host.errors);
     }
 }

@@ -53,7 +53,7 @@ namespace UnityEngine
             log.Clear(); errors.Clear(); openedUrls.Clear(); drawn = new List<GuiRecord>(); guiBuilding = new List<GuiRecord>();
             quitRequested = false; pendingLevel = null; inFrame = false; frameCount = 0;
             click = null; mouseHeld = null; typed = "";
-            Time.now = 0; Time.scale = 1;
+            Time.now = 0; Time.scale = 1; step = 0.02f;
             Input.axes.Clear(); Input.held.Clear(); Input.down.Clear(); Input.keysDown.Clear(); Input.touchList = new Touch[0];
             Screen.lockCursor = false;
             Application.platform = RuntimePlatform.LinuxPlayer; Application.loadedLevelName = "";
