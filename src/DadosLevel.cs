@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class DadosLevel : MonoBehaviour {
@@ -22,7 +21,7 @@ public class DadosLevel : MonoBehaviour {
 
         if (levelName != string.Empty) {
             mySys.SetLevel(levelName);
-            Debug.Log(RuntimeServices.op_Addition("Level Name: ", levelName));
+            Debug.Log("Level Name: " + levelName);
 
         }
 
@@ -99,7 +98,7 @@ public class DadosLevel : MonoBehaviour {
         // 1.78.
         ratio = height / width;
         screenRatio = ratio;
-        Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Screen.height, " x "), Screen.width), " actual aspect ratio = "), screenRatio));
+        Debug.Log(Screen.height + " x " + Screen.width + " actual aspect ratio = " + screenRatio);
         return screenRatio;
     }
 

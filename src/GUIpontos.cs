@@ -1,7 +1,5 @@
 using System;
 using System.Runtime;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -62,9 +60,9 @@ public class GUIpontos : MonoBehaviour
 			string str3 = null;
 			// Integer division happens before the rounding, so a level of 250 shows "Lv.2" and the
 			// percentage comes from WeaponLevel.
-			str = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  Lv.", Mathf.RoundToInt((float)(mySys.GetRedLevel() / 100))), "\n "), WeaponLevel("GUIlvlRed"));
-			str2 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  Lv.", Mathf.RoundToInt((float)(mySys.GetGreenLevel() / 100))), "\n "), WeaponLevel("GUIlvlGreen"));
-			str3 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  Lv.", Mathf.RoundToInt((float)(mySys.GetBlueLevel() / 100))), "\n "), WeaponLevel("GUIlvlBlue"));
+			str = "  Lv." + Mathf.RoundToInt((float)(mySys.GetRedLevel() / 100)) + "\n " + WeaponLevel("GUIlvlRed");
+			str2 = "  Lv." + Mathf.RoundToInt((float)(mySys.GetGreenLevel() / 100)) + "\n " + WeaponLevel("GUIlvlGreen");
+			str3 = "  Lv." + Mathf.RoundToInt((float)(mySys.GetBlueLevel() / 100)) + "\n " + WeaponLevel("GUIlvlBlue");
 			// The active weapon is drawn in white and the others in their own colour, so the
 			// colour marks the current selection.
 			if (mySys.GetWeaponType() == EnumWeaponType.Red)
@@ -96,13 +94,13 @@ public class GUIpontos : MonoBehaviour
 			GUI.Box(new Rect(Screen.width * 0.53f, Screen.height * 0.945f, Screen.width * 0.2f, Screen.height * 0.2f), str3, "empty");
 			// Reset so the lives and points boxes are not tinted by the last weapon colour.
 			GUI.color = Color.white;
-			GUI.Box(new Rect(Screen.width * 0.82f, Screen.height * 0.007f, Screen.width * 0.2f, Screen.height * 0.2f), RuntimeServices.op_Addition("x", myLives), "empty");
-			pontosMsg = RuntimeServices.op_Addition(GetText("points"), myPoints);
+			GUI.Box(new Rect(Screen.width * 0.82f, Screen.height * 0.007f, Screen.width * 0.2f, Screen.height * 0.2f), "x" + myLives, "empty");
+			pontosMsg = GetText("points") + myPoints;
 			GUI.Box(new Rect(Screen.width * 0.15f, Screen.height * 0.005f, Screen.width * 0.5f, Screen.height / 40), pontosMsg, "empty");
 		}
 		else
 		{
-			pontosMsg = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GetText("points"), myPoints), GetText("lives")), myLives);
+			pontosMsg = GetText("points") + myPoints + GetText("lives") + myLives;
 			GUI.Box(new Rect(Screen.width * 0.15f, Screen.height * 0.005f, Screen.width * 0.5f, Screen.height / 40), pontosMsg, "empty");
 		}
 		// Bar height scales energy 0..100 onto 212 pixels, e.g. energy 50 gives 106; the top edge
@@ -203,17 +201,17 @@ public class GUIpontos : MonoBehaviour
 		else if (num < 200)
 		{
 			num -= 100;
-			result = RuntimeServices.op_Addition(num, "%");
+			result = num + "%";
 		}
 		else if (num < 300)
 		{
 			num -= 200;
-			result = RuntimeServices.op_Addition(num, "%");
+			result = num + "%";
 		}
 		else
 		{
 			num -= 300;
-			result = RuntimeServices.op_Addition(num, "%");
+			result = num + "%";
 			// Only the ship matching the colour goes past tier three; for the other ships the
 			// third tier is already shown as "MAX".
 			if ((guiName == "GUIlvlRed" && mySys.GetPlayerShip() != "lasermark") || (guiName == "GUIlvlBlue" && mySys.GetPlayerShip() != "bluebird") || (guiName == "GUIlvlGreen" && mySys.GetPlayerShip() != "battleray"))

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Radiation meter on the right side; fills while radiation rocks exist and kills the player when

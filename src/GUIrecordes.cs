@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Runtime;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -91,7 +89,7 @@ public class GUIrecordes : MonoBehaviour
 	{
 		float num = (float)Screen.height * 0.45f;
 		GUI.skin = menus;
-		GUI.Box(new Rect((float)(Screen.width / 2 - 160), num, (float)320, (float)210), RuntimeServices.op_Addition(RuntimeServices.op_Addition(GetText("gratz"), myPoints.ToString()), GetText("nick")));
+		GUI.Box(new Rect((float)(Screen.width / 2 - 160), num, (float)320, (float)210), GetText("gratz") + myPoints.ToString() + GetText("nick"));
 		if (Screen.height < 800)
 		{
 			GUI.Box(new Rect((float)Screen.width * 0.5f - 150f, (float)Screen.height * 0.08f, (float)300, (float)175), listTxt);
@@ -122,7 +120,7 @@ public class GUIrecordes : MonoBehaviour
 			GUILayout.EndArea();
 			if (GUI.Button(new Rect((float)Screen.width * 0.5f + 10f, num + 220f, (float)120, (float)40), GetText("confirm")))
 			{
-				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Gravando Dados no Sistema Nome [", myNick), "] - Pontos ["), myPoints), "] - ShipCode["), myShipID), "]"));
+				Debug.Log("Gravando Dados no Sistema Nome [" + myNick + "] - Pontos [" + myPoints + "] - ShipCode[" + myShipID + "]");
 				saved = true;
 				mySys.SetUserName(myNick);
 				// Started on the DAO's own component so the post runs under that object's

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Runtime;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -127,11 +125,11 @@ public class GUIredesSociais : MonoBehaviour
 			string a = str;
 			if (a == "np")
 			{
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NETWORK POINTS\n\n", "Follow us on TWITTER and like us on\n"), "FACEBOOK to raise the Network Points of\n"), "Battleray Starfighter and unlock extra\n"), "content for BETA version of the game!\n"), "Access: www.game.example");
+				result = "NETWORK POINTS\n\n" + "Follow us on TWITTER and like us on\n" + "FACEBOOK to raise the Network Points of\n" + "Battleray Starfighter and unlock extra\n" + "content for BETA version of the game!\n" + "Access: www.game.example";
 			}
 			else if (a == "npf")
 			{
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("THANK YOU FOR PLAYING BATTLERAY!\n\n", "This full version have all content\n"), "unlocked. Three ships, ten levels\n"), "and unique storyline for each pilot.\n"), "To view the online ranking acess:\n"), "www.game.example");
+				result = "THANK YOU FOR PLAYING BATTLERAY!\n\n" + "This full version have all content\n" + "unlocked. Three ships, ten levels\n" + "and unique storyline for each pilot.\n" + "To view the online ranking acess:\n" + "www.game.example";
 			}
 			else if (a == "back")
 			{
@@ -143,7 +141,7 @@ public class GUIredesSociais : MonoBehaviour
 			}
 			else if (a == "points")
 			{
-				result = RuntimeServices.op_Addition("NETWORK POINTS: ", mySys.GetNetworkPoints().ToString());
+				result = "NETWORK POINTS: " + mySys.GetNetworkPoints().ToString();
 			}
 			else if (a == "pointsf")
 			{
@@ -155,11 +153,11 @@ public class GUIredesSociais : MonoBehaviour
 			string a2 = str;
 			if (a2 == "np")
 			{
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NETWORK POINTS\n\n", "Siga-nos no TWITTER e curta nossa página\n"), "no FACEBOOK para aumentar os Network Points\n"), "do Battleray Starfighter e libere conteúdo\n"), "extra para a versão BETA do jogo!\n"), "Acesse: www.game.example");
+				result = "NETWORK POINTS\n\n" + "Siga-nos no TWITTER e curta nossa página\n" + "no FACEBOOK para aumentar os Network Points\n" + "do Battleray Starfighter e libere conteúdo\n" + "extra para a versão BETA do jogo!\n" + "Acesse: www.game.example";
 			}
 			else if (a2 == "npf")
 			{
-				result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("OBRIGADO POR JOGAR O BATTLERAY!\n\n", "Esta versão completa possui todo o\n"), "conteúdo. Três naves, dez níveis\n"), "e um enredo único para cada herói.\n"), "Acesse o ranking online em:\n"), "www.game.example");
+				result = "OBRIGADO POR JOGAR O BATTLERAY!\n\n" + "Esta versão completa possui todo o\n" + "conteúdo. Três naves, dez níveis\n" + "e um enredo único para cada herói.\n" + "Acesse o ranking online em:\n" + "www.game.example";
 			}
 			else if (a2 == "back")
 			{
@@ -171,7 +169,7 @@ public class GUIredesSociais : MonoBehaviour
 			}
 			else if (a2 == "points")
 			{
-				result = RuntimeServices.op_Addition("NETWORK POINTS: ", mySys.GetNetworkPoints().ToString());
+				result = "NETWORK POINTS: " + mySys.GetNetworkPoints().ToString();
 			}
 			else if (a2 == "pointsf")
 			{
