@@ -39,8 +39,8 @@ public class AIBossAsteroidDrill : MonoBehaviour
 		this.random = (RandomNumber)this.GetComponent(typeof(RandomNumber));
 		// Pools are looked up a frame later, so rocks cannot be made before the pool fields are
 		// set.
-		StartCoroutine((IEnumerator)SetPools());
-		StartCoroutine((IEnumerator)ActiveHealthBar());
+		StartCoroutine(SetPools());
+		StartCoroutine(ActiveHealthBar());
 		this.shootLeft = GameObject.Find("Boss6AsteroidDrill(Clone)/ShootPointLeft").gameObject.transform;
 		this.shootMid = GameObject.Find("Boss6AsteroidDrill(Clone)/ShootPointMid").gameObject.transform;
 		this.shootRight = GameObject.Find("Boss6AsteroidDrill(Clone)/ShootPointRight").gameObject.transform;
@@ -127,7 +127,7 @@ public class AIBossAsteroidDrill : MonoBehaviour
 		GameObject pool = null;
 		yield return null;
 		pool = GameObject.Find("PoolRockSoft");
-		if (!(bool)pool)
+		if (!pool)
 		{
 			GameObject.Find("particleStone").SetActiveRecursively(false);
 			StartCoroutine(SetPools9());

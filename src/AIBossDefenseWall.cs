@@ -35,7 +35,7 @@ public class AIBossDefenseWall : MonoBehaviour
 		this.enemyData = (EnemyData)this.GetComponent(typeof(EnemyData));
 		this.enemyHealth = (GUIenemyHealth)GameObject.Find("/FaseDados").GetComponent(typeof(GUIenemyHealth));
 		this.random = (RandomNumber)this.GetComponent(typeof(RandomNumber));
-		StartCoroutine((IEnumerator)ActiveHealthBar());
+		StartCoroutine(ActiveHealthBar());
 		this.clock = 0f;
 		// Starting with type 3 makes guns the first attack, after 8 seconds.
 		this.attackType = 3;
@@ -62,7 +62,7 @@ public class AIBossDefenseWall : MonoBehaviour
 		// A new Attack coroutine starts every frame; only the one that finds the clock past 8
 		// seconds does anything, and resetting the clock at once keeps later frames from starting
 		// a second attack.
-		StartCoroutine((IEnumerator)Attack());
+		StartCoroutine(Attack());
 		this.clock += Time.deltaTime;
 	}
 

@@ -48,7 +48,7 @@ public class AIBossLaserDisc : MonoBehaviour
 		this.laserFX = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("_Explosions/powerRing"), this.starLauncher.position, Quaternion.identity);
 		this.laserFX.transform.parent = GameObject.Find("_Pool").transform;
 		this.laserFX.SetActiveRecursively(false);
-		StartCoroutine((IEnumerator)ActiveHealthBar());
+		StartCoroutine(ActiveHealthBar());
 		this.clock = 0f;
 		this.attackType = 3;
 		this.targetRotation = 50f;
@@ -72,7 +72,7 @@ public class AIBossLaserDisc : MonoBehaviour
 		this.myRotation.rotateZ = this.targetRotation;
 		// As with the wall boss, one coroutine per frame is started and the clock reset lets only
 		// one attack start per 8 seconds.
-		StartCoroutine((IEnumerator)Attack());
+		StartCoroutine(Attack());
 		this.clock += Time.deltaTime;
 	}
 

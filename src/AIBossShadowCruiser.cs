@@ -151,7 +151,7 @@ public class AIBossShadowCruiser : MonoBehaviour
 		if (!b)
 		{
 			// Searches for the player twice; a null result leaves aimed fire disabled.
-			if ((bool)GameObject.FindGameObjectWithTag("Player"))
+			if (GameObject.FindGameObjectWithTag("Player"))
 			{
 				myLookAt.target = GameObject.FindGameObjectWithTag("Player").transform;
 				myStarShoot.enabled = true;

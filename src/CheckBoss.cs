@@ -9,7 +9,7 @@ public class CheckBoss : MonoBehaviour {
 	/// "FaseDados" is absent.
 	/// </summary>
 	public virtual void Start() {
-		if ((System.Boolean) GameObject.Find("FaseDados")) {
+		if (GameObject.Find("FaseDados")) {
 			((LoadLevel) GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel))).StartCoroutine(((LoadLevel) GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel))).StageClear(nextLevelName));
 		}
 	}
