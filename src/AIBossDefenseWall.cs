@@ -121,79 +121,49 @@ public class AIBossDefenseWall : MonoBehaviour
 
 	public virtual void MissileOn()
 	{
-		int i = default(int);
-		i = 0;
-		EnemyShoot[] array = this.missiles;
-		int num = ((Array)array).Length;
-		while (i < num)
+		foreach (EnemyShoot missile in this.missiles)
 		{
-			array[i].enabled = true;
-			i++;
+			missile.enabled = true;
 		}
 	}
 
 	public virtual void MissileOff()
 	{
-		int i = default(int);
-		i = 0;
-		EnemyShoot[] array = this.missiles;
-		int num = ((Array)array).Length;
-		while (i < num)
+		foreach (EnemyShoot missile in this.missiles)
 		{
-			array[i].enabled = false;
-			i++;
+			missile.enabled = false;
 		}
 	}
 
 	public virtual void GunOn()
 	{
-		int i = default(int);
-		i = 0;
-		EnemyShoot[] array = this.guns;
-		int num = ((Array)array).Length;
-		while (i < num)
+		foreach (EnemyShoot gun in this.guns)
 		{
-			array[i].enabled = true;
-			i++;
+			gun.enabled = true;
 		}
 	}
 
 	public virtual void GunOff()
 	{
-		int i = default(int);
-		i = 0;
-		EnemyShoot[] array = this.guns;
-		int num = ((Array)array).Length;
-		while (i < num)
+		foreach (EnemyShoot gun in this.guns)
 		{
-			array[i].enabled = false;
-			i++;
+			gun.enabled = false;
 		}
 	}
 
 	public virtual void LaserOff()
 	{
-		int i = default(int);
-		i = 0;
-		PlayerWeaponLaser[] array = this.lasers;
-		int num = ((Array)array).Length;
-		while (i < num)
+		foreach (PlayerWeaponLaser laser in this.lasers)
 		{
-			array[i].actived = false;
-			i++;
+			laser.actived = false;
 		}
 	}
 
 	public virtual void LaserOn()
 	{
-		int i = default(int);
-		i = 0;
-		PlayerWeaponLaser[] array = this.lasers;
-		int num = ((Array)array).Length;
-		while (i < num)
+		foreach (PlayerWeaponLaser laser in this.lasers)
 		{
-			array[i].actived = true;
-			i++;
+			laser.actived = true;
 		}
 	}
 
