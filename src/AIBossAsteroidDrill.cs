@@ -88,17 +88,17 @@ public class AIBossAsteroidDrill : MonoBehaviour
 	public virtual void MakeRock(Transform shootPoint)
 	{
 		GameObject enemy = null;
-		int randomNumber = this.random.GetRandomNumber();
-		int randomNumber2 = this.random.GetRandomNumber();
-		int randomNumber3 = this.random.GetRandomNumber();
+		int typeRoll = this.random.GetRandomNumber();
+		int speedRoll = this.random.GetRandomNumber();
+		int signRoll = this.random.GetRandomNumber();
 		// Roll range depends on RandomNumber; the mix of rock types shifts if that range changes.
-		if (randomNumber <= 2)
+		if (typeRoll <= 2)
 		{
 			enemy = this.poolRockSoft.MakeEnemy(shootPoint.position, shootPoint.rotation);
 		}
 		else
 		{
-			if (randomNumber <= 3)
+			if (typeRoll <= 3)
 			{
 				enemy = this.poolRockHard.MakeEnemy(shootPoint.position, shootPoint.rotation);
 			}
@@ -108,13 +108,13 @@ public class AIBossAsteroidDrill : MonoBehaviour
 			}
 		}
 		((EnemyMove)enemy.GetComponent(typeof(EnemyMove))).zspeed = -30;
-		if (randomNumber3 % 2 == 0)
+		if (signRoll % 2 == 0)
 		{
-			((EnemyMove)enemy.GetComponent(typeof(EnemyMove))).xspeed = 3 * randomNumber2;
+			((EnemyMove)enemy.GetComponent(typeof(EnemyMove))).xspeed = 3 * speedRoll;
 		}
 		else
 		{
-			((EnemyMove)enemy.GetComponent(typeof(EnemyMove))).xspeed = -3 * randomNumber2;
+			((EnemyMove)enemy.GetComponent(typeof(EnemyMove))).xspeed = -3 * speedRoll;
 		}
 	}
 

@@ -146,9 +146,9 @@ public class AIBossShadowCruiser : MonoBehaviour
 		enemyHealth.SetIsEnabled(true);
 	}
 
-	public virtual void MyTarget(bool b)
+	public virtual void MyTarget(bool aimedFireOn)
 	{
-		if (!b)
+		if (!aimedFireOn)
 		{
 			// Searches for the player twice; a null result leaves aimed fire disabled.
 			if (GameObject.FindGameObjectWithTag("Player"))

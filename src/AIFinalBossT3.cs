@@ -63,7 +63,7 @@ public class AIFinalBossT3 : MonoBehaviour {
 	/// </summary>
 	public IEnumerator Attack() {
 		GameObject go;
-		int countsp;
+		int gunIndex;
         switch ( attackType ) {
             case 1:
                 // Pattern 1 fires 12 volleys from guns 0 and 1 at 0.5 s apart, which takes 6 s.
@@ -81,14 +81,14 @@ public class AIFinalBossT3 : MonoBehaviour {
                 if ( clock > 8 ) {
                     clock = 0;
                     for ( int j = 0; j < 5; j++ ) {
-                        countsp = 0;
-                        foreach ( Transform prefab in guns ) {
+                        gunIndex = 0;
+                        foreach ( Transform gun in guns ) {
                             // Guns 0 and 1 are skipped, so this pattern and pattern 3 use guns[2]
                             // onward only.
-                            if ( countsp > 1 ) {
-                                Instantiate( gunAmmo2, prefab.position, prefab.rotation );
+                            if ( gunIndex > 1 ) {
+                                Instantiate( gunAmmo2, gun.position, gun.rotation );
                             }
-                            countsp++;
+                            gunIndex++;
                         }
                         yield return new WaitForSeconds( 0.75f );
                     }
@@ -100,12 +100,12 @@ public class AIFinalBossT3 : MonoBehaviour {
 					clock = 0;
 					// Pattern 3 fires 29 volleys at 0.25 s apart, which takes about 7.25 s.
 					for ( int i = 0; i < 29; i++ ) {
-						countsp = 0;
-						foreach ( Transform prefab in guns ) {
-							if ( countsp > 1) {
-								Instantiate( gunAmmo3, prefab.position, prefab.rotation );
+						gunIndex = 0;
+						foreach ( Transform gun in guns ) {
+							if ( gunIndex > 1) {
+								Instantiate( gunAmmo3, gun.position, gun.rotation );
 							}
-							countsp++;
+							gunIndex++;
 						}
 						yield return new WaitForSeconds( 0.25f );
 					}

@@ -4,11 +4,11 @@ using UnityEngine;
 public class FinalBossT3Death : MonoBehaviour
 {
 	private ParticleSystem smoke;
-	private GameObject go;
+	private GameObject motherShip;
 
 	public virtual void Start ()
 	{
-		go = GameObject.Find("Boss10MotherShip");
+		motherShip = GameObject.Find("Boss10MotherShip");
 		smoke = (ParticleSystem)GameObject.Find("Boss10MotherShip/SmokeBlue").GetComponent(typeof(ParticleSystem));
 		smoke.enableEmission = true;
 	}
@@ -16,9 +16,9 @@ public class FinalBossT3Death : MonoBehaviour
 	{
 		// The mothership sinks 10 units per second and rolls 5 degrees per second around its own
 		// position, while it exists.
-		if (go) {
-			go.transform.position = go.transform.position = new Vector3(go.transform.position.x, go.transform.position.y - Time.deltaTime*10, go.transform.position.z);
-			go.transform.RotateAround(go.transform.position, Vector3.forward, Time.deltaTime * 5);
+		if (motherShip) {
+			motherShip.transform.position = motherShip.transform.position = new Vector3(motherShip.transform.position.x, motherShip.transform.position.y - Time.deltaTime*10, motherShip.transform.position.z);
+			motherShip.transform.RotateAround(motherShip.transform.position, Vector3.forward, Time.deltaTime * 5);
 		}
 	}
 }
