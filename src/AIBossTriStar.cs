@@ -29,9 +29,8 @@ public class AIBossTriStar : MonoBehaviour
 			// Moves toward z 50 at 6 units per second; it may pass 50 by up to one frame's step.
 			if (!(transform.position.z <= 50f))
 			{
-				float newZ = transform.position.z - Time.deltaTime * 6f;
 				Vector3 position = transform.position;
-				position.z = newZ;
+				position.z -= Time.deltaTime * 6f;
 				transform.position = position;
 			}
 			else

@@ -61,18 +61,16 @@ public class AIFinalBossT1 : MonoBehaviour {
 			// Moves the parent at 6 units per second, then snaps it to exactly -72 and enables
 			// PulsePosition.
 			if (transform.parent.position.z > -72) {
-				float temp = (transform.parent.position.z - Time.deltaTime*6);
 				Vector3 position = transform.parent.position;
-				position.z = temp;
+				position.z -= Time.deltaTime*6;
 				
 				transform.parent.position = position;
 			} else {
 				inPosition = true;
 				((PulsePosition)transform.parent.gameObject.GetComponent(typeof(PulsePosition))).enabled = true;
 				
-				int temp = -72;
 				Vector3 position = transform.parent.position;
-				position.z = temp;
+				position.z = -72;
 				
 				transform.parent.position = position;
 			}

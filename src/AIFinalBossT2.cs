@@ -42,18 +42,16 @@ public class AIFinalBossT2 : MonoBehaviour {
 		// Mover ate o player entrar na tela
 		if (!inPosition){
 			if (transform.parent.position.z > -101.5f) {
-				float temp = (transform.parent.position.z - Time.deltaTime*6);
 				Vector3 position = transform.parent.position;
-				position.z = temp;
+				position.z -= Time.deltaTime*6;
 				
 				transform.parent.position = position;
 			} else {
 				inPosition = true;
 				((PulsePosition)transform.parent.gameObject.GetComponent(typeof(PulsePosition))).enabled = true;
 				
-				float temp = -101.5f;
 				Vector3 position = transform.parent.position;
-				position.z = temp;
+				position.z = -101.5f;
 				
 				transform.parent.position = position;
 			}

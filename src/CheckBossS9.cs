@@ -15,9 +15,7 @@ public class CheckBossS9 : MonoBehaviour {
 	/// time passing during the wait is overwritten.
 	/// </summary>
 	public virtual IEnumerator ExecuteMe() {
-		float time;
-		time = 0f;
-		time = enemyFactory.GetClock();
+		float time = enemyFactory.GetClock();
 		yield return new WaitForSeconds(3);
 		enemyFactory.SetClock(time + 10);
 	}

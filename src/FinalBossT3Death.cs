@@ -17,7 +17,7 @@ public class FinalBossT3Death : MonoBehaviour
 		// The mothership sinks 10 units per second and rolls 5 degrees per second around its own
 		// position, while it exists.
 		if (motherShip) {
-			motherShip.transform.position = motherShip.transform.position = new Vector3(motherShip.transform.position.x, motherShip.transform.position.y - Time.deltaTime*10, motherShip.transform.position.z);
+			motherShip.transform.position = new Vector3(motherShip.transform.position.x, motherShip.transform.position.y - Time.deltaTime*10, motherShip.transform.position.z);
 			motherShip.transform.RotateAround(motherShip.transform.position, Vector3.forward, Time.deltaTime * 5);
 		}
 	}
