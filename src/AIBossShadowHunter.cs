@@ -100,7 +100,7 @@ public class AIBossShadowHunter : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Attack()
 	{
-		GameObject shottb = null;
+		GameObject shot = null;
 		// Copied so this coroutine's branch stays fixed even if attackType changes while it waits.
 		int currentAttack = attackType;
 		if (currentAttack == 1)
@@ -120,10 +120,10 @@ public class AIBossShadowHunter : MonoBehaviour
 					yield return new WaitForSeconds(1f);
 					// Inner shots get a 0.5 TimeBomb tempo; the prefab must carry a TimeBomb
 					// component or the cast result is null.
-					shottb = (GameObject)Instantiate(enemyShot, sideLaunchers[1].position, sideLaunchers[1].rotation);
-					((TimeBomb)shottb.GetComponent(typeof(TimeBomb))).tempo = 0.5f;
-					shottb = (GameObject)Instantiate(enemyShot, sideLaunchers[2].position, sideLaunchers[2].rotation);
-					((TimeBomb)shottb.GetComponent(typeof(TimeBomb))).tempo = 0.5f;
+					shot = (GameObject)Instantiate(enemyShot, sideLaunchers[1].position, sideLaunchers[1].rotation);
+					((TimeBomb)shot.GetComponent(typeof(TimeBomb))).tempo = 0.5f;
+					shot = (GameObject)Instantiate(enemyShot, sideLaunchers[2].position, sideLaunchers[2].rotation);
+					((TimeBomb)shot.GetComponent(typeof(TimeBomb))).tempo = 0.5f;
 					yield return new WaitForSeconds(1f);
 					volley++;
 				}
@@ -168,15 +168,15 @@ public class AIBossShadowHunter : MonoBehaviour
 				clock = 0f;
 				// Guided missiles from inner launchers, then 2 s later outer ones, each with tempo
 				// 1.6.
-				shottb = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[1].position, sideLaunchers[1].rotation);
-				((TimeBomb)shottb.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
-				shottb = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[2].position, sideLaunchers[2].rotation);
-				((TimeBomb)shottb.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
+				shot = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[1].position, sideLaunchers[1].rotation);
+				((TimeBomb)shot.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
+				shot = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[2].position, sideLaunchers[2].rotation);
+				((TimeBomb)shot.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
 				yield return new WaitForSeconds(2f);
-				shottb = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[0].position, sideLaunchers[0].rotation);
-				((TimeBomb)shottb.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
-				shottb = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[3].position, sideLaunchers[3].rotation);
-				((TimeBomb)shottb.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
+				shot = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[0].position, sideLaunchers[0].rotation);
+				((TimeBomb)shot.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
+				shot = (GameObject)Instantiate(enemyGuidedM, sideLaunchers[3].position, sideLaunchers[3].rotation);
+				((TimeBomb)shot.GetComponent(typeof(TimeBomb))).tempo = 1.6f;
 				attackType = random.GetRandomNumber();
 			}
 		}
