@@ -54,17 +54,15 @@ public class Stage4RoomMove : MonoBehaviour
 		// possibly overshooting by one frame's step.
 		if (!(doors[0].localPosition.x <= -3))
 		{
-			float num = doors[0].position.x - Time.deltaTime * maxSpeed;
 			Vector3 position = doors[0].position;
-			float num2 = position.x = num;
-			Vector3 vector2 = doors[0].position = position;
+			position.x -= Time.deltaTime * maxSpeed;
+			doors[0].position = position;
 		}
 		if (!(doors[1].localPosition.x >= 3))
 		{
-			float num3 = doors[1].position.x + Time.deltaTime * maxSpeed;
-			Vector3 position2 = doors[1].position;
-			float num4 = position2.x = num3;
-			Vector3 vector4 = doors[1].position = position2;
+			Vector3 position = doors[1].position;
+			position.x += Time.deltaTime * maxSpeed;
+			doors[1].position = position;
 		}
 		// Until OpenSecondDoor runs, only the second doors are skipped.
 		if (!openSecondDoor)
@@ -73,17 +71,15 @@ public class Stage4RoomMove : MonoBehaviour
 		}
 		if (!(doors[2].localPosition.x <= -3))
 		{
-			float num5 = doors[2].position.x - Time.deltaTime * maxSpeed;
-			Vector3 position3 = doors[2].position;
-			float num6 = position3.x = num5;
-			Vector3 vector6 = doors[2].position = position3;
+			Vector3 position = doors[2].position;
+			position.x -= Time.deltaTime * maxSpeed;
+			doors[2].position = position;
 		}
 		if (!(doors[3].localPosition.x >= 3))
 		{
-			float num7 = doors[3].position.x + Time.deltaTime * maxSpeed;
-			Vector3 position4 = doors[3].position;
-			float num8 = position4.x = num7;
-			Vector3 vector8 = doors[3].position = position4;
+			Vector3 position = doors[3].position;
+			position.x += Time.deltaTime * maxSpeed;
+			doors[3].position = position;
 		}
 	}
 
