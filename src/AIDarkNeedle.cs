@@ -40,9 +40,8 @@ public class AIDarkNeedle : MonoBehaviour {
 			{
 				// Rises 60 units per second. The position is copied, edited and written back
 				// because transform.position returns a copy.
-				float temp = (this.gameObject.transform.position.y + 60*Time.deltaTime);
 				Vector3 position = this.gameObject.transform.position;
-				position.y = temp;
+				position.y += 60*Time.deltaTime;
 				
 				this.gameObject.transform.position = position;
 
@@ -77,9 +76,8 @@ public class AIDarkNeedle : MonoBehaviour {
 		// Caps height at 5 in case the last rise step overshot.
 		if (this.gameObject.transform.position.y > 5)
 		{
-			int temp = 5;
 			Vector3 position = this.gameObject.transform.position;
-			position.y = temp;
+			position.y = 5;
 			
 			this.gameObject.transform.position = position;
 		}

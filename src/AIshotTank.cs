@@ -40,7 +40,7 @@ public class AIshotTank : MonoBehaviour
 		if (goRotation)
 			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,180,0), Time.deltaTime*3);
 		else
-			transform.position = transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - Time.deltaTime*2);
+			transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - Time.deltaTime*2);
 	}
 	
 	public virtual IEnumerator ChangeRotation ()
