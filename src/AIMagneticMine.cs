@@ -53,10 +53,9 @@ public class AIMagneticMine : MonoBehaviour {
 			}
 			
 			// check distance
-			float distance = 0;
 			// The distance is measured from go, which is the object found when the target was
 			// acquired.
-			distance = Vector3.Distance( go.transform.position, gameObject.transform.position );
+			float distance = Vector3.Distance( go.transform.position, gameObject.transform.position );
 			if ( distance > range ) {
 				transform.rotation = Quaternion.Euler(0,180,0);
 			}

@@ -55,8 +55,7 @@ public class AIQuest2launcher : MonoBehaviour {
 	}
 
 	public IEnumerator LaserAttack () {
-		LineRenderer myLine = null;
-		myLine = weaponLaser.gameObject.GetComponent<LineRenderer>();
+		LineRenderer myLine = weaponLaser.gameObject.GetComponent<LineRenderer>();
 		myLine.SetWidth(3,3);
 		weaponLaser.actived = true;
 		yield return new WaitForSeconds(2);

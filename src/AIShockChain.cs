@@ -9,9 +9,8 @@ public class AIShockChain : MonoBehaviour {
 	public Color lineColor;
 	
 	public void Start () {
-		int nextLine;
+		int nextLine = 0;
 		LineRenderer l = null;
-		nextLine = 0;
 
 		foreach ( GameObject t in tails ) {
 			t.transform.parent = null;
@@ -30,11 +29,9 @@ public class AIShockChain : MonoBehaviour {
 	}
 	
 	public void Update () {
-		int nextLine;
+		int nextLine = 0;
 		LineRenderer l = null;
-		bool isActive;
-		isActive = false;
-		nextLine = 0;
+		bool isActive = false;
 
 		foreach ( GameObject t in tails ) {
 			if ( nextLine > 0 && t != null && t.active ) {
@@ -60,8 +57,7 @@ public class AIShockChain : MonoBehaviour {
 	/// Stops the following behaviour of every segment behind the given index.
 	/// </summary>
 	public void MoveChain ( int index ) {
-		int nextLine;
-		nextLine = 0;
+		int nextLine = 0;
 
 		foreach ( GameObject tail in tails ) {
 			if ( nextLine > index && tail ) {

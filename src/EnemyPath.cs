@@ -21,8 +21,7 @@ public class EnemyPath : MonoBehaviour {
 		pointer = 0;
 		movePosition = 0;	
 		transform.parent = null;
-		Component[] children = null;
-		children = GetComponentsInChildren(typeof(MeshRenderer));
+		Component[] children = GetComponentsInChildren(typeof(MeshRenderer));
 		foreach (MeshRenderer m in children) m.enabled = false;
 		StartCoroutine(MoveObject(myShip, myShip.position, wayPoints[pointer].position, waypointTime));
 	}

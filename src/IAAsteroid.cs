@@ -55,15 +55,13 @@ public void Update () {
 
 
 public void ReduceX(){
-	float x;	
-	x = enemyMove.GetXspeed() - 5 * Time.deltaTime;
+	float x = enemyMove.GetXspeed() - 5 * Time.deltaTime;
 	if (x < 0) x = 0;
 	enemyMove.SetXspeed(x);
 }
 
 public void IncreaseX(){	
-	float x;	
-	x = enemyMove.GetXspeed() + 5 * Time.deltaTime;
+	float x = enemyMove.GetXspeed() + 5 * Time.deltaTime;
 	if (x > 0) x = 0;
 	enemyMove.SetXspeed(x);  
 }

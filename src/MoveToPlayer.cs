@@ -26,8 +26,7 @@ public class MoveToPlayer : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		GameObject target = null;
-		target = GameObject.FindGameObjectWithTag("Player");
+		GameObject target = GameObject.FindGameObjectWithTag("Player");
 		SetDetectionRange(detectionRange);
 		if ((bool)target)
 		{

@@ -64,8 +64,7 @@ public class ShotHit : MonoBehaviour
 		}
 		if (collisionInfo.gameObject.tag == "wall")
 		{
-			string boxName = default(string);
-			boxName = collisionInfo.gameObject.name;
+			string boxName = collisionInfo.gameObject.name;
 			if (boxName == "BoxGreen" || boxName == "BoxBlue" || boxName == "BoxRed")
 			{
 				if (gameObject.tag == "playerShot")
