@@ -10,10 +10,10 @@ public class EnemyColor : MonoBehaviour {
 	/// </summary>
 	public virtual void ResetColor() {
 		SetColor(0,0);
-		if (((System.Boolean) (renderer.materials.Length >= 2))) {
+		if (renderer.materials.Length >= 2) {
 			SetColor(1,1);
 		}
-		if (((System.Boolean) (renderer.materials.Length >= 3))) {
+		if (renderer.materials.Length >= 3) {
 			SetColor(2,2);
 		}
 	}
@@ -37,13 +37,13 @@ public class EnemyColor : MonoBehaviour {
 	/// Flashes two colors in the enemy, turning back to normal.
 	/// </summary>
 	public virtual IEnumerator HitFlash() {
-		if (((System.Boolean) gameObject.active)) {
+		if (gameObject.active) {
 			SetColor(0,3);
 			// Only the first three materials are recolored, and only those the renderer has.
-			if (((System.Boolean) (renderer.materials.Length >= 2))) {
+			if (renderer.materials.Length >= 2) {
 				SetColor(1,3);
 			}
-			if (((System.Boolean) (renderer.materials.Length >= 3))) {
+			if (renderer.materials.Length >= 3) {
 				SetColor(2,3);
 			}
 		}
@@ -51,12 +51,12 @@ public class EnemyColor : MonoBehaviour {
 			yield break;
 		}
 		yield return new WaitForSeconds(0.1f);
-		if (((System.Boolean) gameObject.active)) {
+		if (gameObject.active) {
 			SetColor(0,4);
-			if (((System.Boolean) (renderer.materials.Length >= 2))) {
+			if (renderer.materials.Length >= 2) {
 				SetColor(1,4);
 			}
-			if (((System.Boolean) (renderer.materials.Length >= 3))) {
+			if (renderer.materials.Length >= 3) {
 				SetColor(2,4);
 			}
 		}
@@ -64,7 +64,7 @@ public class EnemyColor : MonoBehaviour {
 			yield break;
 		}
 		yield return new WaitForSeconds(0.1f);
-		if (((System.Boolean) gameObject.active)) {
+		if (gameObject.active) {
 			ResetColor();
 		}
 		else {

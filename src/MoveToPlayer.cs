@@ -28,7 +28,7 @@ public class MoveToPlayer : MonoBehaviour
 	{
 		GameObject target = GameObject.FindGameObjectWithTag("Player");
 		SetDetectionRange(detectionRange);
-		if ((bool)target)
+		if (target)
 		{
 			targetName = target.name;
 			dist = Vector3.Distance(target.transform.position, transform.position);

@@ -87,10 +87,10 @@ public class ShotHit : MonoBehaviour
 	public virtual void myDestroy()
 	{
 		ParticleSystem particleSystem = (ParticleSystem)GetComponentInChildren(typeof(ParticleSystem));
-		if ((bool)particleSystem)
+		if (particleSystem)
 		{
 			particleSystem.enableEmission = false;
-			Transform flames = transform.Find("flames") as Transform;
+			Transform flames = transform.Find("flames");
 			if (flames != null)
 			{
 				// Unparented flames survive when the shot is destroyed.
