@@ -52,13 +52,13 @@ public class EnemyShoot : MonoBehaviour {
 	/// Firing zone is x in (-30, 30) and z in (10, 80), both exclusive.
 	/// </summary>
 	public virtual bool CheckArea () {
-		const float MAXZ = 10;
-		const float MINZ = 80;
+		const float MINZ = 10;
+		const float MAXZ = 80;
 		const float MINX = -30;
 		const float MAXX = 30;
   		bool result = false;
 		if (transform.position.x > MINX && transform.position.x < MAXX)
-			if (transform.position.z > MAXZ && transform.position.z < MINZ) result = true;
+			if (transform.position.z > MINZ && transform.position.z < MAXZ) result = true;
 		return result;
 	}
 }
