@@ -12,7 +12,7 @@ public class AIMagneticMine : MonoBehaviour {
 	
 	private SmoothLookAt myLook;
 	private Transform target;
-	private GameObject go;
+	private GameObject player;
 	
 	public void Start () {
 		myLook = GetComponent<SmoothLookAt>();
@@ -26,10 +26,10 @@ public class AIMagneticMine : MonoBehaviour {
 		// With no target it looks up the Player tag each frame. When nothing qualifies, CleanData
 		// pins the mine's y to 5.
 		if ( !target ) {
-			go = GameObject.FindGameObjectWithTag("Player");
-			if ( go )
-				if ( go.transform.position.y <= 5 ) {
-					target = go.transform;
+			player = GameObject.FindGameObjectWithTag("Player");
+			if ( player )
+				if ( player.transform.position.y <= 5 ) {
+					target = player.transform;
 				} else {
 					target = null;
 				}
@@ -53,9 +53,9 @@ public class AIMagneticMine : MonoBehaviour {
 			}
 			
 			// check distance
-			// The distance is measured from go, which is the object found when the target was
+			// The distance is measured from player, which is the object found when the target was
 			// acquired.
-			float distance = Vector3.Distance( go.transform.position, gameObject.transform.position );
+			float distance = Vector3.Distance( player.transform.position, gameObject.transform.position );
 			if ( distance > range ) {
 				transform.rotation = Quaternion.Euler(0,180,0);
 			}

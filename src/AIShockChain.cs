@@ -9,44 +9,44 @@ public class AIShockChain : MonoBehaviour {
 	public Color lineColor;
 	
 	public void Start () {
-		int nextLine = 0;
+		int segment = 0;
 		LineRenderer l = null;
 
 		foreach ( GameObject t in tails ) {
 			t.transform.parent = null;
 			
 			t.GetComponent<AIShockChainDestroy>().SetMyAI( gameObject.GetComponent<AIShockChain>() );
-			t.GetComponent<AIShockChainDestroy>().SetMyIndex( nextLine );
+			t.GetComponent<AIShockChainDestroy>().SetMyIndex( segment );
 			// Segment 0 is the head, so it has no line of its own.
-			if ( nextLine > 0 ) {
+			if ( segment > 0 ) {
 				t.AddComponent<LineRenderer>();
 				l = t.GetComponent<LineRenderer>();
 				l.material = lineMaterial;
 				l.material.SetColor("_TintColor", lineColor );
 			}
-			nextLine++;
+			segment++;
 		}
 	}
 	
 	public void Update () {
-		int nextLine = 0;
+		int segment = 0;
 		LineRenderer l = null;
 		bool isActive = false;
 
 		foreach ( GameObject t in tails ) {
-			if ( nextLine > 0 && t != null && t.active ) {
+			if ( segment > 0 && t != null && t.active ) {
 				isActive = true;
 				l = t.GetComponent<LineRenderer>();
 
 				// A line is hidden once its predecessor is destroyed or switched off.
-				if ( tails[nextLine-1] != null && tails[nextLine-1].active ) {
+				if ( tails[segment-1] != null && tails[segment-1].active ) {
 					l.SetPosition( 0, t.transform.position );
-					l.SetPosition( 1, tails[nextLine-1].transform.position );
+					l.SetPosition( 1, tails[segment-1].transform.position );
 				} else {
 					l.enabled = false;
 				}
 			}
-			nextLine++;
+			segment++;
 		}
 		// The chain deactivates after every segment except the head is gone.
 		if ( !isActive )
@@ -57,13 +57,13 @@ public class AIShockChain : MonoBehaviour {
 	/// Stops the following behaviour of every segment behind the given index.
 	/// </summary>
 	public void MoveChain ( int index ) {
-		int nextLine = 0;
+		int segment = 0;
 
 		foreach ( GameObject tail in tails ) {
-			if ( nextLine > index && tail ) {
+			if ( segment > index && tail ) {
 				tail.GetComponent<AIShockChainFollow>().SetMoving( false );
 			}
-			nextLine++;
+			segment++;
 		}
 	}	
 }

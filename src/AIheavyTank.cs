@@ -38,7 +38,7 @@ public class AIheavyTank : MonoBehaviour
 		// seconds.
 		for (int j = 0; j < 5; j++)
 		{
-			for (int i = 0,_keys = shooters.Length; i < _keys; i++)
+			for (int i = 0,count = shooters.Length; i < count; i++)
 				Object.Instantiate(shootAmmo,shooters[i].transform.position, shooters[i].transform.rotation);
 			yield return new WaitForSeconds(0.5f);
 		}
@@ -46,7 +46,7 @@ public class AIheavyTank : MonoBehaviour
 
 	public virtual void Attack2 ()
 	{
-		for (int i = 0,_keys = launchers.Length; i < _keys; i++)
+		for (int i = 0,count = launchers.Length; i < count; i++)
 			Object.Instantiate(launchAmmo,launchers[i].transform.position, launchers[i].transform.rotation);
 	}
 }

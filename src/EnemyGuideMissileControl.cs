@@ -45,24 +45,22 @@ public class EnemyGuideMissileControl : MonoBehaviour
 
 	public virtual void SpeedXtoTarget ()
 	{
-		float nospeed;
-        nospeed = 0;
-        nospeed = myMove.GetXspeed();
+		float xSpeed = myMove.GetXspeed();
         // X speed moves 20 per second toward the player and is clamped to -20..20; no change when
         // x matches.
         if (target.position.x < transform.position.x)
 		{
-			nospeed -= 20 * Time.deltaTime;
-			if (nospeed < -20)
-				nospeed = -20;
-			SetXspeed(nospeed);
+			xSpeed -= 20 * Time.deltaTime;
+			if (xSpeed < -20)
+				xSpeed = -20;
+			SetXspeed(xSpeed);
 		}
 		else if (target.position.x > transform.position.x)
 		{
-			nospeed += 20 * Time.deltaTime;
-			if (nospeed > 20)
-				nospeed = 20;
-			SetXspeed(nospeed);
+			xSpeed += 20 * Time.deltaTime;
+			if (xSpeed > 20)
+				xSpeed = 20;
+			SetXspeed(xSpeed);
 		}
 	}
 

@@ -56,16 +56,15 @@ public class ExplosionForce : MonoBehaviour {
 
         public void  CheckColorBox ( GameObject go , float power ) {                                                
                 EnemyData myEnem = null;
-                string s;
                 
-                s = go.gameObject.name;                                
+                string boxName = go.gameObject.name;                                
                 
                 // Only these three box names react. Colour 1 hurts blue boxes and 2 hurts red
                 // ones; green boxes are never damaged here.
-                if (s == "BoxGreen" || s == "BoxBlue" || s == "BoxRed" )
+                if (boxName == "BoxGreen" || boxName == "BoxBlue" || boxName == "BoxRed" )
                 	if (!killPlayer){	//somente para explosoes nao provocadas 
                 	myEnem = go.gameObject.GetComponent("EnemyData") as EnemyData;
-					if ((s == "BoxBlue" && myColorType == 1) || (s == "BoxRed" && myColorType == 2)) myEnem.GotHit((int)power);        
+					if ((boxName == "BoxBlue" && myColorType == 1) || (boxName == "BoxRed" && myColorType == 2)) myEnem.GotHit((int)power);        
 				}
         }
         

@@ -55,15 +55,15 @@ public void Update () {
 
 
 public void ReduceX(){
-	float x = enemyMove.GetXspeed() - 5 * Time.deltaTime;
-	if (x < 0) x = 0;
-	enemyMove.SetXspeed(x);
+	float xSpeed = enemyMove.GetXspeed() - 5 * Time.deltaTime;
+	if (xSpeed < 0) xSpeed = 0;
+	enemyMove.SetXspeed(xSpeed);
 }
 
 public void IncreaseX(){	
-	float x = enemyMove.GetXspeed() + 5 * Time.deltaTime;
-	if (x > 0) x = 0;
-	enemyMove.SetXspeed(x);  
+	float xSpeed = enemyMove.GetXspeed() + 5 * Time.deltaTime;
+	if (xSpeed > 0) xSpeed = 0;
+	enemyMove.SetXspeed(xSpeed);  
 }
 
 }
