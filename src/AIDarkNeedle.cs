@@ -9,19 +9,19 @@ using System;
 public class AIDarkNeedle : MonoBehaviour {
 
 	EnemyMove myMove;
-	Renderer myColor;
+	Renderer myRenderer;
 	int moveStatus;
 	public Color[] color;
 
 	public void Start(){
 		myMove = (EnemyMove)GetComponent(typeof(EnemyMove));
-		myColor = (Renderer)GetComponentInChildren(typeof(Renderer));
+		myRenderer = (Renderer)GetComponentInChildren(typeof(Renderer));
 		moveStatus = 0;
 		// Needs a child Renderer with at least three materials, and at least six colours: 0–2 on
 		// spawn, 3–5 after rising.
-		myColor.materials[0].color = color[0];
-		myColor.materials[1].color = color[1];
-		myColor.materials[2].color = color[2];
+		myRenderer.materials[0].color = color[0];
+		myRenderer.materials[1].color = color[1];
+		myRenderer.materials[2].color = color[2];
 	}
 	public void OnEnable(){
 		moveStatus = 0;
@@ -60,9 +60,9 @@ public class AIDarkNeedle : MonoBehaviour {
 				}
 			} else {
 				moveStatus ++;
-				myColor.materials[0].color = color[3];
-				myColor.materials[1].color = color[4];
-				myColor.materials[2].color = color[5];
+				myRenderer.materials[0].color = color[3];
+				myRenderer.materials[1].color = color[4];
+				myRenderer.materials[2].color = color[5];
 			}
 			break;
 		}

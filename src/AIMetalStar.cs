@@ -9,7 +9,7 @@ public class AIMetalStar : MonoBehaviour {
 	public float horizontalSpeed;
 	
 	private EnemyMove myMove;
-	private Renderer myColor;
+	private Renderer myRenderer;
 	private int moveStatus;
 	private EnemyShoot myEnemyShoot;
 	private SmoothLookAt myLookAt;
@@ -18,7 +18,7 @@ public class AIMetalStar : MonoBehaviour {
 	public void Start () {
 		myMove = GetComponent<EnemyMove>();
 		myData = GetComponent<EnemyData>();
-		myColor = GetComponentInChildren<Renderer>();
+		myRenderer = GetComponentInChildren<Renderer>();
 		myEnemyShoot = GetComponentInChildren<EnemyShoot>();
 		myLookAt = GetComponentInChildren<SmoothLookAt>();
 	}

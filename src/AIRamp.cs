@@ -30,24 +30,24 @@ public class AIRamp : MonoBehaviour {
 			return;
 
 		if ( clock >= rate ) {
-			GameObject go;
+			GameObject enemy;
 			clock = 0;
 			
 			// Left-moving ramps spawn 30 units to the right at xspeed -7, and the mirror case uses
 			// the opposite signs. The spawned enemy's y is always 5.
 			if ( toLeft ) {
-				go = Instantiate(	Resources.Load("_Enemies/"+myPrefab),
+				enemy = Instantiate(	Resources.Load("_Enemies/"+myPrefab),
 							new Vector3( transform.position.x + 30, 5, transform.position.z),
 							Quaternion.identity) as GameObject;
-				go.GetComponent<EnemyMove>().xspeed = -7;				
+				enemy.GetComponent<EnemyMove>().xspeed = -7;				
 				// Removing the "(Clone)" suffix keeps the name the same as the prefab's.
-				go.gameObject.name = go.gameObject.name.Replace("(Clone)","");
+				enemy.gameObject.name = enemy.gameObject.name.Replace("(Clone)","");
 			} else {
-				go = Instantiate(	Resources.Load("_Enemies/"+myPrefab),
+				enemy = Instantiate(	Resources.Load("_Enemies/"+myPrefab),
 							new Vector3( transform.position.x - 30, 5, transform.position.z),
 							Quaternion.identity) as GameObject;
-				go.GetComponent<EnemyMove>().xspeed = 7;
-				go.gameObject.name = go.gameObject.name.Replace("(Clone)","");
+				enemy.GetComponent<EnemyMove>().xspeed = 7;
+				enemy.gameObject.name = enemy.gameObject.name.Replace("(Clone)","");
 			}
 		}
 	}

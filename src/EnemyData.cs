@@ -17,7 +17,7 @@ public class EnemyData : MonoBehaviour {
 	private bool canDrop;
 	private Component[] myColor;
 	private Component[] enemyRenderers;
-	private Component[] enemyLineRenderers;
+	private Component[] enemyTrailRenderers;
 	private DadosSys mySys;
 	private bool canMove;
 	private bool checkArea;
@@ -35,7 +35,7 @@ public class EnemyData : MonoBehaviour {
 		mySys = GameObject.Find("Sistema").GetComponent("DadosSys") as DadosSys;
 		myColor = GetComponentsInChildren(typeof(EnemyColor));
 		enemyRenderers = gameObject.GetComponentsInChildren(typeof(Renderer));
-		enemyLineRenderers = gameObject.GetComponentsInChildren(typeof(TrailRenderer));
+		enemyTrailRenderers = gameObject.GetComponentsInChildren(typeof(TrailRenderer));
 	  	if (gameObject.tag == string.Empty) gameObject.tag = "enemy";
 		foreach (EnemyColor v in myColor) v.ResetColor();
 		enemyMove = GetComponent(typeof(EnemyMove)) as EnemyMove;
@@ -136,7 +136,7 @@ public class EnemyData : MonoBehaviour {
 		yield return null;
 		foreach (Renderer r in enemyRenderers) r.enabled = false;
 		// Trail time 0 clears the trail, so no streak is drawn from the old position.
-		foreach (TrailRenderer t in enemyLineRenderers) {t.time = 0;	t.enabled = false;	}
+		foreach (TrailRenderer t in enemyTrailRenderers) {t.time = 0;	t.enabled = false;	}
 	}
 	
 	public virtual IEnumerator MakeVisible (){
@@ -144,7 +144,7 @@ public class EnemyData : MonoBehaviour {
 		foreach (Renderer r in enemyRenderers) r.enabled = true;
 		yield return null;
 		// Trails come back a frame after the renderers, once the enemy is at its spawn point.
-		foreach (TrailRenderer t in enemyLineRenderers) {t.time = 0.5F;	t.enabled = true;	}
+		foreach (TrailRenderer t in enemyTrailRenderers) {t.time = 0.5F;	t.enabled = true;	}
 	}
 	
 	/// <summary>
