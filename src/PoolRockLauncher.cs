@@ -20,11 +20,11 @@ public class PoolRockLauncher : UnityEngine.MonoBehaviour
 		this.clock = this.clock + Time.deltaTime;
 		// Fires once clock reaches fireRate, and only while a pool is bound; otherwise the clock
 		// keeps accumulating, so the next shot comes as soon as a pool is found.
-		if (!(this.clock < this.fireRate) && (bool)this.poolEnemies)
+		if (!(this.clock < this.fireRate) && this.poolEnemies)
 		{
 			this.clock = 0;
 			UnityEngine.GameObject go = null;
-			go = this.poolEnemies.MakeEnemy(this.transform.position, this.transform.rotation) as UnityEngine.GameObject;
+			go = this.poolEnemies.MakeEnemy(this.transform.position, this.transform.rotation);
 			(go.GetComponent(typeof(EnemyMove)) as EnemyMove).SetZspeed(-20f);
 			float value = default(float);
 			// Splits 0..3 into three equal bands: left drift, right drift or straight, each paired
@@ -58,8 +58,8 @@ public class PoolRockLauncher : UnityEngine.MonoBehaviour
 		// Waits one frame before searching; the leading slash limits Find to root objects.
 		yield return null;
 		UnityEngine.GameObject go = null;
-		go = UnityEngine.GameObject.Find("/Pool" + this.resourceName) as UnityEngine.GameObject;
-		if ((bool)go)
+		go = UnityEngine.GameObject.Find("/Pool" + this.resourceName);
+		if (go)
 		{
 			this.poolEnemies = go.GetComponent(typeof(PoolEnemies)) as PoolEnemies;
 		}
