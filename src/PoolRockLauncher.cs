@@ -23,13 +23,11 @@ public class PoolRockLauncher : UnityEngine.MonoBehaviour
 		if (!(this.clock < this.fireRate) && this.poolEnemies)
 		{
 			this.clock = 0;
-			UnityEngine.GameObject go = null;
-			go = this.poolEnemies.MakeEnemy(this.transform.position, this.transform.rotation);
+			UnityEngine.GameObject go = this.poolEnemies.MakeEnemy(this.transform.position, this.transform.rotation);
 			(go.GetComponent(typeof(EnemyMove)) as EnemyMove).SetZspeed(-20f);
-			float value = default(float);
 			// Splits 0..3 into three equal bands: left drift, right drift or straight, each paired
 			// with its own crystal drop.
-			value = UnityEngine.Random.Range(0f, 3f);
+			float value = UnityEngine.Random.Range(0f, 3f);
 			if (value < 1)
 			{
 				(go.GetComponent(typeof(EnemyMove)) as EnemyMove).SetXspeed(-10f);
@@ -57,8 +55,7 @@ public class PoolRockLauncher : UnityEngine.MonoBehaviour
 	{
 		// Waits one frame before searching; the leading slash limits Find to root objects.
 		yield return null;
-		UnityEngine.GameObject go = null;
-		go = UnityEngine.GameObject.Find("/Pool" + this.resourceName);
+		UnityEngine.GameObject go = UnityEngine.GameObject.Find("/Pool" + this.resourceName);
 		if (go)
 		{
 			this.poolEnemies = go.GetComponent(typeof(PoolEnemies)) as PoolEnemies;

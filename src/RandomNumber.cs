@@ -13,9 +13,8 @@ public class RandomNumber : UnityEngine.MonoBehaviour
 
 	public virtual int GetRandomNumber()
 	{
-		int value = default(int);
 		// The integer overload excludes maxValue, so the defaults 0 and 1 always return 0.
-		value = UnityEngine.Random.Range(this.minValue, this.maxValue);
+		int value = UnityEngine.Random.Range(this.minValue, this.maxValue);
 		return value;
 	}
 

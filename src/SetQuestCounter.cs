@@ -4,9 +4,8 @@ public class SetQuestCounter : UnityEngine.MonoBehaviour
 {
 	public virtual void Start()
 	{
-		QuestCounter contador = null;
 		// Requires an object named QuestCounter and an EnemyData on this object.
-		contador = UnityEngine.GameObject.Find("QuestCounter").GetComponent(typeof(QuestCounter)) as QuestCounter;
+		QuestCounter contador = UnityEngine.GameObject.Find("QuestCounter").GetComponent(typeof(QuestCounter)) as QuestCounter;
 		(this.GetComponent(typeof(EnemyData)) as EnemyData).questCounter = contador;
 	}
 
