@@ -29,16 +29,16 @@ public class PoolEnemies : MonoBehaviour {
 	/// directly at pos and rot, without TurnOn.
 	/// </summary>
 	public virtual GameObject MakeEnemy (Vector3 pos, Quaternion rot) {
-		int result = -1;
+		bool found = false;
 		GameObject eChild = null;
 		foreach (GameObject g in enemies) {
 			if (g.gameObject.active == false){
-				result = 1;
+				found = true;
 				eChild = g;
 				break;
 			}
 		}
-		if (result == 1){
+		if (found){
 			// Activated first because a coroutine can't start on an inactive object.
 			eChild.gameObject.SetActiveRecursively(true);
 			(eChild.gameObject.GetComponent(typeof(EnemyData))as EnemyData).StartCoroutine((eChild.gameObject.GetComponent(typeof(EnemyData))as EnemyData).TurnOn(pos, rot));			

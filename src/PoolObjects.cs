@@ -28,16 +28,16 @@ public class PoolObjects : MonoBehaviour {
 	/// the pool grows with a new instance.
 	/// </summary>
 	public virtual GameObject MakeGameObject (Vector3 pos, Quaternion rot) {
-		int result = -1;
+		bool found = false;
 		GameObject oChild = null;
 		foreach (GameObject g in objects) {
 			if (g.gameObject.active == false){
-				result = 1;
+				found = true;
 				oChild = g;
 				break;
 			}
 		}
-		if (result == 1){
+		if (found){
 			oChild.gameObject.SetActiveRecursively(true);
 			oChild.gameObject.transform.position = pos;
 			oChild.gameObject.transform.rotation = rot;
