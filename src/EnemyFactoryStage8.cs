@@ -80,8 +80,7 @@ public class EnemyFactoryStage8 : MonoBehaviour {
 		poolBoss = Instantiate(boss8TriStar,new Vector3(0,5,120),Quaternion.Euler(0, 180, 0)) as GameObject;
 		poolBoss.gameObject.SetActiveRecursively(false);
 		
-		var j = 0;
-		for(j = 0; j < barriers.Length; j++){
+		for(int j = 0; j < barriers.Length; j++){
 			// Each prefab reference is replaced by its scene instance, so Barrier later activates
 			// these copies rather than the prefabs.
 			barriers[j] = Instantiate(barriers[j],new Vector3(0, 5, 100.5f), Quaternion.identity) as GameObject;
@@ -186,7 +185,7 @@ public class EnemyFactoryStage8 : MonoBehaviour {
 		var j = 0;
 		Vector3 enemyPos = new Vector3();
 		GameObject myShip = null;
-		Quaternion rotation = new Quaternion();
+		Quaternion rotation;
 		enemyPos = myPos;
 		
 		// Seven discs spawn at myPos, 0.8 s apart.
@@ -295,7 +294,7 @@ public class EnemyFactoryStage8 : MonoBehaviour {
 		myShip = ((PoolEnemies)poolSideLaser.GetComponent(typeof(PoolEnemies))).MakeEnemy(new Vector3(xPos, 185, 100), Quaternion.identity);
 		((EnemyData)myShip.GetComponent(typeof(EnemyData))).drop = "ChargeCrystal B";
 		yield return new WaitForSeconds(.25f);
-		{var posY = myShip.transform.position.y; var pos = myShip.transform.position; pos.y = (posY - 180); myShip.transform.position = pos; };
+		Vector3 pos = myShip.transform.position; pos.y -= 180; myShip.transform.position = pos;
 	}
 	
 	public IEnumerator BomberTank(Vector3 myPos){
