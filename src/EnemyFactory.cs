@@ -118,9 +118,7 @@ public class EnemyFactory : MonoBehaviour {
 	}
 	
 	public IEnumerator crossShip(Vector3 myPos) {
-		Vector3 enemyPos;
 		Quaternion rotation;
-		enemyPos = myPos;
 		GameObject myShip;
 		for (int j = 0; j <5; j++) {
 			if (j%2==0)

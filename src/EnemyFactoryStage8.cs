@@ -183,10 +183,8 @@ public class EnemyFactoryStage8 : MonoBehaviour {
 	
 	public IEnumerator ShotDisc(Vector3 myPos){
 		var j = 0;
-		Vector3 enemyPos = new Vector3();
 		GameObject myShip = null;
 		Quaternion rotation;
-		enemyPos = myPos;
 		
 		// Seven discs spawn at myPos, 0.8 s apart.
 		while(j < 7){
