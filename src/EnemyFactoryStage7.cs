@@ -148,15 +148,15 @@ public class EnemyFactoryStage7 : MonoBehaviour {
 		
 		go = ((PoolEnemies)poolRamp.GetComponent(typeof(PoolEnemies))).MakeEnemy(new Vector3(0, myPos.y, 120), Quaternion.identity);
 		aiRamp = (AIRamp)go.GetComponent(typeof(AIRamp));
-		((AIRamp)go.GetComponent(typeof(AIRamp))).myPrefab = "BoxBlue";
-		((AIRamp)go.GetComponent(typeof(AIRamp))).toLeft = false;
+		aiRamp.myPrefab = "BoxBlue";
+		aiRamp.toLeft = false;
 		aiRamp.rate = 4;
 		yield return new WaitForSeconds (4);
 		
 		go = ((PoolEnemies)poolRamp.GetComponent(typeof(PoolEnemies))).MakeEnemy(new Vector3(0, myPos.y, 120), Quaternion.identity);
 		aiRamp = (AIRamp)go.GetComponent(typeof(AIRamp));
-		((AIRamp)go.GetComponent(typeof(AIRamp))).myPrefab = "BoxGreen";
-		((AIRamp)go.GetComponent(typeof(AIRamp))).toLeft = true;
+		aiRamp.myPrefab = "BoxGreen";
+		aiRamp.toLeft = true;
 		aiRamp.rate = 4;
 	}
 	
