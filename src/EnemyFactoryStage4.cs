@@ -130,14 +130,14 @@ public class EnemyFactoryStage4 : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator Tunnel(Vector3 myPos)
 	{
-		float tunnelCounter = myPos.x;
+		float tunnelIndex = myPos.x;
 		yield return new WaitForSeconds(8);
-		tunnels[(int)tunnelCounter].gameObject.SetActiveRecursively(true);
+		tunnels[(int)tunnelIndex].gameObject.SetActiveRecursively(true);
 		yield return new WaitForSeconds(20);
 		// Advances the schedule by 10 between opening and closing the tunnel.
 		clock += 10;
 		yield return new WaitForSeconds(20);
-		tunnels[(int)tunnelCounter].gameObject.SetActiveRecursively(false);
+		tunnels[(int)tunnelIndex].gameObject.SetActiveRecursively(false);
 		
 
 	}
@@ -163,9 +163,9 @@ public class EnemyFactoryStage4 : MonoBehaviour {
 		BarrierOut(barrierCounter);
 	}
 
-	public virtual void BarrierOut(int num)
+	public virtual void BarrierOut(int barrierIndex)
 	{	
-		((Stage4RoomMove)barriers[num].GetComponent(typeof(Stage4RoomMove))).SetTarget(position2); 
-		((Stage4RoomMove)barriers[num].GetComponent(typeof(Stage4RoomMove))).StartCoroutine(((Stage4RoomMove)barriers[num].GetComponent(typeof(Stage4RoomMove))).OpenSecondDoor());
+		((Stage4RoomMove)barriers[barrierIndex].GetComponent(typeof(Stage4RoomMove))).SetTarget(position2); 
+		((Stage4RoomMove)barriers[barrierIndex].GetComponent(typeof(Stage4RoomMove))).StartCoroutine(((Stage4RoomMove)barriers[barrierIndex].GetComponent(typeof(Stage4RoomMove))).OpenSecondDoor());
 	}
 }
