@@ -67,19 +67,19 @@ public class EnemyFactoryStage7 : MonoBehaviour {
 			go.transform.parent = pool;
 			coms = go.GetComponentsInChildren(typeof(EnemyData));
 			// Each transport's children report kills to the same quest counter.
-			foreach (EnemyData comsM in coms) comsM.questCounter = questCounter;	
+			foreach (EnemyData enemyData in coms) enemyData.questCounter = questCounter;	
 			go.SetActiveRecursively(false);
 			go = Instantiate(Resources.Load(enemy+"TransportRed"), new Vector3(0,400,100), Quaternion.Euler(0,-180,0)) as GameObject;
 			poolTransport.Add(go.gameObject);
 			go.transform.parent = pool;
 			coms = go.GetComponentsInChildren(typeof(EnemyData));
-			foreach (EnemyData comsM in coms) comsM.questCounter = questCounter;	
+			foreach (EnemyData enemyData in coms) enemyData.questCounter = questCounter;	
 			go.SetActiveRecursively(false);
 			go = Instantiate(Resources.Load(enemy+"TransportBlue"), new Vector3(0,400,100), Quaternion.Euler(0,-180,0)) as GameObject;
 			poolTransport.Add(go.gameObject);
 			go.transform.parent = pool;
 			coms = go.GetComponentsInChildren(typeof(EnemyData));
-			foreach (EnemyData comsM in coms) comsM.questCounter = questCounter;	
+			foreach (EnemyData enemyData in coms) enemyData.questCounter = questCounter;	
 			go.SetActiveRecursively(false);
 		}
 
