@@ -269,20 +269,19 @@ public class GUIopening : MonoBehaviour
         string strg = null;
         if (this.mySys.GetLanguage() == EnumLanguage.englishUSA)
         {
-            string tempString1_1 = str;
-            if (tempString1_1 == ("skip"))
+            if (str == ("skip"))
             {
                 strg = "SKIP";
             }
             else
             {
-                if (tempString1_1 == ("next"))
+                if (str == ("next"))
                 {
                     strg = "NEXT";
                 }
                 else
                 {
-                    if (tempString1_1 == ("page1q1"))
+                    if (str == ("page1q1"))
                     {
                         // The "\n" breaks are hand-placed line wraps for the TextMesh boxes,
                         // because TextMesh does not wrap on its own.
@@ -290,61 +289,61 @@ public class GUIopening : MonoBehaviour
                     }
                     else
                     {
-                        if (tempString1_1 == ("page1q2"))
+                        if (str == ("page1q2"))
                         {
                             strg = "The Phantoms.";
                         }
                         else
                         {
-                            if (tempString1_1 == ("page1q3"))
+                            if (str == ("page1q3"))
                             {
                                 strg = "Afterward the Orion Alliance was founded marking the\n" + "beginning of a great technological and economical\n" + "advancement.";
                             }
                             else
                             {
-                                if (tempString1_1 == ("page1q4"))
+                                if (str == ("page1q4"))
                                 {
                                     strg = "The first stellar portal was created, allowing the\n" + "travel faster than light between two solar systems.";
                                 }
                                 else
                                 {
-                                    if (tempString1_1 == ("page2q1"))
+                                    if (str == ("page2q1"))
                                     {
                                         strg = "With this new creation other alien species were\n" + "discovered.";
                                     }
                                     else
                                     {
-                                        if (tempString1_1 == ("page2q2"))
+                                        if (str == ("page2q2"))
                                         {
                                             strg = "Under the lead of the Orion Alliance these societies\n" + "coexisted in peace.";
                                         }
                                         else
                                         {
-                                            if (tempString1_1 == ("page2q3"))
+                                            if (str == ("page2q3"))
                                             {
                                                 strg = "A new menace appeared without warning attacking\n" + "the Alliance planets.";
                                             }
                                             else
                                             {
-                                                if (tempString1_1 == ("page2q4"))
+                                                if (str == ("page2q4"))
                                                 {
                                                     strg = "The Shadows.";
                                                 }
                                                 else
                                                 {
-                                                    if (tempString1_1 == ("page3q1"))
+                                                    if (str == ("page3q1"))
                                                     {
                                                         strg = "This hostile force was capable of travel in the\n" + "space using an unknown propulsion technology.";
                                                     }
                                                     else
                                                     {
-                                                        if (tempString1_1 == ("page3q2"))
+                                                        if (str == ("page3q2"))
                                                         {
                                                             strg = "To fight these mysterious enemies the Alliance\n" + "engineers developed three prototype starfighters.";
                                                         }
                                                         else
                                                         {
-                                                            if (tempString1_1 == ("page3q3"))
+                                                            if (str == ("page3q3"))
                                                             {
                                                                 strg = "Now the most skilled pilots are the last hope to\n" + "restore the peace in the galaxy.";
                                                             }
@@ -363,62 +362,61 @@ public class GUIopening : MonoBehaviour
         }
         else
         {
-            string tempString1_2 = str;
-            if (tempString1_2 == ("skip"))
+            if (str == ("skip"))
             {
                 strg = "SAIR";
             }
             else
             {
-                if (tempString1_2 == ("next"))
+                if (str == ("next"))
                 {
                     strg = "PROX.";
                 }
                 else
                 {
-                    if (tempString1_2 == ("page1q1"))
+                    if (str == ("page1q1"))
                     {
                         strg = "No século 31 a humanidade fez o primeiro contato\n" + "com uma forma de vida extraterrestre inteligente.";
                     }
                     else
                     {
-                        if (tempString1_2 == ("page1q2"))
+                        if (str == ("page1q2"))
                         {
                             strg = "Os Fantasmas.";
                         }
                         else
                         {
-                            if (tempString1_2 == ("page1q3"))
+                            if (str == ("page1q3"))
                             {
                                 strg = "Em seguida a Aliança de Órion foi fundada,\n" + "marcando o início de uma era de grande\n" + "desenvolvimento tecnológico e econômico.";
                             }
                             else
                             {
-                                if (tempString1_2 == ("page1q4"))
+                                if (str == ("page1q4"))
                                 {
                                     strg = "O primeiro portal estelar foi criado, permitindo a\n" + "viagem mais rápida que a luz entre dois sistemas\n" + "estelares.";
                                 }
                                 else
                                 {
-                                    if (tempString1_2 == ("page2q1"))
+                                    if (str == ("page2q1"))
                                     {
                                         strg = "Estes portais permitiram a descoberta de outras\n" + "espécies alienígenas.";
                                     }
                                     else
                                     {
-                                        if (tempString1_2 == ("page2q2"))
+                                        if (str == ("page2q2"))
                                         {
                                             strg = "Sob a liderança da Aliança de Órion estas\n" + "sociedades se relacionaram pacificamente.";
                                         }
                                         else
                                         {
-                                            if (tempString1_2 == ("page2q3"))
+                                            if (str == ("page2q3"))
                                             {
                                                 strg = "Uma nova ameaça surgiu sem aviso atacando os\n" + "planetas aliados. . .";
                                             }
                                             else
                                             {
-                                                if (tempString1_2 == ("page2q4"))
+                                                if (str == ("page2q4"))
                                                 {
                                                     // The Portuguese text runs across two boxes: page2q3
                                                     // ends with ". . ." and page2q4 continues it. The
@@ -427,19 +425,19 @@ public class GUIopening : MonoBehaviour
                                                 }
                                                 else
                                                 {
-                                                    if (tempString1_2 == ("page3q1"))
+                                                    if (str == ("page3q1"))
                                                     {
                                                         strg = "Esta força hostil era capaz de viajar pelo espaço\n" + "utilizando um propulsor de tecnologia desconhecida.";
                                                     }
                                                     else
                                                     {
-                                                        if (tempString1_2 == ("page3q2"))
+                                                        if (str == ("page3q2"))
                                                         {
                                                             strg = "Para enfrentar estes inimigos os cientistas da\n" + "Aliança desenvolveram três protótipos de caças\n" + "estelares.";
                                                         }
                                                         else
                                                         {
-                                                            if (tempString1_2 == ("page3q3"))
+                                                            if (str == ("page3q3"))
                                                             {
                                                                 strg = "Agora os mais habilidosos pilotos da Aliança são a\n" + "última esperança de restaurar a paz na galáxia.";
                                                             }

@@ -121,32 +121,31 @@ public class GUIpausa : MonoBehaviour
         string strg = null;
         if (this.mySys.GetLanguage() == EnumLanguage.englishUSA)
         {
-            string tempString3_1 = str;
-            if (tempString3_1 == ("try"))
+            if (str == ("try"))
             {
                 strg = "TRY AGAIN";
             }
             else
             {
-                if (tempString3_1 == ("giveup"))
+                if (str == ("giveup"))
                 {
                     strg = "GIVE UP";
                 }
                 else
                 {
-                    if (tempString3_1 == ("continue"))
+                    if (str == ("continue"))
                     {
                         strg = "CONTINUE";
                     }
                     else
                     {
-                        if (tempString3_1 == ("start"))
+                        if (str == ("start"))
                         {
                             strg = "START SCREEN";
                         }
                         else
                         {
-                            if (tempString3_1 == ("restart"))
+                            if (str == ("restart"))
                             {
                                 strg = "RESTART";
                             }
@@ -161,32 +160,31 @@ public class GUIpausa : MonoBehaviour
         }
         else
         {
-            string tempString3_2 = str;
-            if (tempString3_2 == ("try"))
+            if (str == ("try"))
             {
                 strg = "TENTAR NOVAMENTE";
             }
             else
             {
-                if (tempString3_2 == ("giveup"))
+                if (str == ("giveup"))
                 {
                     strg = "DESISTIR";
                 }
                 else
                 {
-                    if (tempString3_2 == ("continue"))
+                    if (str == ("continue"))
                     {
                         strg = "CONTINUAR";
                     }
                     else
                     {
-                        if (tempString3_2 == ("start"))
+                        if (str == ("start"))
                         {
                             strg = "TELA INICIAL";
                         }
                         else
                         {
-                            if (tempString3_2 == ("restart"))
+                            if (str == ("restart"))
                             {
                                 strg = "REINICIAR";
                             }

@@ -145,8 +145,7 @@ public class GUIpontos : MonoBehaviour
 		string result = null;
 		if (mySys.GetLanguage() == EnumLanguage.englishUSA)
 		{
-			string a = str;
-			if (a == "points")
+			if (str == "points")
 			{
 				result = "Points: ";
 			}
@@ -157,8 +156,7 @@ public class GUIpontos : MonoBehaviour
 		}
 		else
 		{
-			string a2 = str;
-			if (a2 == "points")
+			if (str == "points")
 			{
 				result = "Pontos: ";
 			}

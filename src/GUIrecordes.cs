@@ -219,24 +219,23 @@ public class GUIrecordes : MonoBehaviour
 		string result = null;
 		if (mySys.GetLanguage() == EnumLanguage.englishUSA)
 		{
-			string a = str;
-			if (a == "gratz")
+			if (str == "gratz")
 			{
 				result = "\nCONGRATULATIONS \n\n\n NEW SCORE!\n\n";
 			}
-			else if (a == "nick")
+			else if (str == "nick")
 			{
 				result = "\n\n\nINSERT YOUR NAME";
 			}
-			else if (a == "confirm")
+			else if (str == "confirm")
 			{
 				result = "CONFIRM";
 			}
-			else if (a == "exit")
+			else if (str == "exit")
 			{
 				result = "EXIT";
 			}
-			else if (a == "edit")
+			else if (str == "edit")
 			{
 				if (mySys.GetUserName() == string.Empty)
 				{
@@ -254,24 +253,23 @@ public class GUIrecordes : MonoBehaviour
 		}
 		else
 		{
-			string a2 = str;
-			if (a2 == "gratz")
+			if (str == "gratz")
 			{
 				result = "\nPARABENS \n\n\n NOVO RECORDE!\n\n";
 			}
-			else if (a2 == "nick")
+			else if (str == "nick")
 			{
 				result = "\n\n\nDIGITE SEU NOME";
 			}
-			else if (a2 == "confirm")
+			else if (str == "confirm")
 			{
 				result = "CONFIRMAR";
 			}
-			else if (a2 == "exit")
+			else if (str == "exit")
 			{
 				result = "SAIR";
 			}
-			else if (a2 == "edit")
+			else if (str == "edit")
 			{
 				if (mySys.GetUserName() == string.Empty)
 				{
