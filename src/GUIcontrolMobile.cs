@@ -39,9 +39,7 @@ public class GUIcontrolMobile : MonoBehaviour{
 	}
 	
 	public virtual void  Update(){
-		int count;
-		count = default(int);
-		count=0;
+		int count=0;
 
 
 		// While paused no input is read, so axis and fire values keep their last state.

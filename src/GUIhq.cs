@@ -347,10 +347,9 @@ public class GUIhq : UnityEngine.MonoBehaviour
     /// </summary>
     public System.Collections.IEnumerator goNext( string scene )
     {
-        LoadLevel load = null;
         // Looked up again rather than using the cached loadLevel field, and from the same
         // "FaseDados" object.
-        load = ((LoadLevel)(UnityEngine.GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel))));
+        LoadLevel load = ((LoadLevel)(UnityEngine.GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel))));
         load.FadeOut();
         yield return new UnityEngine.WaitForSeconds((float)(2));
         load.goNext(scene);

@@ -251,10 +251,9 @@ public class GUIopening : MonoBehaviour
     /// </summary>
     public virtual IEnumerator goNext(string scene)
     {
-        LoadLevel load = null;
         // Looks up LoadLevel again instead of using the field set in Start, so it needs
         // "FaseDados" to still exist.
-        load = (LoadLevel)GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel));
+        LoadLevel load = (LoadLevel)GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel));
         load.FadeOut();
         yield return new WaitForSeconds(2f);
         load.goNext(scene);

@@ -37,11 +37,10 @@ public class GUIselectShip : MonoBehaviour
 		// mobile
 		if (mySys.IsMobileVersion()) {
 			UnityEngine.Object.Destroy(GameObject.Find("ButtonsWeb"));
-			GameObject go = null;
 			// On mobile the web buttons are replaced by the ButtonsMobile prefab;
 			// buttonSelectShipMobile stays null on other platforms, which Action checks before
 			// use.
-			go = Instantiate(Resources.Load("ButtonsMobile"), new Vector3(-8,0,35), Quaternion.identity) as GameObject;
+			GameObject go = Instantiate(Resources.Load("ButtonsMobile"), new Vector3(-8,0,35), Quaternion.identity) as GameObject;
 			go.name = "ButtonsMobile";
 			buttonSelectShipMobile = go.gameObject.GetComponent(typeof(ButtonSelectShipMobile)) as ButtonSelectShipMobile; 
 		} // end mobile
@@ -133,8 +132,7 @@ public class GUIselectShip : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator goNext ( string scene ){
  		showMe = false;
- 		LoadLevel load = null;
-        load = GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel)) as LoadLevel;
+ 		LoadLevel load = GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel)) as LoadLevel;
 			
 		if (scene != "StartWindow") {
 				mySounds.PlayMe(2,0.5f);

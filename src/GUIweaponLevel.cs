@@ -15,8 +15,7 @@ public class GUIweaponLevel : MonoBehaviour {
 	/// The parent's name picks the weapon: "PowerRed", "PowerBlue", anything else means green.
 	/// </summary>
 	public virtual void Update() {
-		int level = default(int);
-		level = 1;
+		int level = 1;
 		if (!((System.Boolean) mySys)) {
 			return;
 		}

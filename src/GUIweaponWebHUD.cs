@@ -11,9 +11,8 @@ public class GUIweaponWebHUD : MonoBehaviour {
 	}
 	
 	public virtual void Update() {
-		int level = default(int);
+		int level = 1;
 		string str = null;
-		level = 1;
 		// The parent's name picks the weapon; any name other than red or blue reads the green
 		// level.
 		switch (guiName) {
