@@ -14,8 +14,8 @@ public class GUIenemyHealth : MonoBehaviour {
 		GUI.skin = guiSkin;
 		// Bar width scales current over maximum health onto 212 pixels, as the radiation bar does;
 		// it stays empty once health falls to zero or below.
-		float num = 212f * Mathf.Clamp01((float)curHealth / maxHealth);
-		GUI.Box(new Rect(Screen.width * 0.5f - 106, Screen.height * 0.06f, num, 23), string.Empty, "enemyHealthBar");
+		float barWidth = 212f * Mathf.Clamp01((float)curHealth / maxHealth);
+		GUI.Box(new Rect(Screen.width * 0.5f - 106, Screen.height * 0.06f, barWidth, 23), string.Empty, "enemyHealthBar");
 		GUI.Box(new Rect(Screen.width * 0.5f - 106, Screen.height * 0.06f, 212, 23), string.Empty, "enemyHealthPlate");
 	}
 	

@@ -156,10 +156,9 @@ public class GUIhq : UnityEngine.MonoBehaviour
                 pageRenderer.material.mainTexture = imagesBork[8];
                 // Only the y coordinate changes. x and z are copied from the current position,
                 // because Vector3 is a struct and has to be written back as a whole.
-                float novaPos = 6.5f;
-                UnityEngine.Vector3 teste = pageRenderer.gameObject.transform.position;
-                teste.y = novaPos;
-                pageRenderer.gameObject.transform.position = teste;
+                UnityEngine.Vector3 position = pageRenderer.gameObject.transform.position;
+                position.y = 6.5f;
+                pageRenderer.gameObject.transform.position = position;
                 text1.text = GetText("page5q1");
                 pageRenderer = ((UnityEngine.Renderer)(UnityEngine.GameObject.Find("HQ/HQ2").GetComponent(typeof(UnityEngine.Renderer))));
                 text2.text = string.Empty;
@@ -220,10 +219,9 @@ public class GUIhq : UnityEngine.MonoBehaviour
             {
                 pageRenderer = ((UnityEngine.Renderer)(UnityEngine.GameObject.Find("HQ/HQ1").GetComponent(typeof(UnityEngine.Renderer))));
                 pageRenderer.material.mainTexture = imagesLand[8];
-                float novaPos = 6.5f;
-                UnityEngine.Vector3 teste = pageRenderer.gameObject.transform.position;
-                teste.y = novaPos;
-                pageRenderer.gameObject.transform.position = teste;
+                UnityEngine.Vector3 position = pageRenderer.gameObject.transform.position;
+                position.y = 6.5f;
+                pageRenderer.gameObject.transform.position = position;
                 text1.text = GetText("page5q1");
                 pageRenderer = ((UnityEngine.Renderer)(UnityEngine.GameObject.Find("HQ/HQ2").GetComponent(typeof(UnityEngine.Renderer))));
                 text2.text = string.Empty;
@@ -282,10 +280,9 @@ public class GUIhq : UnityEngine.MonoBehaviour
             {
                 pageRenderer = ((UnityEngine.Renderer)(UnityEngine.GameObject.Find("HQ/HQ1").GetComponent(typeof(UnityEngine.Renderer))));
                 pageRenderer.material.mainTexture = imagesMerien[8];
-                float novaPos = 6.5f;
-                UnityEngine.Vector3 teste = pageRenderer.gameObject.transform.position;
-                teste.y = novaPos;
-                pageRenderer.gameObject.transform.position = teste;
+                UnityEngine.Vector3 position = pageRenderer.gameObject.transform.position;
+                position.y = 6.5f;
+                pageRenderer.gameObject.transform.position = position;
                 text1.text = GetText("page5q1");
                 pageRenderer = ((UnityEngine.Renderer)(UnityEngine.GameObject.Find("HQ/HQ2").GetComponent(typeof(UnityEngine.Renderer))));
                 text2.text = string.Empty;

@@ -10,9 +10,9 @@ public class GUImatrixSize : MonoBehaviour
     public virtual void OnGUI()
     {
         // Scales an 800x480 layout to the screen: 1024 pixels wide gives 1.28.
-        float screenWidth2 = Screen.width / 800f;
-        float screenHeight = Screen.height / 480f;
-        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)screenWidth2, (float)screenHeight, 1f));
+        float scaleX = Screen.width / 800f;
+        float scaleY = Screen.height / 480f;
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
     }
 
     public virtual void Main()

@@ -41,7 +41,6 @@ public class GUIpontos : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = menus;
-		float num = 0f;
 		myPoints = mySys.GetPontos().ToString();
 		// Lives can go below zero, so negative counts are shown as "0".
 		if (mySys.GetLives() >= 0)
@@ -55,14 +54,11 @@ public class GUIpontos : MonoBehaviour
 		myEnergy = myCharge.GetEnergy();
 		if (mySys.IsMobileVersion())
 		{
-			string str = null;
-			string str2 = null;
-			string str3 = null;
 			// Integer division happens before the rounding, so a level of 250 shows "Lv.2" and the
 			// percentage comes from WeaponLevel.
-			str = "  Lv." + Mathf.RoundToInt((float)(mySys.GetRedLevel() / 100)) + "\n " + WeaponLevel("GUIlvlRed");
-			str2 = "  Lv." + Mathf.RoundToInt((float)(mySys.GetGreenLevel() / 100)) + "\n " + WeaponLevel("GUIlvlGreen");
-			str3 = "  Lv." + Mathf.RoundToInt((float)(mySys.GetBlueLevel() / 100)) + "\n " + WeaponLevel("GUIlvlBlue");
+			string redLabel = "  Lv." + Mathf.RoundToInt((float)(mySys.GetRedLevel() / 100)) + "\n " + WeaponLevel("GUIlvlRed");
+			string greenLabel = "  Lv." + Mathf.RoundToInt((float)(mySys.GetGreenLevel() / 100)) + "\n " + WeaponLevel("GUIlvlGreen");
+			string blueLabel = "  Lv." + Mathf.RoundToInt((float)(mySys.GetBlueLevel() / 100)) + "\n " + WeaponLevel("GUIlvlBlue");
 			// The active weapon is drawn in white and the others in their own colour, so the
 			// colour marks the current selection.
 			if (mySys.GetWeaponType() == EnumWeaponType.Red)
@@ -73,7 +69,7 @@ public class GUIpontos : MonoBehaviour
 			{
 				GUI.color = Color.red;
 			}
-			GUI.Box(new Rect(Screen.width * 0.53f, Screen.height * 0.841f, Screen.width * 0.2f, Screen.height * 0.2f), str, "empty");
+			GUI.Box(new Rect(Screen.width * 0.53f, Screen.height * 0.841f, Screen.width * 0.2f, Screen.height * 0.2f), redLabel, "empty");
 			if (mySys.GetWeaponType() == EnumWeaponType.Green)
 			{
 				GUI.color = Color.white;
@@ -82,7 +78,7 @@ public class GUIpontos : MonoBehaviour
 			{
 				GUI.color = Color.green;
 			}
-			GUI.Box(new Rect(Screen.width * 0.53f, Screen.height * 0.895f, Screen.width * 0.2f, Screen.height * 0.2f), str2, "empty");
+			GUI.Box(new Rect(Screen.width * 0.53f, Screen.height * 0.895f, Screen.width * 0.2f, Screen.height * 0.2f), greenLabel, "empty");
 			if (mySys.GetWeaponType() == EnumWeaponType.Blue)
 			{
 				GUI.color = Color.white;
@@ -91,7 +87,7 @@ public class GUIpontos : MonoBehaviour
 			{
 				GUI.color = Color.blue;
 			}
-			GUI.Box(new Rect(Screen.width * 0.53f, Screen.height * 0.945f, Screen.width * 0.2f, Screen.height * 0.2f), str3, "empty");
+			GUI.Box(new Rect(Screen.width * 0.53f, Screen.height * 0.945f, Screen.width * 0.2f, Screen.height * 0.2f), blueLabel, "empty");
 			// Reset so the lives and points boxes are not tinted by the last weapon colour.
 			GUI.color = Color.white;
 			GUI.Box(new Rect(Screen.width * 0.82f, Screen.height * 0.007f, Screen.width * 0.2f, Screen.height * 0.2f), "x" + myLives, "empty");
@@ -104,11 +100,11 @@ public class GUIpontos : MonoBehaviour
 			GUI.Box(new Rect(Screen.width * 0.15f, Screen.height * 0.005f, Screen.width * 0.5f, Screen.height / 40), pontosMsg, "empty");
 		}
 		// Bar height scales energy 0..100 onto 212 pixels, e.g. energy 50 gives 106; the top edge
-		// moves down as num shrinks so the bar grows from the bottom of the plate.
-		num = 212f * (myEnergy / 100f);
+		// moves down as barHeight shrinks so the bar grows from the bottom of the plate.
+		float barHeight = 212f * (myEnergy / 100f);
 		// Alpha applies to both boxes below, so the plate pulses together with the bar.
 		GUI.color = new Color((float)1, (float)1, (float)1, alphaBar);
-		GUI.Box(new Rect(Screen.width * 0.015f, (float)(Screen.height / 2) + 212f - num - 100f, (float)23, num), string.Empty, "chargeBar");
+		GUI.Box(new Rect(Screen.width * 0.015f, (float)(Screen.height / 2) + 212f - barHeight - 100f, (float)23, barHeight), string.Empty, "chargeBar");
 		GUI.Box(new Rect(Screen.width * 0.015f, (float)(Screen.height / 2 - 100), (float)23, (float)212), string.Empty, "chargePlate");
 	}
 
@@ -175,41 +171,39 @@ public class GUIpontos : MonoBehaviour
 	/// </summary>
 	public virtual string WeaponLevel(string guiName)
 	{
-		int num = 0;
+		int level = 1;
 		string result = null;
-		num = 1;
-		string a = guiName;
-		if (a == "GUIlvlRed")
+		if (guiName == "GUIlvlRed")
 		{
-			num = mySys.GetRedLevel();
+			level = mySys.GetRedLevel();
 		}
-		else if (a == "GUIlvlBlue")
+		else if (guiName == "GUIlvlBlue")
 		{
-			num = mySys.GetBlueLevel();
+			level = mySys.GetBlueLevel();
 		}
 		else
 		{
-			num = mySys.GetGreenLevel();
+			level = mySys.GetGreenLevel();
 		}
-		if (num >= 400)
+		if (level >= 400)
 		{
-			num = 400;
+			level = 400;
 			result = "MAX";
 		}
-		else if (num < 200)
+		else if (level < 200)
 		{
-			num -= 100;
-			result = num + "%";
+			level -= 100;
+			result = level + "%";
 		}
-		else if (num < 300)
+		else if (level < 300)
 		{
-			num -= 200;
-			result = num + "%";
+			level -= 200;
+			result = level + "%";
 		}
 		else
 		{
-			num -= 300;
-			result = num + "%";
+			level -= 300;
+			result = level + "%";
 			// Only the ship matching the colour goes past tier three; for the other ships the
 			// third tier is already shown as "MAX".
 			if ((guiName == "GUIlvlRed" && mySys.GetPlayerShip() != "lasermark") || (guiName == "GUIlvlBlue" && mySys.GetPlayerShip() != "bluebird") || (guiName == "GUIlvlGreen" && mySys.GetPlayerShip() != "battleray"))

@@ -32,9 +32,8 @@ public class GUIradiation : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = guiSkin;
-		float num = 0f;
-		num = 212f * (radiation / 100f);
-		GUI.Box(new Rect(Screen.width * 0.95f, Screen.height * 0.5f + (212f - num) - 100f, (float)23, num), string.Empty, "chargeRadiationBar");
+		float barHeight = 212f * (radiation / 100f);
+		GUI.Box(new Rect(Screen.width * 0.95f, Screen.height * 0.5f + (212f - barHeight) - 100f, (float)23, barHeight), string.Empty, "chargeRadiationBar");
 		GUI.Box(new Rect(Screen.width * 0.94f, Screen.height * 0.5f - 100f, (float)23, (float)212), string.Empty, "radiationPlate");
 	}
 
@@ -71,9 +70,8 @@ public class GUIradiation : MonoBehaviour
 		if ((bool)playerCollisions && !playerCollisions.GetInvencible())
 		{
 			playerCollisions.death();
-			GameObject gameObject = null;
-			gameObject = (GameObject)Instantiate(Resources.Load("TextBox"), Vector3.zero, Quaternion.identity);
-			((GUIstageClear)gameObject.GetComponent(typeof(GUIstageClear))).SetMessage("LETHAL RADIATION!");
+			GameObject textBox = (GameObject)Instantiate(Resources.Load("TextBox"), Vector3.zero, Quaternion.identity);
+			((GUIstageClear)textBox.GetComponent(typeof(GUIstageClear))).SetMessage("LETHAL RADIATION!");
 		}
 		SetRadiation((float)0);
 	}

@@ -80,19 +80,18 @@ public class GUIredesSociais : MonoBehaviour
 		{
 			GUI.Box(new Rect(Screen.width * 0.5f - 145f, (float)Screen.height * 0.43f, (float)300, (float)25), GetText("connect"), "empty");
 		}
-		float num = 0f;
 		// Each link button is 30% of the screen width and twice as tall as it is wide, at 2%, 35%
 		// and 68% of the width.
-		num = (float)Screen.width * 0.3f;
-		if (GUI.Button(new Rect((float)Screen.width * 0.02f, (float)Screen.height * 0.47f, num, num * 2f), string.Empty, "linkTwitter"))
+		float linkWidth = (float)Screen.width * 0.3f;
+		if (GUI.Button(new Rect((float)Screen.width * 0.02f, (float)Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkTwitter"))
 		{
 			Application.OpenURL("http://www.twitter.com/@ExampleGameStudio");
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.47f, num, num * 2f), string.Empty, "linkGoogle"))
+		if (GUI.Button(new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkGoogle"))
 		{
 			Application.OpenURL("https://play.google.com/store/apps/details?id=YOUR_APP_ID");
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.68f, (float)Screen.height * 0.47f, num, num * 2f), string.Empty, "linkFacebook"))
+		if (GUI.Button(new Rect((float)Screen.width * 0.68f, (float)Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkFacebook"))
 		{
 			Application.OpenURL("http://www.facebook.com/pages/ExampleGameStudio/YOUR_PAGE_ID");
 		}

@@ -151,11 +151,11 @@ public class GUIselectShip : MonoBehaviour
 	/// Any ship name other than battleray or bluebird shows the lasermark text.
 	/// </summary>
 	public virtual void  UpdateShipBox (){
-		string nstr = mySys.GetPlayerShip(); 
+		string ship = mySys.GetPlayerShip(); 
 		
-		if (nstr == "battleray")
+		if (ship == "battleray")
 			shipbox = GetText("battleray");
-		else if (nstr == "bluebird")
+		else if (ship == "bluebird")
 			shipbox = GetText("bluebird");
 		else
 			shipbox = GetText("lasermark");
