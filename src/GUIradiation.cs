@@ -61,13 +61,13 @@ public class GUIradiation : MonoBehaviour
 	public virtual void KillPlayer()
 	{
 		PlayerCollisions playerCollisions = null;
-		if ((bool)GameObject.FindGameObjectWithTag("Player"))
+		if (GameObject.FindGameObjectWithTag("Player"))
 		{
 			playerCollisions = (PlayerCollisions)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(PlayerCollisions));
 		}
 		// An invincible player is spared, but the meter is still reset so it does not fire again
 		// every frame.
-		if ((bool)playerCollisions && !playerCollisions.GetInvencible())
+		if (playerCollisions && !playerCollisions.GetInvencible())
 		{
 			playerCollisions.death();
 			GameObject textBox = (GameObject)Instantiate(Resources.Load("TextBox"), Vector3.zero, Quaternion.identity);
@@ -78,7 +78,7 @@ public class GUIradiation : MonoBehaviour
 
 	public virtual void CountRadiation()
 	{
-		if ((bool)poolRadiationRock)
+		if (poolRadiationRock)
 		{
 			Component[] componentsInChildren = poolRadiationRock.GetComponentsInChildren(typeof(Transform));
 			// The count includes the pool's own transform and is halved on the assumption that

@@ -112,7 +112,7 @@ public class GUIstartMenu : MonoBehaviour {
 					StartCoroutine(setShowMe(false));
 					// Restarts the intro music only if the source is still enabled; setShowMe
 					// enables it on the next frame.
-					if (((System.Boolean) mainAudio.enabled) && !(mainAudio.isPlaying)) {
+					if (mainAudio.enabled && !(mainAudio.isPlaying)) {
 						mainAudio.Play();
 					}
 				}

@@ -16,7 +16,7 @@ public class GUIweaponLevel : MonoBehaviour {
 	/// </summary>
 	public virtual void Update() {
 		int level = 1;
-		if (!((System.Boolean) mySys)) {
+		if (!mySys) {
 			return;
 		}
 		string guiName = transform.parent.gameObject.name;
