@@ -81,23 +81,22 @@ public class PlayerWeaponSystem : MonoBehaviour
 		blueLevel = mySys.GetBlueLevel();
 		redLevel = mySys.GetRedLevel();
 		SetWeaponType(mySys.GetWeaponType());
-		int num = 0;
-		string text = null;
-		EnumWeaponType enumWeaponType = weaponType;
-		if (enumWeaponType == EnumWeaponType.Green)
+		int level = 0;
+		string colour = null;
+		if (weaponType == EnumWeaponType.Green)
 		{
-			num = greenLevel;
-			text = "Green";
+			level = greenLevel;
+			colour = "Green";
 		}
-		else if (enumWeaponType == EnumWeaponType.Blue)
+		else if (weaponType == EnumWeaponType.Blue)
 		{
-			num = blueLevel;
-			text = "Blue";
+			level = blueLevel;
+			colour = "Blue";
 		}
-		else if (enumWeaponType == EnumWeaponType.Red)
+		else if (weaponType == EnumWeaponType.Red)
 		{
-			num = redLevel;
-			text = "Red";
+			level = redLevel;
+			colour = "Red";
 		}
 		else
 		{
@@ -106,18 +105,16 @@ public class PlayerWeaponSystem : MonoBehaviour
 		// Levels are stored in hundreds, so only the hundreds digit picks the tier: 250 gives 2,
 		// 399 gives 3. A value under 100 or of 500 and above matches no tier and leaves the guns
 		// as they were.
-		num = Mathf.FloorToInt((float)num * 0.01f);
-		int num2 = num;
-		if (num2 == 1)
+		int tier = Mathf.FloorToInt(level * 0.01f);
+		if (tier == 1)
 		{
-			string text2 = text;
-			if (text2 != null)
+			if (colour != null)
 			{
-				if (!(text2 == "Red"))
+				if (!(colour == "Red"))
 				{
-					if (!(text2 == "Blue"))
+					if (!(colour == "Blue"))
 					{
-						if (!(text2 == "Green"))
+						if (!(colour == "Green"))
 						{
 							return;
 						}
@@ -150,12 +147,11 @@ public class PlayerWeaponSystem : MonoBehaviour
 			}
 			return;
 		}
-		if (num2 == 2)
+		if (tier == 2)
 		{
-			string text3 = text;
-			if (text3 != null)
+			if (colour != null)
 			{
-				if (text3 == "Red")
+				if (colour == "Red")
 				{
 					myWeapons[0].SetAmmoType1("WeaponRedShot");
 					myWeapons[0].SetAmmoType2("WeaponRedBigShot");
@@ -169,7 +165,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 					myWeapons[4].enabled = false;
 					return;
 				}
-				if (text3 == "Blue")
+				if (colour == "Blue")
 				{
 					myWeapons[0].SetAmmoType1("WeaponBlueShot");
 					myWeapons[0].SetAmmoType2("WeaponBlueBigShot");
@@ -183,7 +179,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 					myWeapons[4].enabled = false;
 					return;
 				}
-				if (text3 == "Green")
+				if (colour == "Green")
 				{
 					myWeapons[0].SetAmmoType1("WeaponGreenShot");
 					myWeapons[0].SetAmmoType2("WeaponGreenBigShot");
@@ -200,12 +196,11 @@ public class PlayerWeaponSystem : MonoBehaviour
 			}
 			return;
 		}
-		if (num2 == 3)
+		if (tier == 3)
 		{
-			string text4 = text;
-			if (text4 != null)
+			if (colour != null)
 			{
-				if (text4 == "Red")
+				if (colour == "Red")
 				{
 					myWeapons[0].SetAmmoType1("WeaponRedMidShot");
 					myWeapons[0].SetAmmoType2("WeaponRedBigShot");
@@ -219,7 +214,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 					myWeapons[4].enabled = false;
 					return;
 				}
-				if (text4 == "Blue")
+				if (colour == "Blue")
 				{
 					myWeapons[0].SetAmmoType1("WeaponBlueMidShot");
 					myWeapons[0].SetAmmoType2("WeaponBlueBigShot");
@@ -233,7 +228,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 					myWeapons[4].enabled = false;
 					return;
 				}
-				if (text4 == "Green")
+				if (colour == "Green")
 				{
 					myWeapons[0].SetAmmoType1("WeaponGreenMidShot");
 					myWeapons[0].SetAmmoType2("WeaponGreenBigShot");
@@ -250,12 +245,11 @@ public class PlayerWeaponSystem : MonoBehaviour
 			}
 			return;
 		}
-		if (num2 == 4)
+		if (tier == 4)
 		{
-			string text5 = text;
-			if (text5 != null)
+			if (colour != null)
 			{
-				if (text5 == "Red")
+				if (colour == "Red")
 				{
 					myWeapons[0].SetAmmoType1("WeaponRedMidShot");
 					myWeapons[0].SetAmmoType2("WeaponRedBigShot");
@@ -273,7 +267,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 					myWeapons[4].SetAmmoType2("none");
 					return;
 				}
-				if (text5 == "Blue")
+				if (colour == "Blue")
 				{
 					myWeapons[0].SetAmmoType1("WeaponBlueMidShot");
 					myWeapons[0].SetAmmoType2("WeaponBlueBigShot");
@@ -291,7 +285,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 					myWeapons[4].SetAmmoType2("none");
 					return;
 				}
-				if (text5 == "Green")
+				if (colour == "Green")
 				{
 					myWeapons[0].SetAmmoType1("WeaponGreenMidShot");
 					myWeapons[0].SetAmmoType2("WeaponGreenBigShot");
