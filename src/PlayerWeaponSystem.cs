@@ -328,10 +328,9 @@ public class PlayerWeaponSystem : MonoBehaviour
 				{
 					mySounds.PlayMe(1, 0.5f);
 				}
-				ShootShip[] array = myWeapons;
 				// After a charged shot, every gun starts its recharge, disabled ones included, so
 				// normal fire does not follow in the same burst.
-				foreach (ShootShip shootShip in array)
+				foreach (ShootShip shootShip in myWeapons)
 				{
 					shootShip.Recharge();
 				}
@@ -339,8 +338,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 		}
 		else if (myCharge.GetEnergy() != myCharge.GetMaxEnergy())
 		{
-			ShootShip[] array2 = myWeapons;
-			foreach (ShootShip shootShip2 in array2)
+			foreach (ShootShip shootShip2 in myWeapons)
 			{
 				if (shootShip2.GetAttackTimer() == 0 && shootShip2.enabled)
 				{
@@ -355,11 +353,10 @@ public class PlayerWeaponSystem : MonoBehaviour
 					// earlier projectile or null.
 					if (weaponType == EnumWeaponType.Red)
 					{
-						PlayerMissileControl playerMissileControl = null;
 						// The missile component is read from the last projectile created in this
 						// call. Every Red slot in use has a real ammo type, so the component
 						// belongs to this gun's missile.
-						playerMissileControl = (PlayerMissileControl)gameObject.GetComponent(typeof(PlayerMissileControl));
+						PlayerMissileControl playerMissileControl = (PlayerMissileControl)gameObject.GetComponent(typeof(PlayerMissileControl));
 						// Slots are matched by GameObject name, not by reference. Slots 1 and 3
 						// drift one way, 2 and 4 the other way, and 3 and 4 drift faster than 1
 						// and 2.
@@ -429,13 +426,13 @@ public class PlayerWeaponSystem : MonoBehaviour
 		}
 		// The roll is cleared only on the last projectile spawned in this call. Projectiles
 		// spawned earlier in the loop keep their gun's full rotation.
-		if ((bool)gameObject)
+		if (gameObject)
 		{
-			Quaternion quaternion = gameObject.gameObject.transform.rotation;
+			Quaternion quaternion = gameObject.transform.rotation;
 			// This zeroes a raw quaternion component without renormalising it, so the resulting
 			// rotation is not a pure removal of the Z angle.
 			quaternion.z = 0f;
-			gameObject.gameObject.transform.rotation = quaternion;
+			gameObject.transform.rotation = quaternion;
 		}
 		// Energy is reset on every call, including frames where nothing fired. While fire is held,
 		// Attack runs each frame, so a charge can only be released on the first frame it reaches
@@ -466,12 +463,11 @@ public class PlayerWeaponSystem : MonoBehaviour
 
 	public virtual void LaserOff()
 	{
-		ShootShip[] array = myWeapons;
-		foreach (ShootShip shootShip in array)
+		foreach (ShootShip shootShip in myWeapons)
 		{
 			// A LaserCanon child is looked up on every slot, so any gun carrying one is switched
 			// off, not only the ones that fired.
-			if ((bool)shootShip.gameObject.transform.Find("LaserCanon") && !laserOn)
+			if (shootShip.gameObject.transform.Find("LaserCanon") && !laserOn)
 			{
 				myLaser = (PlayerWeaponLaser)shootShip.gameObject.transform.Find("LaserCanon").GetComponent(typeof(PlayerWeaponLaser));
 				myLaser.SetActived(false);
