@@ -310,7 +310,7 @@ public class PlayerWeaponSystem : MonoBehaviour
 
 	public virtual void Attack()
 	{
-		GameObject gameObject = null;
+		GameObject projectile = null;
 		// The guns are reconfigured before every shot, so a colour change or level change made
 		// through mySys takes effect on the next Attack without any separate call.
 		ConfigWeaponSystem();
@@ -320,8 +320,8 @@ public class PlayerWeaponSystem : MonoBehaviour
 		{
 			if (myWeapons[0].GetAttackTimer() == 0 && myWeapons[0].ammoType2 != "none")
 			{
-				gameObject = UnityEngine.Object.Instantiate(Resources.Load("_Projectiles/" + myWeapons[0].ammoType2), myWeapons[0].gameObject.transform.position, myWeapons[0].gameObject.transform.rotation) as GameObject;
-				gameObject.name = myWeapons[0].ammoType2;
+				projectile = UnityEngine.Object.Instantiate(Resources.Load("_Projectiles/" + myWeapons[0].ammoType2), myWeapons[0].gameObject.transform.position, myWeapons[0].gameObject.transform.rotation) as GameObject;
+				projectile.name = myWeapons[0].ammoType2;
 				// The charged-shot sound is muted while a laser is running. laserOn is false at
 				// this point unless it was set earlier in the same frame.
 				if (!laserOn)
@@ -338,73 +338,73 @@ public class PlayerWeaponSystem : MonoBehaviour
 		}
 		else if (myCharge.GetEnergy() != myCharge.GetMaxEnergy())
 		{
-			foreach (ShootShip shootShip2 in myWeapons)
+			foreach (ShootShip gun in myWeapons)
 			{
-				if (shootShip2.GetAttackTimer() == 0 && shootShip2.enabled)
+				if (gun.GetAttackTimer() == 0 && gun.enabled)
 				{
-					if (shootShip2.ammoType1 != "none")
+					if (gun.ammoType1 != "none")
 					{
-						gameObject = UnityEngine.Object.Instantiate(Resources.Load("_Projectiles/" + shootShip2.ammoType1), shootShip2.gameObject.transform.position, shootShip2.gameObject.transform.rotation) as GameObject;
-						gameObject.name = shootShip2.ammoType1;
-						shootShip2.Recharge();
+						projectile = UnityEngine.Object.Instantiate(Resources.Load("_Projectiles/" + gun.ammoType1), gun.gameObject.transform.position, gun.gameObject.transform.rotation) as GameObject;
+						projectile.name = gun.ammoType1;
+						gun.Recharge();
 					}
 					// This block runs for every ready, enabled gun, even when its ammoType1 is
-					// "none" and nothing was spawned. In that case gameObject still holds an
+					// "none" and nothing was spawned. In that case projectile still holds an
 					// earlier projectile or null.
 					if (weaponType == EnumWeaponType.Red)
 					{
 						// The missile component is read from the last projectile created in this
 						// call. Every Red slot in use has a real ammo type, so the component
 						// belongs to this gun's missile.
-						PlayerMissileControl playerMissileControl = (PlayerMissileControl)gameObject.GetComponent(typeof(PlayerMissileControl));
+						PlayerMissileControl playerMissileControl = (PlayerMissileControl)projectile.GetComponent(typeof(PlayerMissileControl));
 						// Slots are matched by GameObject name, not by reference. Slots 1 and 3
 						// drift one way, 2 and 4 the other way, and 3 and 4 drift faster than 1
 						// and 2.
-						if (shootShip2.gameObject.name == myWeapons[2].gameObject.name)
+						if (gun.gameObject.name == myWeapons[2].gameObject.name)
 						{
 							playerMissileControl.SetXspeed(-2f);
 						}
-						if (shootShip2.gameObject.name == myWeapons[4].gameObject.name)
+						if (gun.gameObject.name == myWeapons[4].gameObject.name)
 						{
 							playerMissileControl.SetXspeed(-3f);
 						}
-						if (shootShip2.gameObject.name == myWeapons[1].gameObject.name)
+						if (gun.gameObject.name == myWeapons[1].gameObject.name)
 						{
 							playerMissileControl.SetXspeed(2f);
 						}
-						if (shootShip2.gameObject.name == myWeapons[3].gameObject.name)
+						if (gun.gameObject.name == myWeapons[3].gameObject.name)
 						{
 							playerMissileControl.SetXspeed(3f);
 						}
 						// Side missile guns fire more slowly than the main gun. The main gun's
 						// cooldown rises from 0.3 to 0.5 once the red level reaches 300, the tier
 						// where it switches to the mid shot.
-						if (shootShip2.gameObject.name != myWeapons[0].gameObject.name)
+						if (gun.gameObject.name != myWeapons[0].gameObject.name)
 						{
-							shootShip2.coolDown = 0.75f;
+							gun.coolDown = 0.75f;
 						}
 						else if (mySys.GetRedLevel() >= 300)
 						{
-							shootShip2.coolDown = 0.5f;
+							gun.coolDown = 0.5f;
 						}
 						else
 						{
-							shootShip2.coolDown = 0.3f;
+							gun.coolDown = 0.3f;
 						}
 					}
 					else if (weaponType == EnumWeaponType.Blue)
 					{
 						// In Blue mode the side slots spawn nothing ("none") and contribute only
 						// through a LaserCanon child, if they have one.
-						if (shootShip2.gameObject.transform.Find("LaserCanon"))
+						if (gun.gameObject.transform.Find("LaserCanon"))
 						{
-							myLaser = (PlayerWeaponLaser)shootShip2.gameObject.transform.Find("LaserCanon").GetComponent(typeof(PlayerWeaponLaser));
+							myLaser = (PlayerWeaponLaser)gun.gameObject.transform.Find("LaserCanon").GetComponent(typeof(PlayerWeaponLaser));
 							myLaser.SetActived(true);
 							myLaser.SetCoolDown(0.25f);
 						}
-						if (shootShip2.gameObject.name == myWeapons[0].gameObject.name)
+						if (gun.gameObject.name == myWeapons[0].gameObject.name)
 						{
-							shootShip2.coolDown = 0.25f;
+							gun.coolDown = 0.25f;
 						}
 						// Setting this flag keeps Update from calling LaserOff in this frame.
 						// Update clears the flag at the start of every frame, so the laser stays
@@ -413,11 +413,11 @@ public class PlayerWeaponSystem : MonoBehaviour
 					}
 					else
 					{
-						shootShip2.coolDown = 0.15f;
+						gun.coolDown = 0.15f;
 					}
 					// Only the gun named "GunMain" plays the shot sound, so several guns firing
 					// together make one sound rather than a stack of them.
-					if (shootShip2.gameObject.name == "GunMain")
+					if (gun.gameObject.name == "GunMain")
 					{
 						mySounds.PlayMe(0, 0.3f);
 					}
@@ -426,13 +426,13 @@ public class PlayerWeaponSystem : MonoBehaviour
 		}
 		// The roll is cleared only on the last projectile spawned in this call. Projectiles
 		// spawned earlier in the loop keep their gun's full rotation.
-		if (gameObject)
+		if (projectile)
 		{
-			Quaternion quaternion = gameObject.transform.rotation;
+			Quaternion rotation = projectile.transform.rotation;
 			// This zeroes a raw quaternion component without renormalising it, so the resulting
 			// rotation is not a pure removal of the Z angle.
-			quaternion.z = 0f;
-			gameObject.transform.rotation = quaternion;
+			rotation.z = 0f;
+			projectile.transform.rotation = rotation;
 		}
 		// Energy is reset on every call, including frames where nothing fired. While fire is held,
 		// Attack runs each frame, so a charge can only be released on the first frame it reaches
@@ -445,12 +445,12 @@ public class PlayerWeaponSystem : MonoBehaviour
 		// The colour cycle is Blue to Red to Green to Blue. Any other value, including Green, goes
 		// to Blue. Only mySys is updated here; weaponType is refreshed on the next
 		// ConfigWeaponSystem.
-		EnumWeaponType weaponType = mySys.GetWeaponType();
-		if (weaponType == EnumWeaponType.Blue)
+		EnumWeaponType currentType = mySys.GetWeaponType();
+		if (currentType == EnumWeaponType.Blue)
 		{
 			mySys.SetWeaponType(EnumWeaponType.Red);
 		}
-		else if (weaponType == EnumWeaponType.Red)
+		else if (currentType == EnumWeaponType.Red)
 		{
 			mySys.SetWeaponType(EnumWeaponType.Green);
 		}
