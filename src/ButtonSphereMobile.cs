@@ -60,11 +60,11 @@ public class ButtonSphereMobile : MonoBehaviour
 		// Indexes 4–6 of texturesFireButton are the joystick face for each ship; 1–3 are the
 		// active fire texture and 0 is the idle one.
 		if(myShip == "battleray")
-			((GUITexture)this.GetComponent(typeof(GUITexture))).texture = texturesFireButton[4];
+			myTex.texture = texturesFireButton[4];
 		else if(myShip == "bluebird")
-			((GUITexture)this.GetComponent(typeof(GUITexture))).texture = texturesFireButton[5];
+			myTex.texture = texturesFireButton[5];
 		else
-			((GUITexture)this.GetComponent(typeof(GUITexture))).texture = texturesFireButton[6];
+			myTex.texture = texturesFireButton[6];
 	}
 	
 	public virtual void Update ()
@@ -80,9 +80,7 @@ public class ButtonSphereMobile : MonoBehaviour
 			//if for Began or moved, update spark pos
 			if(touch1.phase == TouchPhase.Began || touch1.phase == TouchPhase.Moved){
 			
-				Vector3 newSpark;
-				newSpark = new Vector3();
-				newSpark = GetSparkPosition(touch1.position);
+				Vector3 newSpark = GetSparkPosition(touch1.position);
 				
 				//if for inside the button, update the spark position
 				if(myTex.HitTest(touch1.position)){
@@ -132,19 +130,12 @@ public class ButtonSphereMobile : MonoBehaviour
 	//Get position of the spakr in %
 	public  virtual Vector3 GetSparkPosition (Vector3 touchPos)
 	{
-		float newX;
-		newX=0;
-		float newZ;
-		newZ=0;
-		float newY;
-		newY=0;
-		
 		// Divides by screen size to get fractions from 0 to 1. For example, touch x 480 on a
 		// 1920-wide screen gives 0.25.
-		newX = touchPos.x * Mathf.Pow(Screen.width, -1);
-		newZ =  touchPos.y * Mathf.Pow(Screen.height, -1);
+		float newX = touchPos.x * Mathf.Pow(Screen.width, -1);
+		float newZ =  touchPos.y * Mathf.Pow(Screen.height, -1);
 		// z is fixed at 5.
-		newY = 5;
+		float newY = 5;
 		
 		return new Vector3(newX, newZ, newY);
 	}
@@ -152,20 +143,13 @@ public class ButtonSphereMobile : MonoBehaviour
 	//Get the X and Z values for movement, -1 to 1
 	public  virtual Vector3 GetMoveDirection (Vector3 touchPos)
 	{
-		float verticalValue;
-		verticalValue=0;
+		float verticalValue=0;
 		
-		float horizontalValue;
-		horizontalValue=0;
+		float horizontalValue=0;
 		
 		 //Center dead zone
-		float xLimite;
-		xLimite = 0;
-		float yLimite;
-		yLimite = 0;
-		
-		xLimite = 0.03F;
-		yLimite = 0.015F;
+		float xLimite = 0.03F;
+		float yLimite = 0.015F;
 		
 		//Turn on the spark when you touch the screen
 		if(!sparkTex.enabled)
