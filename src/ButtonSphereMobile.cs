@@ -133,19 +133,19 @@ public class ButtonSphereMobile : MonoBehaviour
 		// Divides by screen size to get fractions from 0 to 1. For example, touch x 480 on a
 		// 1920-wide screen gives 0.25.
 		float newX = touchPos.x * Mathf.Pow(Screen.width, -1);
-		float newZ =  touchPos.y * Mathf.Pow(Screen.height, -1);
+		float newY =  touchPos.y * Mathf.Pow(Screen.height, -1);
 		// z is fixed at 5.
-		float newY = 5;
+		float newZ = 5;
 		
-		return new Vector3(newX, newZ, newY);
+		return new Vector3(newX, newY, newZ);
 	}
 	
 	//Get the X and Z values for movement, -1 to 1
 	public  virtual Vector3 GetMoveDirection (Vector3 touchPos)
 	{
-		float verticalValue=0;
+		float moveX=0;
 		
-		float horizontalValue=0;
+		float moveZ=0;
 		
 		 //Center dead zone
 		float xLimite = 0.03F;
@@ -155,77 +155,77 @@ public class ButtonSphereMobile : MonoBehaviour
 		if(!sparkTex.enabled)
 			sparkTex.enabled = true;
 		
-		//FOR HORIZONTALVALUE
+		//FOR moveX
 		//Horizontal move calc
 		//Move left
 		if(touchPos.x < xCenter - xLimite && touchPos.x > 0.1F){
 			// Left side maps x from 0.1 up to 0.23 onto -1 up to about -0.61, with speedFactor 3.
 			// There is a jump to 0 at the dead zone edge.
-			verticalValue = (touchPos.x - 0.1F) * speedFactor - 1;
+			moveX = (touchPos.x - 0.1F) * speedFactor - 1;
 		}else{
 			//Move right
 			if(touchPos.x > xCenter + xLimite && touchPos.x < 0.475F){
 				// Right side: x 0.3 gives (0.3-0.26)*6 = 0.24, and x 0.425 reaches 0.99. Values
 				// above 1 are clamped further down.
-				verticalValue = (touchPos.x - xCenter) * speedFactor *2;
+				moveX = (touchPos.x - xCenter) * speedFactor *2;
 			}else{
 				//Full left
 				if(touchPos.x <= 0.1F){
-					verticalValue = -1;
+					moveX = -1;
 				}else{
 					//Full right
 					if(touchPos.x >= 0.475F && touchPos.x < 0.5F){
-						verticalValue = 1;
+						moveX = 1;
 					}else
-						verticalValue = 0;
+						moveX = 0;
 				}
 			}
 		}
 		
-		//FOR HORIZONTALVALUE
+		//FOR moveZ
 		//Vertical calc
 		//Move up
 		if(touchPos.y < yCenter - yLimite && touchPos.y > 0){
 			// Below centre: y 0.05 gives 0.05*6-1 = -0.7, and y near 0.115 gives about -0.31.
 			// There is no full-down clamp for y <= 0.
-			horizontalValue = (touchPos.y) * speedFactor*2 - 1;
+			moveZ = (touchPos.y) * speedFactor*2 - 1;
 		}else{
 			//Move down
 			if(touchPos.y > yCenter + yLimite && touchPos.y < 0.3F){
 				// Above centre: y 0.2 gives (0.2-0.13)*6 = 0.42, and y 0.29 gives 0.96.
-				horizontalValue = (touchPos.y - yCenter) * speedFactor *2;
+				moveZ = (touchPos.y - yCenter) * speedFactor *2;
 			}else{
 				//Full down
 				if(touchPos.y >= 0.3F && touchPos.y < 0.5F){
-					horizontalValue = 1;
+					moveZ = 1;
 				}else
-					horizontalValue = 0;
+					moveZ = 0;
 			}
 		}
 		
 		//Turn off the spark when you stop the move
-		if(verticalValue == 0 && horizontalValue == 0)
+		if(moveX == 0 && moveZ == 0)
 			sparkTex.enabled = false;
 		
 		//limits the move area to avoid shooting or changing weapons
 		if(touchPos.y > 0.4F){
-			verticalValue = 0;
-			horizontalValue = 0;
+			moveX = 0;
+			moveZ = 0;
 			sparkTex.enabled = false;
 		}
 		if(touchPos.x > 0.5F){
-			verticalValue = 0;
-			horizontalValue = 0;
+			moveX = 0;
+			moveZ = 0;
 			sparkTex.enabled = false;
 		}
 		
 		//Make sure its the limit
-		if(horizontalValue > 1)
-			horizontalValue = 1;
-		if(verticalValue > 1)
-			verticalValue = 1;
+		if(moveZ > 1)
+			moveZ = 1;
+		if(moveX > 1)
+			moveX = 1;
 		
-		return new Vector3(verticalValue, 0, horizontalValue);
+		return new Vector3(moveX, 0, moveZ);
 	}
 	
 	
