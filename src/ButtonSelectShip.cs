@@ -45,13 +45,11 @@ public class ButtonSelectShip : MonoBehaviour
 	
 	public virtual void OnMouseDown ()
 	{
-		bool onWarning;
-		onWarning = false;
 		// While GUIselectShip reports a selection, clicks are ignored so the choice can't change.
-		onWarning = ((GUIselectShip)GameObject.Find("FaseDados").GetComponent(typeof(GUIselectShip))).GetSelected();
+		bool onWarning = ((GUIselectShip)GameObject.Find("FaseDados").GetComponent(typeof(GUIselectShip))).GetSelected();
 		
 		// Clicking the ship already chosen does nothing and plays no sound.
-		if(((string)mySys.GetPlayerShip() != myShipID && !onWarning)){
+		if(mySys.GetPlayerShip() != myShipID && !onWarning){
 			mySys.SetPlayerShip(myShipID);
 			SetTexture();
 			optionA.SetTexture();
@@ -62,7 +60,7 @@ public class ButtonSelectShip : MonoBehaviour
 	
 	public  virtual void SetTexture ()
 	{
-		if(myShipID == (string)mySys.GetPlayerShip()){
+		if(myShipID == mySys.GetPlayerShip()){
 			// Only the selected button refreshes the pilot and ship images; the grey buttons leave
 			// them alone.
 			this.guiTexture.texture = imageColor;
@@ -76,7 +74,7 @@ public class ButtonSelectShip : MonoBehaviour
 	{
 		// Any id other than "battleray" or "bluebird" falls through to the Bork pilot and the
 		// lasermark model.
-		if((string) mySys.GetPlayerShip() == "battleray"){
+		if(mySys.GetPlayerShip() == "battleray"){
 			fullLand.enabled = true;
 			fullBork.enabled = false;
 			fullMerien.enabled = false;
@@ -85,7 +83,7 @@ public class ButtonSelectShip : MonoBehaviour
 			shipBork.enabled = false;
 			shipMerien.enabled = false;
 		}else{
-			if((string) mySys.GetPlayerShip() == "bluebird"){
+			if(mySys.GetPlayerShip() == "bluebird"){
 				fullLand.enabled = false;
 				fullBork.enabled = false;
 				fullMerien.enabled = true;

@@ -125,7 +125,7 @@ public class ButtonSelectShipMobile : MonoBehaviour
 	
 	public  virtual void FullPilotImage ()
 	{
-		if((string) mySys.GetPlayerShip() == "battleray"){
+		if(mySys.GetPlayerShip() == "battleray"){
 			fullLand.enabled = true;
 			fullBork.enabled = false;
 			fullMerien.enabled = false;
@@ -134,7 +134,7 @@ public class ButtonSelectShipMobile : MonoBehaviour
 			shipBork.enabled = false;
 			shipMerien.enabled = false;
 		}else{
-			if((string) mySys.GetPlayerShip() == "bluebird"){
+			if(mySys.GetPlayerShip() == "bluebird"){
 				fullLand.enabled = false;
 				fullBork.enabled = false;
 				fullMerien.enabled = true;

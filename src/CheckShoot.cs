@@ -18,7 +18,7 @@ public class CheckShoot : MonoBehaviour {
 
 		// TutorialEnemy finds this object by this exact name, so it must not change.
 		name = "CheckShoot";
-		transform.transform.position = new Vector3(0, 4, 100);
+		transform.position = new Vector3(0, 4, 100);
 		enemyNumber = 5;
 		NewText(enemyNumber);
 	}

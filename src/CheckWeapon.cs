@@ -51,8 +51,7 @@ public class CheckWeapon : MonoBehaviour {
 			for(int i=0;i<Input.touches.Length;i++){
 				touch1 = Input.touches[i];
 				if(touch1.phase == TouchPhase.Began || touch1.phase == TouchPhase.Moved){
-					Vector3 vt = new Vector3();
-					vt = buttonSphereMobile.GetSparkPosition(touch1.position);
+					Vector3 vt = buttonSphereMobile.GetSparkPosition(touch1.position);
 					
 					if(touch1.phase == TouchPhase.Began)
 						if(!(vt.x <= 0.5f || vt.x >= 0.7f || vt.y >= 0.4f )){

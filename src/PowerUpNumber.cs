@@ -13,15 +13,14 @@ public class PowerUpNumber : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		int level = default(int);
-		level = 1;
+		int level = 1;
 		if (!this.mySys)
 		{
 			return;
 		}
 		// The parent's name picks the colour; any name other than PowerRed or PowerBlue reads
 		// green.
-		string n = ((UnityEngine.Component)this.transform.parent).gameObject.name;
+		string n = this.transform.parent.gameObject.name;
 		if (n == "PowerRed")
 		{
 			level = this.mySys.GetRedLevel();
