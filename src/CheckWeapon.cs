@@ -51,10 +51,10 @@ public class CheckWeapon : MonoBehaviour {
 			for(int i=0;i<Input.touches.Length;i++){
 				touch1 = Input.touches[i];
 				if(touch1.phase == TouchPhase.Began || touch1.phase == TouchPhase.Moved){
-					Vector3 vt = buttonSphereMobile.GetSparkPosition(touch1.position);
+					Vector3 spark = buttonSphereMobile.GetSparkPosition(touch1.position);
 					
 					if(touch1.phase == TouchPhase.Began)
-						if(!(vt.x <= 0.5f || vt.x >= 0.7f || vt.y >= 0.4f )){
+						if(!(spark.x <= 0.5f || spark.x >= 0.7f || spark.y >= 0.4f )){
 							change++;
 							// Capped at 3 so the "DONE: n / 3" text never exceeds the goal.
 							if(change>3) change = 3;

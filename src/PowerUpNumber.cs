@@ -20,12 +20,12 @@ public class PowerUpNumber : UnityEngine.MonoBehaviour
 		}
 		// The parent's name picks the colour; any name other than PowerRed or PowerBlue reads
 		// green.
-		string n = this.transform.parent.gameObject.name;
-		if (n == "PowerRed")
+		string parentName = this.transform.parent.gameObject.name;
+		if (parentName == "PowerRed")
 		{
 			level = this.mySys.GetRedLevel();
 		}
-		else if (n == "PowerBlue")
+		else if (parentName == "PowerBlue")
 		{
 			level = this.mySys.GetBlueLevel();
 		}

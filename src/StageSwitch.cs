@@ -11,7 +11,7 @@ public class StageSwitch : MonoBehaviour
 	bool hacking;
 	float clock;//relógio para progresso de hacker
 	string message;
-	float num = 0;
+	float progress = 0;
 	int stage = 0;
 	QuestCounter questCounter;
 	RotateInTime rotateInTime;
@@ -43,16 +43,16 @@ public class StageSwitch : MonoBehaviour
 			clock+=Time.deltaTime;
 			
 			// Progress reaches 100 after about 3 seconds of hacking, e.g. clock 1.5 gives 50.
-			num = (clock*33.3333f);
-			if(num >100) 
+			progress = (clock*33.3333f);
+			if(progress >100) 
 			{ 
-				num = 100;
+				progress = 100;
 				// Hack clears hacking, so this coroutine starts from a single frame once progress
 				// passes 100.
 				StartCoroutine(Hack());
 			}
-			else if(num<0)num = 0;
-			message = "HACKING ... "+num+" %";
+			else if(progress<0)progress = 0;
+			message = "HACKING ... "+progress+" %";
 		}else
 		{
 			// Leaving the zone drains the clock at the same rate it filled, so re-entering resumes
