@@ -25,7 +25,7 @@ public class ChargeEnergy : MonoBehaviour {
 				// Adds 5 per tick, clamped to maxEnergy; from 0 it reaches 100 in 20 ticks.
 				SetEnergy(energy + 5);
 				// Sound plays only when a tick lands exactly on 100.
-				if(energy == 100) mySounds.PlayMe(5, 0.5f);
+				if(energy == maxEnergy) mySounds.PlayMe(5, 0.5f);
 			}
 		}
 	}
