@@ -32,23 +32,20 @@ public class PulsePosition : UnityEngine.MonoBehaviour
 		this.myVector = this.myVector + new UnityEngine.Vector3(1, 1, 1) * Mathf.Sin(this.myMove * this.speed) * this.delta;
 		if (this.moveX)
 		{
-			float x = originalPosition.x + this.myVector.x;
 			UnityEngine.Vector3 v = this.transform.localPosition;
-			v.x = x;
+			v.x = originalPosition.x + this.myVector.x;
 			this.transform.localPosition = v;
 		}
 		if (this.moveY)
 		{
-			float y = originalPosition.y + this.myVector.y;
 			UnityEngine.Vector3 v = this.transform.localPosition;
-			v.y = y;
+			v.y = originalPosition.y + this.myVector.y;
 			this.transform.localPosition = v;
 		}
 		if (this.moveZ)
 		{
-			float z = originalPosition.z + this.myVector.z;
 			UnityEngine.Vector3 v = this.transform.localPosition;
-			v.z = z;
+			v.z = originalPosition.z + this.myVector.z;
 			this.transform.localPosition = v;
 		}
 	}

@@ -54,9 +54,8 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 		{
 			if (!(this.transform.position.x >= this.finalPosition.x))
 			{
-				float x = this.initialPosition.x;
 				UnityEngine.Vector3 v = this.transform.position;
-				v.x = x;
+				v.x = this.initialPosition.x;
 				this.transform.position = v;
 			}
 		}
@@ -64,9 +63,8 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 		{
 			if (!(this.transform.position.y >= this.finalPosition.y))
 			{
-				float y = this.initialPosition.y;
 				UnityEngine.Vector3 v = this.transform.position;
-				v.y = y;
+				v.y = this.initialPosition.y;
 				this.transform.position = v;
 			}
 		}
@@ -74,9 +72,8 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 		{
 			if (!(this.transform.position.z >= this.finalPosition.z))
 			{
-				float z = this.initialPosition.z;
 				UnityEngine.Vector3 v = this.transform.position;
-				v.z = z;
+				v.z = this.initialPosition.z;
 				this.transform.position = v;
 			}
 		}
@@ -86,9 +83,8 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 		{
 			if (!(this.transform.position.x <= this.finalPosition.x))
 			{
-				float x = this.initialPosition.x;
 				UnityEngine.Vector3 v = this.transform.position;
-				v.x = x;
+				v.x = this.initialPosition.x;
 				this.transform.position = v;
 			}
 		}
@@ -96,9 +92,8 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 		{
 			if (!(this.transform.position.y <= this.finalPosition.y))
 			{
-				float y = this.initialPosition.y;
 				UnityEngine.Vector3 v = this.transform.position;
-				v.y = y;
+				v.y = this.initialPosition.y;
 				this.transform.position = v;
 			}
 		}
@@ -106,9 +101,8 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 		{
 			if (!(this.transform.position.z <= this.finalPosition.z))
 			{
-				float z = this.initialPosition.z;
 				UnityEngine.Vector3 v = this.transform.position;
-				v.z = z;
+				v.z = this.initialPosition.z;
 				this.transform.position = v;
 			}
 		}

@@ -28,33 +28,27 @@ public class ScaleInTime : UnityEngine.MonoBehaviour
 			// stop wherever they are when x arrives, and the last step can overshoot.
 			if (!(this.transform.localScale.x >= this.finalScale.x))
 			{
-				float x = this.transform.localScale.x + this.speed * Time.deltaTime;
 				UnityEngine.Vector3 v = this.transform.localScale;
-				v.x = x;
+				v.x += this.speed * Time.deltaTime;
 				this.transform.localScale = v;
-				float y = this.transform.localScale.y + this.speed * Time.deltaTime;
 				UnityEngine.Vector3 v2 = this.transform.localScale;
-				v2.y = y;
+				v2.y += this.speed * Time.deltaTime;
 				this.transform.localScale = v2;
-				float z = this.transform.localScale.z + this.speed * Time.deltaTime;
 				UnityEngine.Vector3 v3 = this.transform.localScale;
-				v3.z = z;
+				v3.z += this.speed * Time.deltaTime;
 				this.transform.localScale = v3;
 			}
 		}
 		else if (!(this.transform.localScale.x <= this.finalScale.x))
 		{
-			float x = this.transform.localScale.x - this.speed * Time.deltaTime;
 			UnityEngine.Vector3 v = this.transform.localScale;
-			v.x = x;
+			v.x -= this.speed * Time.deltaTime;
 			this.transform.localScale = v;
-			float y = this.transform.localScale.y - this.speed * Time.deltaTime;
 			UnityEngine.Vector3 v2 = this.transform.localScale;
-			v2.y = y;
+			v2.y -= this.speed * Time.deltaTime;
 			this.transform.localScale = v2;
-			float z = this.transform.localScale.z - this.speed * Time.deltaTime;
 			UnityEngine.Vector3 v3 = this.transform.localScale;
-			v3.z = z;
+			v3.z -= this.speed * Time.deltaTime;
 			this.transform.localScale = v3;
 		}
 	}

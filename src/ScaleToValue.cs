@@ -60,9 +60,8 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 				// A target of zero freezes that axis; it is never scaled toward 0.
 				if (this.finalScaleX != 0)
 				{
-					float x = this.transform.localScale.x + this.speed * Time.deltaTime;
 					UnityEngine.Vector3 v = this.transform.localScale;
-					v.x = x;
+					v.x += this.speed * Time.deltaTime;
 					this.transform.localScale = v;
 				}
 			}
@@ -73,9 +72,8 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleY != 0)
 				{
-					float y = this.transform.localScale.y + this.speed * Time.deltaTime;
 					UnityEngine.Vector3 v2 = this.transform.localScale;
-					v2.y = y;
+					v2.y += this.speed * Time.deltaTime;
 					this.transform.localScale = v2;
 				}
 			}
@@ -86,9 +84,8 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleZ != 0)
 				{
-					float z = this.transform.localScale.z + this.speed * Time.deltaTime;
 					UnityEngine.Vector3 v3 = this.transform.localScale;
-					v3.z = z;
+					v3.z += this.speed * Time.deltaTime;
 					this.transform.localScale = v3;
 				}
 			}
@@ -100,9 +97,8 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleX != 0)
 				{
-					float x = this.transform.localScale.x - this.speed * Time.deltaTime;
 					UnityEngine.Vector3 v = this.transform.localScale;
-					v.x = x;
+					v.x -= this.speed * Time.deltaTime;
 					this.transform.localScale = v;
 				}
 			}
@@ -113,9 +109,8 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleY != 0)
 				{
-					float y = this.transform.localScale.y - this.speed * Time.deltaTime;
 					UnityEngine.Vector3 v2 = this.transform.localScale;
-					v2.y = y;
+					v2.y -= this.speed * Time.deltaTime;
 					this.transform.localScale = v2;
 				}
 			}
@@ -126,9 +121,8 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleZ != 0)
 				{
-					float z = this.transform.localScale.z - this.speed * Time.deltaTime;
 					UnityEngine.Vector3 v3 = this.transform.localScale;
-					v3.z = z;
+					v3.z -= this.speed * Time.deltaTime;
 					this.transform.localScale = v3;
 				}
 			}
