@@ -31,12 +31,12 @@ public class ScaleInTime : UnityEngine.MonoBehaviour
 				UnityEngine.Vector3 v = this.transform.localScale;
 				v.x += this.speed * Time.deltaTime;
 				this.transform.localScale = v;
-				UnityEngine.Vector3 v2 = this.transform.localScale;
-				v2.y += this.speed * Time.deltaTime;
-				this.transform.localScale = v2;
-				UnityEngine.Vector3 v3 = this.transform.localScale;
-				v3.z += this.speed * Time.deltaTime;
-				this.transform.localScale = v3;
+				v = this.transform.localScale;
+				v.y += this.speed * Time.deltaTime;
+				this.transform.localScale = v;
+				v = this.transform.localScale;
+				v.z += this.speed * Time.deltaTime;
+				this.transform.localScale = v;
 			}
 		}
 		else if (!(this.transform.localScale.x <= this.finalScale.x))
@@ -44,12 +44,12 @@ public class ScaleInTime : UnityEngine.MonoBehaviour
 			UnityEngine.Vector3 v = this.transform.localScale;
 			v.x -= this.speed * Time.deltaTime;
 			this.transform.localScale = v;
-			UnityEngine.Vector3 v2 = this.transform.localScale;
-			v2.y -= this.speed * Time.deltaTime;
-			this.transform.localScale = v2;
-			UnityEngine.Vector3 v3 = this.transform.localScale;
-			v3.z -= this.speed * Time.deltaTime;
-			this.transform.localScale = v3;
+			v = this.transform.localScale;
+			v.y -= this.speed * Time.deltaTime;
+			this.transform.localScale = v;
+			v = this.transform.localScale;
+			v.z -= this.speed * Time.deltaTime;
+			this.transform.localScale = v;
 		}
 	}
 

@@ -72,9 +72,9 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleY != 0)
 				{
-					UnityEngine.Vector3 v2 = this.transform.localScale;
-					v2.y += this.speed * Time.deltaTime;
-					this.transform.localScale = v2;
+					UnityEngine.Vector3 v = this.transform.localScale;
+					v.y += this.speed * Time.deltaTime;
+					this.transform.localScale = v;
 				}
 			}
 		}
@@ -84,9 +84,9 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleZ != 0)
 				{
-					UnityEngine.Vector3 v3 = this.transform.localScale;
-					v3.z += this.speed * Time.deltaTime;
-					this.transform.localScale = v3;
+					UnityEngine.Vector3 v = this.transform.localScale;
+					v.z += this.speed * Time.deltaTime;
+					this.transform.localScale = v;
 				}
 			}
 		}
@@ -109,9 +109,9 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleY != 0)
 				{
-					UnityEngine.Vector3 v2 = this.transform.localScale;
-					v2.y -= this.speed * Time.deltaTime;
-					this.transform.localScale = v2;
+					UnityEngine.Vector3 v = this.transform.localScale;
+					v.y -= this.speed * Time.deltaTime;
+					this.transform.localScale = v;
 				}
 			}
 		}
@@ -121,9 +121,9 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 			{
 				if (this.finalScaleZ != 0)
 				{
-					UnityEngine.Vector3 v3 = this.transform.localScale;
-					v3.z -= this.speed * Time.deltaTime;
-					this.transform.localScale = v3;
+					UnityEngine.Vector3 v = this.transform.localScale;
+					v.z -= this.speed * Time.deltaTime;
+					this.transform.localScale = v;
 				}
 			}
 		}
