@@ -49,7 +49,7 @@ public class LoadLevel : MonoBehaviour
 	public virtual void ReTry()
 	{
 		// A retry restarts the current level with zero points, 3 lives and a reset weapon system.
-		mySys.SetPontos((double) 0);
+		mySys.SetPontos(0);
 		mySys.SetLives(3);                
 		mySys.ResetWeaponSystem();
 		goNext(mySys.GetLevel());
@@ -127,7 +127,7 @@ public class LoadLevel : MonoBehaviour
 		AudioSource audio = null;
 		audio = ((AudioSource) (children.GetComponent(typeof(AudioSource))));
 		// Does nothing when the IntroMusic object has no AudioSource.
-		if ((bool)audio)
+		if (audio)
 		{
 			audio.enabled = b;
 			if (b && !audio.isPlaying)

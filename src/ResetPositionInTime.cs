@@ -79,7 +79,7 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 		}
 		// Travelling up an axis, passing above the target snaps it back; each axis wraps
 		// independently.
-		if (!(bool)this.isXBigger)
+		if (!this.isXBigger)
 		{
 			if (!(this.transform.position.x <= this.finalPosition.x))
 			{
@@ -88,7 +88,7 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 				this.transform.position = v;
 			}
 		}
-		if (!(bool)this.isYBigger)
+		if (!this.isYBigger)
 		{
 			if (!(this.transform.position.y <= this.finalPosition.y))
 			{
@@ -97,7 +97,7 @@ public class ResetPositionInTime : UnityEngine.MonoBehaviour
 				this.transform.position = v;
 			}
 		}
-		if (!(bool)this.isZBigger)
+		if (!this.isZBigger)
 		{
 			if (!(this.transform.position.z <= this.finalPosition.z))
 			{

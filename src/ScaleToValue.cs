@@ -55,7 +55,7 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 		// reaches or passes its target; the last step can overshoot by up to speed*deltaTime.
 		if (!(this.transform.localScale.x >= this.finalScaleX))
 		{
-			if ((bool)this.growX)
+			if (this.growX)
 			{
 				// A target of zero freezes that axis; it is never scaled toward 0.
 				if (this.finalScaleX != 0)
@@ -68,7 +68,7 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 		}
 		if (!(this.transform.localScale.y >= this.finalScaleY))
 		{
-			if ((bool)this.growY)
+			if (this.growY)
 			{
 				if (this.finalScaleY != 0)
 				{
@@ -80,7 +80,7 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 		}
 		if (!(this.transform.localScale.z >= this.finalScaleZ))
 		{
-			if ((bool)this.growZ)
+			if (this.growZ)
 			{
 				if (this.finalScaleZ != 0)
 				{
@@ -93,7 +93,7 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 		// The shrinking half mirrors the growing half axis by axis.
 		if (!(this.transform.localScale.x <= this.finalScaleX))
 		{
-			if (!(bool)this.growX)
+			if (!this.growX)
 			{
 				if (this.finalScaleX != 0)
 				{
@@ -105,7 +105,7 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 		}
 		if (!(this.transform.localScale.y <= this.finalScaleY))
 		{
-			if (!(bool)this.growY)
+			if (!this.growY)
 			{
 				if (this.finalScaleY != 0)
 				{
@@ -117,7 +117,7 @@ public class ScaleToValue : UnityEngine.MonoBehaviour
 		}
 		if (!(this.transform.localScale.z <= this.finalScaleZ))
 		{
-			if (!(bool)this.growZ)
+			if (!this.growZ)
 			{
 				if (this.finalScaleZ != 0)
 				{
