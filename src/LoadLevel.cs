@@ -18,8 +18,7 @@ public class LoadLevel : MonoBehaviour
 		{
 			IntroMusic(false);
 		}
-		GameObject who = null;
-		who = ((GameObject) (UnityEngine.Object.Instantiate(Resources.Load("FadeIntro"), this.gameObject.transform.position, Quaternion.identity) as GameObject));
+		GameObject who = UnityEngine.Object.Instantiate(Resources.Load("FadeIntro"), this.gameObject.transform.position, Quaternion.identity) as GameObject;
 		who.name = "FadeIntro";
 		fadeIntro = ((FadeIntro) (who.GetComponent(typeof(FadeIntro))));
 		StartCoroutine_Auto(FadeIn());
@@ -27,9 +26,8 @@ public class LoadLevel : MonoBehaviour
 	
 	public virtual IEnumerator StageClear(string s)
 	{
-		GameObject myText = null;
 		yield return new WaitForSeconds(2f);
-		myText = ((GameObject) (UnityEngine.Object.Instantiate(Resources.Load("TextBox"), this.gameObject.transform.position, Quaternion.identity) as GameObject));
+		GameObject myText = UnityEngine.Object.Instantiate(Resources.Load("TextBox"), this.gameObject.transform.position, Quaternion.identity) as GameObject;
 		if (mySys.GetLanguage() == EnumLanguage.englishUSA)
 		{
 			((GUIstageClear) (myText.GetComponent(typeof(GUIstageClear)))).SetMessage("MISSION COMPLETED!");
@@ -122,10 +120,8 @@ public class LoadLevel : MonoBehaviour
 	
 	public virtual void IntroMusic (bool b)
 	{
-		Transform children = null;
-		children = GameObject.Find("Sistema/IntroMusic").transform;
-		AudioSource audio = null;
-		audio = ((AudioSource) (children.GetComponent(typeof(AudioSource))));
+		Transform children = GameObject.Find("Sistema/IntroMusic").transform;
+		AudioSource audio = ((AudioSource) (children.GetComponent(typeof(AudioSource))));
 		// Does nothing when the IntroMusic object has no AudioSource.
 		if (audio)
 		{
