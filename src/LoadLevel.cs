@@ -18,9 +18,9 @@ public class LoadLevel : MonoBehaviour
 		{
 			IntroMusic(false);
 		}
-		GameObject who = UnityEngine.Object.Instantiate(Resources.Load("FadeIntro"), this.gameObject.transform.position, Quaternion.identity) as GameObject;
-		who.name = "FadeIntro";
-		fadeIntro = ((FadeIntro) (who.GetComponent(typeof(FadeIntro))));
+		GameObject fadeObject = UnityEngine.Object.Instantiate(Resources.Load("FadeIntro"), this.gameObject.transform.position, Quaternion.identity) as GameObject;
+		fadeObject.name = "FadeIntro";
+		fadeIntro = ((FadeIntro) (fadeObject.GetComponent(typeof(FadeIntro))));
 		StartCoroutine_Auto(FadeIn());
 	}
 	
@@ -120,8 +120,8 @@ public class LoadLevel : MonoBehaviour
 	
 	public virtual void IntroMusic (bool b)
 	{
-		Transform children = GameObject.Find("Sistema/IntroMusic").transform;
-		AudioSource audio = ((AudioSource) (children.GetComponent(typeof(AudioSource))));
+		Transform introMusic = GameObject.Find("Sistema/IntroMusic").transform;
+		AudioSource audio = ((AudioSource) (introMusic.GetComponent(typeof(AudioSource))));
 		// Does nothing when the IntroMusic object has no AudioSource.
 		if (audio)
 		{
