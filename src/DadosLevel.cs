@@ -91,12 +91,11 @@ public class DadosLevel : MonoBehaviour {
     }
 
     public virtual float ScreenRes() {
-        float ratio = default(float);
         float height = Screen.height;
         float width = Screen.width;
         // Height over width, so portrait screens give values above 1; 1920 x 1080 gives about
         // 1.78.
-        ratio = height / width;
+        float ratio = height / width;
         screenRatio = ratio;
         Debug.Log(Screen.height + " x " + Screen.width + " actual aspect ratio = " + screenRatio);
         return screenRatio;

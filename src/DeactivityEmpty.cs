@@ -8,7 +8,6 @@ public class DeactivityEmpty : MonoBehaviour {
 	/// Turns itself off once its last child is gone.
 	/// </summary>
 	public virtual void Update () {
-		var l = transform.childCount;
-		if(l==0) gameObject.SetActiveRecursively(false);
+		if(transform.childCount==0) gameObject.SetActiveRecursively(false);
 	}
 }

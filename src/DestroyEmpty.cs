@@ -7,7 +7,6 @@ public class DestroyEmpty : MonoBehaviour {
 	/// Destroys itself once its last child is gone.
 	/// </summary>
 	public virtual void Update () {
-		var l = transform.childCount;
-		if(l==0) Destroy(gameObject);
+		if(transform.childCount==0) Destroy(gameObject);
 	}
 }

@@ -8,8 +8,7 @@ public class DestroyParticles : MonoBehaviour {
 		// Runs only when a particle system is attached; the object is removed when the count
 		// reaches 0.
 		if(particleSystem != null) {
-			var l = particleSystem.particleCount;
-			if (l == 0) Destroy(gameObject);
+			if (particleSystem.particleCount == 0) Destroy(gameObject);
 		}
 	}
 }
