@@ -11,11 +11,11 @@ public class PulseVisible : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		var t = Time.time / this.duration * 2 * 3.1415927f;
-		var act = Mathf.Cos(t) * 0.5f + 0.5f;
+		var angle = Time.time / this.duration * 2 * 3.1415927f;
+		var wave = Mathf.Cos(angle) * 0.5f + 0.5f;
 		// Visible for half of each duration-second cycle; duration 1 gives 0.5 s shown, 0.5 s
 		// hidden.
-		this.renderer.enabled = !(act < 0.5f);
+		this.renderer.enabled = !(wave < 0.5f);
 	}
 
 	/// <summary>
