@@ -16,7 +16,7 @@ public class PulsePosition : UnityEngine.MonoBehaviour
 
 	private UnityEngine.Vector3 myVector;
 
-	private float myMove;
+	private float elapsed;
 
 	public virtual void Start()
 	{
@@ -25,11 +25,11 @@ public class PulsePosition : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		this.myMove = this.myMove + Time.deltaTime;
+		this.elapsed = this.elapsed + Time.deltaTime;
 		this.myVector = UnityEngine.Vector3.zero;
 		// Offset is sin(time*speed)*delta on every axis; only flagged axes take it, each swinging
 		// within ±delta of the stored origin.
-		this.myVector = this.myVector + new UnityEngine.Vector3(1, 1, 1) * Mathf.Sin(this.myMove * this.speed) * this.delta;
+		this.myVector = this.myVector + new UnityEngine.Vector3(1, 1, 1) * Mathf.Sin(this.elapsed * this.speed) * this.delta;
 		if (this.moveX)
 		{
 			UnityEngine.Vector3 v = this.transform.localPosition;
@@ -56,7 +56,7 @@ public class PulsePosition : UnityEngine.MonoBehaviour
 	public virtual void SetPos(UnityEngine.Vector3 pos)
 	{
 		this.originalPosition = pos;
-		this.myMove = 0;
+		this.elapsed = 0;
 	}
 
 	public virtual void Main()
