@@ -75,8 +75,8 @@ public class AIMetalStar : MonoBehaviour {
 	/// Does nothing once the shooter is enabled, so the target is assigned only once per
 	/// activation.
 	/// </summary>
-	public void MyTarget (bool b) {
-		if (b)
+	public void MyTarget (bool aimedFireOn) {
+		if (aimedFireOn)
 			return;
 		if ( GameObject.FindGameObjectWithTag("Player") ) {
 			myLookAt.target =  GameObject.FindGameObjectWithTag("Player").transform;

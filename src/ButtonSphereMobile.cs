@@ -184,18 +184,18 @@ public class ButtonSphereMobile : MonoBehaviour
 		
 		//FOR moveZ
 		//Vertical calc
-		//Move up
+		//Move down
 		if(touchPos.y < yCenter - yLimite && touchPos.y > 0){
 			// Below centre: y 0.05 gives 0.05*6-1 = -0.7, and y near 0.115 gives about -0.31.
 			// There is no full-down clamp for y <= 0.
 			moveZ = (touchPos.y) * speedFactor*2 - 1;
 		}else{
-			//Move down
+			//Move up
 			if(touchPos.y > yCenter + yLimite && touchPos.y < 0.3F){
 				// Above centre: y 0.2 gives (0.2-0.13)*6 = 0.42, and y 0.29 gives 0.96.
 				moveZ = (touchPos.y - yCenter) * speedFactor *2;
 			}else{
-				//Full down
+				//Full up
 				if(touchPos.y >= 0.3F && touchPos.y < 0.5F){
 					moveZ = 1;
 				}else
