@@ -37,8 +37,7 @@ public class GUIbuyNow : MonoBehaviour{
 		GUI.Box(new Rect(MenuWidth*0.5f-150,MenuHeight*0.025f, 300, 30),txt );
 
 
-		string texto=null;
-		texto = "10 LEVELS\nNEW ENEMIES\nNEW SCENARIOS\nNEW BOSSES";
+		string texto = "10 LEVELS\nNEW ENEMIES\nNEW SCENARIOS\nNEW BOSSES";
 		GUI.Box(new Rect(MenuWidth*0.5f,MenuHeight*0.1f, 140, 80),texto );
 		
 		
@@ -78,12 +77,10 @@ public class GUIbuyNow : MonoBehaviour{
 		
 		string result = null;
 		if(mySys.GetLanguage() == EnumLanguage.englishUSA){
-			string key = str;
-			if (key == "exit")
+			if (str == "exit")
 				result = "Exit";
 		}else{
-			string key = str;
-			if (key == "exit")
+			if (str == "exit")
 				result = "Sair";
 			
 		}

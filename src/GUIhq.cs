@@ -28,14 +28,14 @@ public class GUIhq : UnityEngine.MonoBehaviour
         // WaitForSeconds counts scaled time. If an earlier level left timeScale at 0, the
         // two-second wait below and every fade wait would never finish. That is why the scale is
         // reset before the first yield.
-        UnityEngine.Time.timeScale = (float)(1);
+        UnityEngine.Time.timeScale = 1;
         // Skip may start the scene change only once. This flag is cleared here and set by Skip or
         // by stepping past the last page.
         backOnce = false;
         // Both buttons are ignored for two seconds so an early click cannot skip the story before
         // the first page is shown.
         canClick = false;
-        yield return new UnityEngine.WaitForSeconds((float)(2));
+        yield return new UnityEngine.WaitForSeconds(2);
         canClick = true;
         // The cursor is released so the player can click the GUI buttons. Skip locks it again when
         // the scene change starts.
@@ -49,8 +49,8 @@ public class GUIhq : UnityEngine.MonoBehaviour
     /// </summary>
     public void OnGUI()
     {
-        float largura = ((float)(UnityEngine.Screen.width));
-        float altura = ((float)(UnityEngine.Screen.height));
+        float largura = UnityEngine.Screen.width;
+        float altura = UnityEngine.Screen.height;
         UnityEngine.GUI.depth = 1;
         UnityEngine.GUI.skin = menus;
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(largura * 0.03f, altura * 0.94f, largura * 0.2f, altura * 0.05f), GetText("skip"), "opening"))
@@ -307,14 +307,14 @@ public class GUIhq : UnityEngine.MonoBehaviour
             // The swap waits for the fade-out so the new textures and captions appear only while
             // the screen is covered.
             loadLevel.FadeOut();
-            yield return new UnityEngine.WaitForSeconds((float)(2));
+            yield return new UnityEngine.WaitForSeconds(2);
             // SetImages waits one frame before applying, so the swap happens one frame after this
             // line, still under the fade.
             StartCoroutine_Auto(SetImages());
             // FadeIn is started on loadLevel rather than here, so it runs as that component's
             // coroutine.
             loadLevel.StartCoroutine_Auto(loadLevel.FadeIn());
-            yield return new UnityEngine.WaitForSeconds((float)(2));
+            yield return new UnityEngine.WaitForSeconds(2);
             canClick = true;
         }
         else
@@ -348,7 +348,7 @@ public class GUIhq : UnityEngine.MonoBehaviour
         // "FaseDados" object.
         LoadLevel load = ((LoadLevel)(UnityEngine.GameObject.Find("FaseDados").GetComponent(typeof(LoadLevel))));
         load.FadeOut();
-        yield return new UnityEngine.WaitForSeconds((float)(2));
+        yield return new UnityEngine.WaitForSeconds(2);
         load.goNext(scene);
     }
     

@@ -110,8 +110,8 @@ public class GUIopening : MonoBehaviour
     }
     public virtual void  OnGUI()
     {
-        float screenWidth = (float)Screen.width;
-        float screenHeight = (float)Screen.height;
+        float screenWidth = Screen.width;
+        float screenHeight = Screen.height;
         GUI.depth = 1;
         GUI.skin = this.menus;
         // The button is drawn first and the flags are tested afterwards, so Skip stays visible

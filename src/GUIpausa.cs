@@ -37,8 +37,8 @@ public class GUIpausa : MonoBehaviour
         {
             // The panel is a fixed 300 by 260 pixels centred on the screen. Its buttons are offset
             // from the screen centre.
-            GUI.Box(new Rect((float)(Screen.width / 2 - 150), (float)(Screen.height / 2 - 150), (float)300, (float)260), this.GetText("pause"));
-            if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 2 - 80), (float)200, (float)50), this.GetText("continue")))
+            GUI.Box(new Rect(Screen.width / 2 - 150, Screen.height / 2 - 150, 300, 260), this.GetText("pause"));
+            if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 80, 200, 50), this.GetText("continue")))
             {
                 this.showMe = false;
                 Screen.lockCursor = true;
@@ -50,11 +50,11 @@ public class GUIpausa : MonoBehaviour
             // The Start Screen button leaves for StartWindow instead of Recordes.
             if (this.mySys.GetLevel() != ("Tutorial"))
             {
-                if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 2 - 20), (float)200, (float)50), this.GetText("try")))
+                if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 20, 200, 50), this.GetText("try")))
                 {
                     this.myLoadLevel.ReTry();
                 }
-                if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 2 + 40), (float)200, (float)50), this.GetText("giveup")))
+                if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 40, 200, 50), this.GetText("giveup")))
                 {
                     this.showMe = false;
                     Screen.lockCursor = false;
@@ -67,11 +67,11 @@ public class GUIpausa : MonoBehaviour
             }
             else
             {
-                if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 2 - 20), (float)200, (float)50), this.GetText("restart")))
+                if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 - 20, 200, 50), this.GetText("restart")))
                 {
                     this.myLoadLevel.ReTry();
                 }
-                if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), (float)(Screen.height / 2 + 40), (float)200, (float)50), this.GetText("start")))
+                if (GUI.Button(new Rect(Screen.width / 2 - 100, Screen.height / 2 + 40, 200, 50), this.GetText("start")))
                 {
                     this.showMe = false;
                     Screen.lockCursor = false;

@@ -103,9 +103,9 @@ public class GUIpontos : MonoBehaviour
 		// moves down as barHeight shrinks so the bar grows from the bottom of the plate.
 		float barHeight = 212f * (myEnergy / 100f);
 		// Alpha applies to both boxes below, so the plate pulses together with the bar.
-		GUI.color = new Color((float)1, (float)1, (float)1, alphaBar);
-		GUI.Box(new Rect(Screen.width * 0.015f, (float)(Screen.height / 2) + 212f - barHeight - 100f, (float)23, barHeight), string.Empty, "chargeBar");
-		GUI.Box(new Rect(Screen.width * 0.015f, (float)(Screen.height / 2 - 100), (float)23, (float)212), string.Empty, "chargePlate");
+		GUI.color = new Color(1, 1, 1, alphaBar);
+		GUI.Box(new Rect(Screen.width * 0.015f, Screen.height / 2 + 212f - barHeight - 100f, 23, barHeight), string.Empty, "chargeBar");
+		GUI.Box(new Rect(Screen.width * 0.015f, Screen.height / 2 - 100, 23, 212), string.Empty, "chargePlate");
 	}
 
 	public virtual void Update()

@@ -33,8 +33,8 @@ public class GUIradiation : MonoBehaviour
 	{
 		GUI.skin = guiSkin;
 		float barHeight = 212f * (radiation / 100f);
-		GUI.Box(new Rect(Screen.width * 0.95f, Screen.height * 0.5f + (212f - barHeight) - 100f, (float)23, barHeight), string.Empty, "chargeRadiationBar");
-		GUI.Box(new Rect(Screen.width * 0.94f, Screen.height * 0.5f - 100f, (float)23, (float)212), string.Empty, "radiationPlate");
+		GUI.Box(new Rect(Screen.width * 0.95f, Screen.height * 0.5f + (212f - barHeight) - 100f, 23, barHeight), string.Empty, "chargeRadiationBar");
+		GUI.Box(new Rect(Screen.width * 0.94f, Screen.height * 0.5f - 100f, 23, 212), string.Empty, "radiationPlate");
 	}
 
 	public virtual void Update()
@@ -44,7 +44,7 @@ public class GUIradiation : MonoBehaviour
 		{
 			// Rate is one point per second per rock, e.g. three rocks add 3 per second; with none
 			// it drains at 5 per second.
-			radiation += (float)radRockCounter * Time.deltaTime;
+			radiation += radRockCounter * Time.deltaTime;
 		}
 		else
 		{
@@ -73,7 +73,7 @@ public class GUIradiation : MonoBehaviour
 			GameObject textBox = (GameObject)Instantiate(Resources.Load("TextBox"), Vector3.zero, Quaternion.identity);
 			((GUIstageClear)textBox.GetComponent(typeof(GUIstageClear))).SetMessage("LETHAL RADIATION!");
 		}
-		SetRadiation((float)0);
+		SetRadiation(0);
 	}
 
 	public virtual void CountRadiation()
@@ -83,7 +83,7 @@ public class GUIradiation : MonoBehaviour
 			Component[] componentsInChildren = poolRadiationRock.GetComponentsInChildren(typeof(Transform));
 			// The count includes the pool's own transform and is halved on the assumption that
 			// each rock brings two transforms, e.g. 7 transforms -> 2 rocks.
-			radRockCounter = (int)((float)componentsInChildren.Length * 0.5f - 1f);
+			radRockCounter = (int)(componentsInChildren.Length * 0.5f - 1f);
 		}
 	}
 
@@ -106,7 +106,7 @@ public class GUIradiation : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator SetPoolRock()
 	{
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		poolRadiationRock = GameObject.Find("PoolRockRad").transform;
 	}
 }

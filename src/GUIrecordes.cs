@@ -87,26 +87,26 @@ public class GUIrecordes : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float num = (float)Screen.height * 0.45f;
+		float formTop = Screen.height * 0.45f;
 		GUI.skin = menus;
-		GUI.Box(new Rect((float)(Screen.width / 2 - 160), num, (float)320, (float)210), GetText("gratz") + myPoints.ToString() + GetText("nick"));
+		GUI.Box(new Rect(Screen.width / 2 - 160, formTop, 320, 210), GetText("gratz") + myPoints.ToString() + GetText("nick"));
 		if (Screen.height < 800)
 		{
-			GUI.Box(new Rect((float)Screen.width * 0.5f - 150f, (float)Screen.height * 0.08f, (float)300, (float)175), listTxt);
+			GUI.Box(new Rect(Screen.width * 0.5f - 150f, Screen.height * 0.08f, 300, 175), listTxt);
 		}
 		else
 		{
-			GUI.Box(new Rect((float)Screen.width * 0.5f - 150f, (float)Screen.height * 0.075f, (float)300, (float)180), listTxt);
+			GUI.Box(new Rect(Screen.width * 0.5f - 150f, Screen.height * 0.075f, 300, 180), listTxt);
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f - 160f, (float)Screen.height * 0.025f, (float)100, (float)25), "BATTLERAY"))
+		if (GUI.Button(new Rect(Screen.width * 0.5f - 160f, Screen.height * 0.025f, 100, 25), "BATTLERAY"))
 		{
 			listTxt = listLand;
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f - 50f, (float)Screen.height * 0.025f, (float)100, (float)25), "BLUEBIRD"))
+		if (GUI.Button(new Rect(Screen.width * 0.5f - 50f, Screen.height * 0.025f, 100, 25), "BLUEBIRD"))
 		{
 			listTxt = listMeri;
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.5f + 60f, (float)Screen.height * 0.025f, (float)100, (float)25), "LASERMARK"))
+		if (GUI.Button(new Rect(Screen.width * 0.5f + 60f, Screen.height * 0.025f, 100, 25), "LASERMARK"))
 		{
 			listTxt = listBork;
 		}
@@ -114,11 +114,11 @@ public class GUIrecordes : MonoBehaviour
 		// only once per screen.
 		if (!saved)
 		{
-			GUILayout.BeginArea(new Rect((float)Screen.width * 0.5f - 150f, num + 180f, (float)300, (float)60));
+			GUILayout.BeginArea(new Rect(Screen.width * 0.5f - 150f, formTop + 180f, 300, 60));
 			// Names are capped at 25 characters by the text field.
-			myNick = GUILayout.TextField(myNick, (int)25);
+			myNick = GUILayout.TextField(myNick, 25);
 			GUILayout.EndArea();
-			if (GUI.Button(new Rect((float)Screen.width * 0.5f + 10f, num + 220f, (float)120, (float)40), GetText("confirm")))
+			if (GUI.Button(new Rect(Screen.width * 0.5f + 10f, formTop + 220f, 120, 40), GetText("confirm")))
 			{
 				Debug.Log("Gravando Dados no Sistema Nome [" + myNick + "] - Pontos [" + myPoints + "] - ShipCode[" + myShipID + "]");
 				saved = true;
@@ -127,7 +127,7 @@ public class GUIrecordes : MonoBehaviour
 				// coroutines; the reload below waits for it, so the lists include the new score.
 				StartCoroutine(LoadData(myDAO.StartCoroutine(myDAO.postScore(myNick, myPoints, myShipID))));
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.5f - 130f, num + 220f, (float)120, (float)40), GetText("exit")))
+			if (GUI.Button(new Rect(Screen.width * 0.5f - 130f, formTop + 220f, 120, 40), GetText("exit")))
 			{
 				// The trial build is sent to the purchase scene instead of the start menu.
 				if (mySys.IsFullVersion())
@@ -142,8 +142,8 @@ public class GUIrecordes : MonoBehaviour
 		}
 		else
 		{
-			GUI.Box(new Rect((float)Screen.width * 0.5f - 80f, num + 240f, (float)160, (float)50), string.Empty);
-			if (GUI.Button(new Rect((float)Screen.width * 0.5f - 60f, num + 245f, (float)120, (float)40), GetText("saved")))
+			GUI.Box(new Rect(Screen.width * 0.5f - 80f, formTop + 240f, 160, 50), string.Empty);
+			if (GUI.Button(new Rect(Screen.width * 0.5f - 60f, formTop + 245f, 120, 40), GetText("saved")))
 			{
 				if (mySys.IsFullVersion())
 				{

@@ -51,11 +51,11 @@ public class GUIredesSociais : MonoBehaviour
 		GUI.skin = menus;
 		if (mySys.IsFullVersion())
 		{
-			GUI.Box(new Rect(Screen.width * 0.5f - 200f, (float)5, (float)400, (float)125), GetText("npf"));
+			GUI.Box(new Rect(Screen.width * 0.5f - 200f, 5, 400, 125), GetText("npf"));
 		}
 		else
 		{
-			GUI.Box(new Rect(Screen.width * 0.5f - 200f, (float)5, (float)400, (float)125), GetText("np"));
+			GUI.Box(new Rect(Screen.width * 0.5f - 200f, 5, 400, 125), GetText("np"));
 		}
 		// Until SetShowMe(true) is called the screen shows a connecting message and offers no back
 		// button.
@@ -63,35 +63,35 @@ public class GUIredesSociais : MonoBehaviour
 		{
 			if (mySys.IsFullVersion())
 			{
-				GUI.Box(new Rect(Screen.width * 0.5f - 145f, (float)Screen.height * 0.43f, (float)300, (float)25), GetText("pointsf"), "empty");
+				GUI.Box(new Rect(Screen.width * 0.5f - 145f, Screen.height * 0.43f, 300, 25), GetText("pointsf"), "empty");
 			}
 			else
 			{
-				GUI.Box(new Rect(Screen.width * 0.5f - 145f, (float)Screen.height * 0.43f, (float)300, (float)25), GetText("points"), "empty");
+				GUI.Box(new Rect(Screen.width * 0.5f - 145f, Screen.height * 0.43f, 300, 25), GetText("points"), "empty");
 			}
 			// backOnce blocks repeat clicks during the two-second fade, so goNext starts only
 			// once.
-			if (GUI.Button(new Rect((float)Screen.width * 0.05f, (float)Screen.height - 55f, (float)Screen.width * 0.9f, (float)50), GetText("back")) && !backOnce)
+			if (GUI.Button(new Rect(Screen.width * 0.05f, Screen.height - 55f, Screen.width * 0.9f, 50), GetText("back")) && !backOnce)
 			{
 				StartCoroutine(goNext());
 			}
 		}
 		else
 		{
-			GUI.Box(new Rect(Screen.width * 0.5f - 145f, (float)Screen.height * 0.43f, (float)300, (float)25), GetText("connect"), "empty");
+			GUI.Box(new Rect(Screen.width * 0.5f - 145f, Screen.height * 0.43f, 300, 25), GetText("connect"), "empty");
 		}
 		// Each link button is 30% of the screen width and twice as tall as it is wide, at 2%, 35%
 		// and 68% of the width.
-		float linkWidth = (float)Screen.width * 0.3f;
-		if (GUI.Button(new Rect((float)Screen.width * 0.02f, (float)Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkTwitter"))
+		float linkWidth = Screen.width * 0.3f;
+		if (GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkTwitter"))
 		{
 			Application.OpenURL("http://www.twitter.com/@ExampleGameStudio");
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkGoogle"))
+		if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkGoogle"))
 		{
 			Application.OpenURL("https://play.google.com/store/apps/details?id=YOUR_APP_ID");
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.68f, (float)Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkFacebook"))
+		if (GUI.Button(new Rect(Screen.width * 0.68f, Screen.height * 0.47f, linkWidth, linkWidth * 2f), string.Empty, "linkFacebook"))
 		{
 			Application.OpenURL("http://www.facebook.com/pages/ExampleGameStudio/YOUR_PAGE_ID");
 		}
@@ -104,7 +104,7 @@ public class GUIredesSociais : MonoBehaviour
 	{
 		backOnce = true;
 		myLoadLevel.FadeOut();
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		myLoadLevel.goNext("StartWindow");
 	}
 
@@ -121,56 +121,54 @@ public class GUIredesSociais : MonoBehaviour
 		string result = null;
 		if (mySys.GetLanguage() == EnumLanguage.englishUSA)
 		{
-			string a = str;
-			if (a == "np")
+			if (str == "np")
 			{
 				result = "NETWORK POINTS\n\n" + "Follow us on TWITTER and like us on\n" + "FACEBOOK to raise the Network Points of\n" + "Battleray Starfighter and unlock extra\n" + "content for BETA version of the game!\n" + "Access: www.game.example";
 			}
-			else if (a == "npf")
+			else if (str == "npf")
 			{
 				result = "THANK YOU FOR PLAYING BATTLERAY!\n\n" + "This full version have all content\n" + "unlocked. Three ships, ten levels\n" + "and unique storyline for each pilot.\n" + "To view the online ranking acess:\n" + "www.game.example";
 			}
-			else if (a == "back")
+			else if (str == "back")
 			{
 				result = "BACK";
 			}
-			else if (a == "connect")
+			else if (str == "connect")
 			{
 				result = "Connecting to server.";
 			}
-			else if (a == "points")
+			else if (str == "points")
 			{
 				result = "NETWORK POINTS: " + mySys.GetNetworkPoints().ToString();
 			}
-			else if (a == "pointsf")
+			else if (str == "pointsf")
 			{
 				result = "FULL VERSION";
 			}
 		}
 		else
 		{
-			string a2 = str;
-			if (a2 == "np")
+			if (str == "np")
 			{
 				result = "NETWORK POINTS\n\n" + "Siga-nos no TWITTER e curta nossa página\n" + "no FACEBOOK para aumentar os Network Points\n" + "do Battleray Starfighter e libere conteúdo\n" + "extra para a versão BETA do jogo!\n" + "Acesse: www.game.example";
 			}
-			else if (a2 == "npf")
+			else if (str == "npf")
 			{
 				result = "OBRIGADO POR JOGAR O BATTLERAY!\n\n" + "Esta versão completa possui todo o\n" + "conteúdo. Três naves, dez níveis\n" + "e um enredo único para cada herói.\n" + "Acesse o ranking online em:\n" + "www.game.example";
 			}
-			else if (a2 == "back")
+			else if (str == "back")
 			{
 				result = "VOLTAR";
 			}
-			else if (a2 == "connect")
+			else if (str == "connect")
 			{
 				result = "Conectando ao servidor.";
 			}
-			else if (a2 == "points")
+			else if (str == "points")
 			{
 				result = "NETWORK POINTS: " + mySys.GetNetworkPoints().ToString();
 			}
-			else if (a2 == "pointsf")
+			else if (str == "pointsf")
 			{
 				result = "VERSÃO COMPLETA";
 			}
