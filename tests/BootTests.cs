@@ -1,4 +1,4 @@
-// Job 1: boot and game state (DadosSys, DadosLevel, LoadLevel, FadeIntro).
+// Boot and game state (DadosSys, DadosLevel, LoadLevel, FadeIntro).
 using UnityEngine;
 using Xunit;
 

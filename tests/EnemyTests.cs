@@ -1,4 +1,4 @@
-// Job 16: enemies, pools and effects, and AIBossDread. Hangar builds the
+// Enemies, pools and effects, and AIBossDread. Hangar builds the
 // host setups of the stages: the scene objects the enemy scripts look up and the prefabs they load.
 using System;
 using System.Linq;

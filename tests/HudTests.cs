@@ -1,4 +1,4 @@
-// Job 12: the HUD (GUIpontos, GUIweaponLevel, GUIweaponWebHUD, PowerUpNumber, GUIpilotFace,
+// The HUD (GUIpontos, GUIweaponLevel, GUIweaponWebHUD, PowerUpNumber, GUIpilotFace,
 // QuestCounter), on a stage with the ship from Cockpit (TutorialTests.cs).
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 2-6 and 13: the menu screens (start menu and options, opening, ship and stage selection,
+// The menu screens (start menu and options, opening, ship and stage selection,
 // HQ pages, trial screen, pause menu, stage-clear banner and warning box).
 using System;
 using System.IO;
@@ -149,7 +149,7 @@ public class MenuTests
 
     static Texture HqPanel() { return GameObject.Find("HQ/HQ1").renderer.material.mainTexture; }
 
-    // ------------------------------------------------------------ job 2: start menu and options
+    // ------------------------------------------------------------ start menu and options
 
     [Theory]
     [InlineData("START GAME", "Opening")]
@@ -223,7 +223,7 @@ public class MenuTests
         Assert.Equal("Ace", sys.GetUserName());
     }
 
-    // ------------------------------------------------------------ job 3: opening
+    // ------------------------------------------------------------ opening
 
     [Fact]
     public void OpeningPagesFollowWithNextAndTheLastLoadsSelectShip()
@@ -260,7 +260,7 @@ public class MenuTests
         World.RunUntilScene("SelectShip", 2.1f);
     }
 
-    // ------------------------------------------------------------ job 4: ship and stage selection
+    // ------------------------------------------------------------ ship and stage selection
 
     [Fact]
     public void PickingBluebirdAndAStageLoadsTheStageWithBluebirdsWeapons()
@@ -341,7 +341,7 @@ public class MenuTests
         Assert.Empty(Host.errors);
     }
 
-    // ------------------------------------------------------------ job 5: HQ pages
+    // ------------------------------------------------------------ HQ pages
 
     [Fact]
     public void HqPagesFollowWithNextAndTheLastLoadsNextStage()
@@ -380,7 +380,7 @@ public class MenuTests
         World.RunUntilScene("Stage2", 2.1f);
     }
 
-    // ------------------------------------------------------------ job 6: trial screen
+    // ------------------------------------------------------------ trial screen
 
     [Fact]
     public void TrialScreenExitFadesAndLoadsStartWindow()
@@ -396,7 +396,7 @@ public class MenuTests
         Assert.Empty(Host.errors);
     }
 
-    // ------------------------------------------------------------ job 13: pause, banners
+    // ------------------------------------------------------------ pause, banners
 
     [Fact]
     public void PauseStopsTimeAndContinueResumes()

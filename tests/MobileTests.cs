@@ -1,4 +1,4 @@
-// Job 15: the mobile controls (ButtonSphereMobile with MoveShip and RotateShip, GUIcontrolMobile
+// The mobile controls (ButtonSphereMobile with MoveShip and RotateShip, GUIcontrolMobile
 // with ButtonMoveShipMobile, GUIcontrol, ButtonMenuMobile), DadosSys.mobileVersion set as a mobile
 // build sets it.
 using System.Linq;

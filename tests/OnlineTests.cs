@@ -1,4 +1,4 @@
-// Jobs 7 and 8 (records, network points), against the game
+// Records and network points, against the game
 // server stand-in (ScoreServer.dll, built beside the tests) started on a free port for each test.
 using System;
 using System.Collections.Generic;

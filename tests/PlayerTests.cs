@@ -1,4 +1,4 @@
-// Jobs 9, 10, 11: the player's ship (MoveShip, RotateShip, ShipJetFX, PlayerWeaponSystem, ShootShip,
+// The player's ship (MoveShip, RotateShip, ShipJetFX, PlayerWeaponSystem, ShootShip,
 // ChargeEnergy, PlayerWeaponLaser, PlayerMissileControl, PlayerCollisions, ShotHit, ExplosionForce,
 // GUIradiation, DadosLevel.GameOver, TesteDificuldadeDAO).
 using System;

@@ -1,4 +1,4 @@
-// Jobs 17-19: stages 1 to 3, each a host setup of the stage from its first wave to its boss.
+// Stages 1 to 3, each a host setup of the stage from its first wave to its boss.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 20 to 22: stages 4 to 6 (rooms and switches, battleships and the hack, asteroids and
+// Stages 4 to 6 (rooms and switches, battleships and the hack, asteroids and
 // radiation) and their bosses (DefenseWall, ShadowHunter, AsteroidDrill).
 using System;
 using System.Globalization;

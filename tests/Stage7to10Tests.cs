@@ -1,4 +1,4 @@
-// Jobs 23-26: stages 7 to 10 (EnemyFactoryStage7/8/9 with their enemies and bosses, PoolObjects,
+// Stages 7 to 10 (EnemyFactoryStage7/8/9 with their enemies and bosses, PoolObjects,
 // CheckBossS9, the final boss's three phases).
 using System;
 using System.Collections.Generic;
@@ -121,7 +121,7 @@ public class Stage7to10Tests
         return new EnemySpawn7 { enemy = e, interval = interval, coord = coord };
     }
 
-    // ------------------------------------------------------------ job 23: stage 7
+    // ------------------------------------------------------------ stage 7
 
     [Fact]
     public void Stage7SendsRampsMinesCannonsTransportsTheSwitchBarrierAndTheMineLauncher()
@@ -227,7 +227,7 @@ public class Stage7to10Tests
         Assert.Equal(follows, mine.transform.eulerAngles.y != 180);
     }
 
-    // ------------------------------------------------------------ job 24: stage 8
+    // ------------------------------------------------------------ stage 8
 
     static EnemySpawn8 S8(MyEnemies8 e, float interval, Vector3 coord = default(Vector3))
     {
@@ -296,7 +296,7 @@ public class Stage7to10Tests
         Assert.Empty(Host.errors);
     }
 
-    // ------------------------------------------------------------ job 25: stage 9
+    // ------------------------------------------------------------ stage 9
 
     [Fact]
     public void Stage9SendsTheNineBossesOneAfterAnotherAsEachDiesThenClearsTheStage()
@@ -335,7 +335,7 @@ public class Stage7to10Tests
         Assert.Empty(Host.errors);
     }
 
-    // ------------------------------------------------------------ job 26: stage 10
+    // ------------------------------------------------------------ stage 10
 
     GameObject ship, t1, t2, t3;
 

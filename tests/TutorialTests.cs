@@ -1,4 +1,4 @@
-// Job 14: the tutorial (TutorialFactory, CheckMove, CheckShoot, TutorialEnemy, CheckWeapon,
+// The tutorial (TutorialFactory, CheckMove, CheckShoot, TutorialEnemy, CheckWeapon,
 // GUItutorial), on desktop input and on the mobile version's touch panel. Cockpit below is the
 // host setup the HUD and mobile tests share: a stage with the "Player" ship and the touch panel.
 using System;
